@@ -66,15 +66,15 @@ namespace CommonGlobal
                 StringInfo = StringInfo.Substring(index + 1, StringInfo.Length - index - 1);
                 subStringList[subcount++] = subStr;
                 index = StringInfo.IndexOf(DetermineSymbol);
+                // Stops once subcount reaches MAX_SUB_PARAM so no write goes past the list.
+                if (subcount >= MAX_SUB_PARAM)
+                    return;
                 // An index of zero also ends the loop, so a doubled symbol stops the split and
                 // keeps the rest, symbol included, as the last part.
                 if (index <= 0)
                 {
                     subStringList[subcount] = StringInfo;
                 }
-                // Stops once subcount reaches MAX_SUB_PARAM so no write goes past the list.
-                if (subcount >= MAX_SUB_PARAM)
-                    return;
                 startIndex = 0;
 
             } while (index > 0);
