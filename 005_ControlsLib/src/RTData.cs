@@ -38,7 +38,7 @@ namespace ControlsLib
 
         private double[] dbTmp = null;
 
-        public static DataStore.SwapData[] SwapData = null;
+        public static ControlsLib.SwapData[] SwapData = null;
 
         public byte m_HasNew = 0;              //新しいデータ(cmPager)
         public RTData(int Limit, int PenIdx, bool circular)

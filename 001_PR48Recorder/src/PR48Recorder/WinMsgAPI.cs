@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using PR20;
-using PR48Recorder;
-namespace PR48Recorder
+namespace DataStore
 {	
 	/// <summary>
 	/// Wraps window messages so one call works on Windows CE (coredll.dll) and on desktop Windows

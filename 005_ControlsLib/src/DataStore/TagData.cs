@@ -1,0 +1,54 @@
+using System;
+
+namespace DataStore
+{
+    /// <summary>
+    /// One tag's configuration (GlobalFunctions.Tags) and, in ValueDouble/ValueString, its current
+    /// value. m_Type 1 is a digital tag and 11 a string tag (see GetTagType).
+    /// </summary>
+    public class TagData
+    {
+        public string m_Name = "";
+        public string m_Alias = "";
+        public string m_Desc = "";
+        public string m_Unit = "";
+        public string m_MathExpr = "";
+        public byte m_Type;
+        public byte m_ChType;
+        public byte m_ChNo;
+        public byte m_FuncNo;
+        public byte m_DataType;
+        public byte m_Trigger;
+        public byte m_Method;
+        public byte m_Speed;
+        public byte m_Decimal;
+        public byte m_Status;
+        public byte m_Reverse;
+        public byte m_Source;
+        public byte m_Action;
+        public byte m_SclType;
+        public byte m_ScaleIdx;
+        public byte m_ScaleTableIdx;
+        public byte m_ToleDecimal;
+        public byte m_F0_Unit;
+        public byte m_F0_Dt;
+        public byte m_F0_T;
+        public bool m_Active;
+        public int m_Offset;
+        public int m_Gain;
+        public int m_GainDecimal;
+        public int m_Filter;
+        public int m_Scan;
+        public int m_ScanRate;
+        public ushort m_Period;
+        public double m_RangeLow;
+        public double m_RangeHigh;
+        public double m_ScaleLow;
+        public double m_ScaleHigh;
+        public double m_Tolerance;
+        public double m_Preset;
+        public double m_LowCut;
+        public double ValueDouble;
+        public string ValueString = "";
+    }
+}
