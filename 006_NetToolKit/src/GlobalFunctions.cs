@@ -45,13 +45,11 @@ namespace NetToolKit
 	
 
 		/// <summary>
-		/// Keeps the brush when the colour already matches; otherwise disposes it and replaces it,
-		/// so the caller owns and disposes the final brush.
+		/// Always disposes the old brush and hands back a new one, since every caller disposes the
+		/// brush after use; the caller owns and disposes the final brush.
 		/// </summary>
 		public static void GetBrush(ref SolidBrush brush, Color Clr)
 	{
-		if (brush != null && brush.Color == Clr)
-			return;
 		if (brush != null)
 			brush.Dispose();
 		brush = new SolidBrush(Clr);

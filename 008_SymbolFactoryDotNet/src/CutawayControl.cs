@@ -100,6 +100,8 @@ namespace SymbolFactoryDotNet
                 if ((null == cutaway) || (value == cutaway.GetBandBreakpoint(0)))
                     return;
                 oldValue = cutaway.GetBandBreakpoint(0);
+                if (SetBandBreakpoint(0, (double)value))
+                    NotifyContainerChanged("Band1Breakpoint", oldValue, cutaway.GetBandBreakpoint(0));
             }
         }
         [DefaultValue(80)]
@@ -537,6 +539,8 @@ namespace SymbolFactoryDotNet
                 if (cutaway == null || ((short)value == cutaway.GetBandStyle(3)))
                     return ;
                 oldValue = cutaway.GetBandStyle(3);
+                if (SetBandStyle(3, (short)(value)))
+                    NotifyContainerChanged("Band4Style", oldValue, cutaway.GetBandStyle(3));
             }
         }
         [DefaultValue(CutawayBandStyleOptions.Rectangle)]
@@ -560,6 +564,8 @@ namespace SymbolFactoryDotNet
                 if (cutaway == null || ((short)value == cutaway.GetBandStyle(4)))
                     return ;
                 oldValue = cutaway.GetBandStyle(4);
+                if (SetBandStyle(4, (short)(value)))
+                    NotifyContainerChanged("Band5Style", oldValue, cutaway.GetBandStyle(4));
             }
         }
         [DefaultValue((short)7)]
@@ -707,6 +713,8 @@ namespace SymbolFactoryDotNet
                 if (null == cutaway || value == cutaway.GetDiscreteValue(0))
                     return ;
                 oldValue = cutaway.GetDiscreteValue(0);
+                if (SetDiscreteValue(0, value))
+                    NotifyContainerChanged("DiscreteValue1", oldValue, cutaway.GetDiscreteValue(0));
             }
         }
         [DefaultValue(false)]
@@ -730,6 +738,8 @@ namespace SymbolFactoryDotNet
                 if (null == cutaway || value == cutaway.GetDiscreteValue(1))
                     return ;
                 oldValue = cutaway.GetDiscreteValue(1);
+                if (SetDiscreteValue(1, value))
+                    NotifyContainerChanged("DiscreteValue2", oldValue, cutaway.GetDiscreteValue(1));
             }
         }
         [DefaultValue(false)]
@@ -753,6 +763,8 @@ namespace SymbolFactoryDotNet
                 if (null == cutaway || value == cutaway.GetDiscreteValue(2))
                     return ;
                 oldValue = cutaway.GetDiscreteValue(2);
+                if (SetDiscreteValue(2, value))
+                    NotifyContainerChanged("DiscreteValue3", oldValue, cutaway.GetDiscreteValue(2));
             }
         }
         [DefaultValue(false)]
@@ -776,6 +788,8 @@ namespace SymbolFactoryDotNet
                 if (null == cutaway || value == cutaway.GetDiscreteValue(3))
                     return ;
                 oldValue = cutaway.GetDiscreteValue(3);
+                if (SetDiscreteValue(3, value))
+                    NotifyContainerChanged("DiscreteValue4", oldValue, cutaway.GetDiscreteValue(3));
             }
         }
         [DefaultValue(false)]
@@ -799,6 +813,8 @@ namespace SymbolFactoryDotNet
                 if (null == cutaway || value == cutaway.GetDiscreteValue(4))
                     return;
                 oldValue = cutaway.GetDiscreteValue(4);
+                if (SetDiscreteValue(4, value))
+                    NotifyContainerChanged("DiscreteValue5", oldValue, cutaway.GetDiscreteValue(4));
             }
         }
         public void ResetEmptyColor()

@@ -1574,7 +1574,7 @@ namespace SymbolFactoryDotNet
 					string oldValue = activeSymbol.UserNote2;
 					activeSymbol.UserNote2 = value;
 					this.activeSymbol.SetModifiedFlag();
-					NotifyContainerChanged("UserNote2", oldValue, activeSymbol.UserNote1);
+					NotifyContainerChanged("UserNote2", oldValue, activeSymbol.UserNote2);
 				}
 			}
 		}
@@ -1773,13 +1773,13 @@ namespace SymbolFactoryDotNet
 					if (activeSymbol.BlinkMode == BlinkModeOptions.Primary && this.BackStyle == BackStyleOptions.Transparent && this.previousBlinkOn)
 					{	// We want a tiny window so we can trap all mouse events as if the whole window was visible we
 						// won't be able to tell what event we mean to trap
-						NetToolKit.GlobalFunctions.SetWindowRgn(this.Handle, NetToolKit.GlobalFunctions.CreateRectRgn(0, 0, 1, 1), true);
+						this.Region = new Region(new Rectangle(0, 0, 1, 1));
 					}
 					else
 					{
 						if (this.BackStyle == BackStyleOptions.Transparent && activeSymbol.ActiveFillColorMode == FillColorModeOptions.BlinkAlarm && this.previousBlinkOn)
 						{
-							NetToolKit.GlobalFunctions.SetWindowRgn(this.Handle, m_hBlinkOffRgn, true);
+							this.Region = null; // m_hBlinkOffRgn is never set, so this removes the window region
 						}
 					}
 				}
@@ -2354,7 +2354,7 @@ namespace SymbolFactoryDotNet
 				Debug.Assert(false, "Invalid Index", "Index for SetBandIntBreakpoint is out of range");
 				return false;
 			}
-			if ( newValue == activeSymbol.GetBandBreakpoint(index)) return false;
+			if ( newValue == activeSymbol.GetBandIntBreakpoint(index)) return false;
 			activeSymbol.SetBandIntBreakpoint(index, newValue);
 			this.activeSymbol.SetModifiedFlag();
 			InvalidateEx();
