@@ -9,7 +9,10 @@ namespace FuncFactory
 {
     public class DemoFunc
     {
+        // Same layout as DataStore.TAlmList (ControlsLib), which reads the same alarm file: a
+        // record of 304 bytes.
         [System.Serializable]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public class TAlmList
         {
             //Alarm 狀態 00:Normal; 
@@ -31,8 +34,11 @@ namespace FuncFactory
             public sbyte m_Group;        //群組ClientCenter 
             public short m_LotNo;        //批號
             public byte m_Mode;          //異常方式,Normal Open, Nomal Close
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
             public string m_Msg;         //alarm help text
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
             public string m_Name;        //異常名稱 name
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
             public string m_Rez;         //Reserved
             public short m_Source;       //Reference number of alarm input
             public byte m_SrcMode;       //Clear Mode
@@ -43,15 +49,17 @@ namespace FuncFactory
             public byte Status;
         };
 
+        // Fields in the order of the file header (20 bytes).
         [Serializable]
+        [StructLayout(LayoutKind.Sequential)]
         public class TAlmHead
         {
-            public uint AlmListLimit;    //Protection for accidental alarmlist delete for client-center; decreasing this will cause total loss of collected alarms
-            public ushort AlmListSize;   //Size of each of the AlarmList record
-            public uint AlmStartIdx;     //Next to be written with new Aux Table
             public uint Hash;               //Hash value  used to identify Gateway type
-            public uint NewAlmListCount; //Number of AlmList are being added, staging area
             public ushort Ver;              //Version of the structure
+            public ushort AlmListSize;   //Size of each of the AlarmList record
+            public uint NewAlmListCount; //Number of AlmList are being added, staging area
+            public uint AlmStartIdx;     //Next to be written with new Aux Table
+            public uint AlmListLimit;    //Protection for accidental alarmlist delete for client-center; decreasing this will cause total loss of collected alarms
         };
 
         public DemoFunc()
@@ -138,9 +146,10 @@ namespace FuncFactory
             // stored in the local header only.
             head.NewAlmListCount = Convert.ToUInt32((file.Length - iLen) / head.AlmListSize);
 
-            // Only the first record is read; if the file holds fewer bytes, the array is shorter
-            // than the size PtrToStructure reads.
+            // Only the first record is read; if the file holds fewer bytes, the missing bytes
+            // read as zeros (an empty record).
             rawdatas = reader.ReadBytes(size);
+            Array.Resize(ref rawdatas, size);
 
             // The buffer is pinned so its address stays fixed while PtrToStructure copies from it;
             // the handle must be freed afterwards.
