@@ -204,9 +204,9 @@ namespace ControlsLib
         {
             int V = 0;
 #if WindowsCE
-            switch (DataStore.GlobalFunctions.ActivePage.Width)
+            switch (GlobalFunctions.ActivePage.Width)
 #else
-            switch (DataStore.GlobalFunctions.ActivePage.Width)
+            switch (GlobalFunctions.ActivePage.Width)
 #endif
             {
                 case 480:
@@ -228,9 +228,9 @@ namespace ControlsLib
         {
             int V = 0;
 #if WindowsCE
-            switch (DataStore.GlobalFunctions.ActivePage.Width)
+            switch (GlobalFunctions.ActivePage.Width)
 #else
-            switch (DataStore.GlobalFunctions.ActivePage.Width)
+            switch (GlobalFunctions.ActivePage.Width)
 #endif
             {
                 case 480:

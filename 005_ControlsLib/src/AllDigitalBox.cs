@@ -104,6 +104,11 @@ namespace ControlsLib
             SetBase();
         }
 
+        public bool NeedScroll(int Count)
+        {
+            return (Count > Limit);
+        }
+
         public bool NeedScroll()
         {
             if (m_Tags != null)

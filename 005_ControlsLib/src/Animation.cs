@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using Microsoft.WindowsCE.Forms;
 using NetToolKit;
+using DataStore;
 using SymbolFactoryDotNet.External;
 
 namespace ControlsLib
@@ -21,7 +22,7 @@ namespace ControlsLib
         System.Drawing.Bitmap _fillbmp = null;
         SolidBrush KeyBr;
         SolidBrush FillBr;
-        Color KeyColor = GlobalFunctions.TransparentKeyColor;
+        Color KeyColor = NetToolKit.GlobalFunctions.TransparentKeyColor;
         #region Movement
         bool m_EnableMove = false;
         Point m_StPos = new Point();
@@ -228,7 +229,7 @@ namespace ControlsLib
             CdrBmpG.FillRectangle(KeyBr, ClearRect);
             CdrBmpG.Dispose();
             // Key colour pixels come out transparent, leaving only the filled part.
-            GlobalFunctions.DrawTransparentImage(_fillbmp, Ctrl.Bounds, g, KeyColor);
+            NetToolKit.GlobalFunctions.DrawTransparentImage(_fillbmp, Ctrl.Bounds, g, KeyColor);
         }
         #endregion
         #endregion

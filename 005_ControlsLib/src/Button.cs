@@ -79,7 +79,7 @@ namespace ControlsLib
             // The press ends when the button is up or a message blocks input. On PR20 only Pushed
             // is cleared, with no click or release events. Otherwise OnClick must run before
             // OnMouseUp, because OnMouseUp reads the IsClicked flag that OnClick sets.
-            if (!DataStore.GlobalFunctions.LeftBtnDown      // 状态
+            if (!GlobalFunctions.LeftBtnDown      // 状态
                 || DataStore.GlobalFunctions.BlockedByMsg)
             {
                 CheckTimer.Enabled = false;
@@ -129,7 +129,7 @@ namespace ControlsLib
             PressTimer.Interval = Timing.Interval;
             // In alpha mode repeating stops once the global button is up, but this tick still
             // sends its press.
-            if (IsAlpha && !DataStore.GlobalFunctions.LeftBtnDown)
+            if (IsAlpha && !GlobalFunctions.LeftBtnDown)
                 PressTimer.Enabled = false;
             this.OnPressed_Base();
             if (ButtonClicked != null)
@@ -265,7 +265,9 @@ namespace ControlsLib
             set
             {
                 m_Timing = value;
-                HoldTimer.Interval = m_Timing.HoldTime;
+                // A desktop Timer refuses an interval of 0, the hold time of a button without Hold.
+                if (m_Timing.HoldTime > 0)
+                    HoldTimer.Interval = m_Timing.HoldTime;
                 // Only intervals above 1000 are applied here; shorter ones take effect from the
                 // first repeat tick. The value must not be null, because HoldTime is read from it.
                 if (m_Timing.Interval > 1000)

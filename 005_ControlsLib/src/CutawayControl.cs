@@ -147,8 +147,8 @@ namespace ControlsLib
                 #region if the scan time is correct
                 // Reads the tag only on scan ticks that are multiples of its scan rate, e.g. rate
                 // 5 updates on counts 0, 5, 10; a scan rate of 0 throws DivideByZeroException.
-                if (UpdateCnt % GlobalFunctions.Tags[ValueTagIdx].m_ScanRate == 0)
-                    BindingValue = GlobalFunctions.Tags[ValueTagIdx].ValueDouble;
+                if (UpdateCnt % DataStore.GlobalFunctions.Tags[ValueTagIdx].m_ScanRate == 0)
+                    BindingValue = DataStore.GlobalFunctions.Tags[ValueTagIdx].ValueDouble;
                 #endregion
                 
             }

@@ -393,8 +393,8 @@ namespace ControlsLib
 			// matches the current one.
 			if (CanUpdate)
 			{
-				if ((double)value >= (double)GlobalFunctions.DEC_ERROR_DATA)
-					this.Value = GlobalFunctions.DEC_ERROR_DATA;
+				if ((double)value >= (double)DataStore.GlobalFunctions.DEC_ERROR_DATA)
+					this.Value = DataStore.GlobalFunctions.DEC_ERROR_DATA;
 				else
 					this.Value = (decimal)(double)value;
 			}

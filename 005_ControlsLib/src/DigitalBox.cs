@@ -298,7 +298,8 @@ namespace ControlsLib
         public MyFont AttributeFont
         {
             get { return new MyFont(Font.Name, (int)Font.Size, Font.Style); }
-            set { MyFont tmp = (MyFont)value; }
+            // Like the name, size and style setters, this takes effect at the next CreateFont.
+            set { FontName = value.Name; FontSize = value.Size; FontStyle = value.Style; }
         }
         public override void CreateFont()
         {
@@ -346,7 +347,7 @@ namespace ControlsLib
         public MyFont ValueFont
         {
             get { return new MyFont(m_ValueFont.Name, (int)m_ValueFont.Size, m_ValueFont.Style); }
-            set { MyFont tmp = (MyFont)value; }
+            set { ValueFontName = value.Name; ValueFontSize = value.Size; ValueStyle = value.Style; }
         }
         private void CreateValueFont()
         {

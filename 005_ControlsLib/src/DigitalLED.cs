@@ -118,7 +118,7 @@ namespace ControlsLib
         /// </summary>
         public override void UpdateBinding(object value)
         {
-            if ((double)value == GlobalFunctions.ERROR_DATA)
+            if ((double)value == DataStore.GlobalFunctions.ERROR_DATA)
                 this.Text = (Math.Pow(10.0, 10.0) - 1.0).ToString();
             else
                 this.Text = GlobalFunctions.GetTagValue(_TagBinding.TagType, this.Decimal, value, this.Rounding, this.DisplayHex);

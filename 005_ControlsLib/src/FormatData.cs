@@ -113,8 +113,8 @@ namespace ControlsLib
         {
             // Both parts are always formatted, whichever order is chosen, so an invalid pattern
             // throws even when its part is not shown.
-            string DS = Dt.ToString(DateFormat, GlobalFunctions.DateTimeInfo);
-            string TS = Dt.ToString(TimeFormat, GlobalFunctions.DateTimeInfo);
+            string DS = Dt.ToString(DateFormat, DataStore.GlobalFunctions.DateTimeInfo);
+            string TS = Dt.ToString(TimeFormat, DataStore.GlobalFunctions.DateTimeInfo);
             string DisplayStrng = "";
             // A value outside the enum gives an empty string.
             switch (DateTimeFormat)

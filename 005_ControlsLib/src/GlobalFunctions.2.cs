@@ -15,7 +15,7 @@ using LanguageTool;
 
 namespace ControlsLib
 {
-    public class GlobalFunctions
+    public partial class GlobalFunctions
     {
         #region For SmartDCS Only
 

@@ -180,8 +180,10 @@ namespace ControlsLib
             int pos = (int)(HeaderLen + AlmHead.AlmListSize * StIdx);
             MyStream.Seek(pos, SeekOrigin.Begin);
 
-            // A read near the end of the file can return fewer bytes than asked for.
+            // A read near the end of the file can return fewer bytes than asked for, so only the
+            // whole records read are used.
             byte[] data = b.ReadBytes(p * AlmHead.AlmListSize);
+            p = Math.Min(p, data.Length / AlmHead.AlmListSize);
 
             GCHandle h2 = GCHandle.Alloc(data, GCHandleType.Pinned);
             IntPtr addr = h2.AddrOfPinnedObject();

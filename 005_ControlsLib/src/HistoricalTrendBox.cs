@@ -60,7 +60,7 @@ namespace ControlsLib
         /// <summary> Data Store. </summary>
         private DataStore.DataStore m_DataStore = null; //131219;
         /// <summary> Pens Data. </summary>
-        public CPenData[] m_PenDatas = new CPenData[10];
+        public CPenData[] m_PenDatas = new CPenData[24];   // one slot for each AI1Data..AI24Data; the trend draws the first m_MaxPens
         /// <summary> Datalog List. </summary>
         private List<string> DataLogList = new List<string>();
         /// <summary> Data Pens List. </summary>
@@ -795,6 +795,12 @@ namespace ControlsLib
         } //ClearDataBuf;
 
         /// <summary> Update data depand on start && end time. </summary>
+        /// <summary> Reloads the pages up to the newest recorded data. </summary>
+        public void UpdateHist(ZoomModes ZmMd, TimeSpan Zm)
+        {
+            UpdateHist(ZmMd, Zm, 0, 0);
+        }
+
         public void UpdateHist(ZoomModes ZmMd, TimeSpan Zm, ulong _StartTime, ulong _EndTime)
         {
             ClearDataBuf();

@@ -105,13 +105,13 @@ namespace ControlsLib
         /// </summary>
         public override void Draw(Graphics gx)
         {
-            CircleBmp1 = DataStore.GlobalFunctions.BufBmp1;
-            CircleBmp2 = DataStore.GlobalFunctions.BufBmp2;
+            CircleBmp1 = GlobalFunctions.BufBmp1;
+            CircleBmp2 = GlobalFunctions.BufBmp2;
             // One pixel smaller than CtrlRect so the ellipse's right and bottom edges stay inside
             // it. For example, a 40x40 lamp gives a 39x39 ellipse.
             Rectangle rcTmp1 = new Rectangle(CtrlRect.Left, CtrlRect.Top, CtrlRect.Width - 1, CtrlRect.Height - 1);
             Graphics g = gx;
-            Graphics gTmpRgn = Graphics.FromImage(DataStore.GlobalFunctions.RgnBmp as Image);
+            Graphics gTmpRgn = Graphics.FromImage(GlobalFunctions.RgnBmp as Image);
             Graphics gCircle1 = Graphics.FromImage(CircleBmp1 as Image);
             // Despite the name this is RGB(10,10,10). It must differ from CircleColor, or the two
             // keyed copies could not tell the corners from the ellipse.
@@ -156,7 +156,7 @@ namespace ControlsLib
                 DrawText(g);
             if (Circle)
             {
-                gCircle1.DrawImage(DataStore.GlobalFunctions.RgnBmp as Image, CtrlRect, CtrlRect, GraphicsUnit.Pixel);
+                gCircle1.DrawImage(GlobalFunctions.RgnBmp as Image, CtrlRect, CtrlRect, GraphicsUnit.Pixel);
                 // BufBmp2 holds BlueColor outside the ellipse and CircleColor inside. Copying it
                 // keyed on CircleColor marks the corners of BufBmp1. The copy to gx keyed on
                 // BlueColor then drops those corners.

@@ -27,7 +27,7 @@ namespace ControlsLib
 
         public override void InitialControl()
         {
-            LangLst = GlobalFunctions.GetLanguages();
+            LangLst = DataStore.GlobalFunctions.GetLanguages();
 
             Items = new List<string>(LangLst.ToArray());
             // An empty language list leaves nothing selected.

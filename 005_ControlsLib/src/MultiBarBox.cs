@@ -451,9 +451,9 @@ namespace ControlsLib
             DataStore.PRTagCfg Tag = Tags[Idx];
             for(int i = 0;i < 4;i ++)
             {
-                // At most four alarms per tag. Inactive ones and indexes past m_Alm.Count are
+                // At most four alarms per tag. Inactive ones and indexes past m_Alm.Length are
                 // skipped.
-                if(i >= Tag.m_Alm.Count || Tag.m_Alm[i].m_Active == 0) 
+                if(i >= Tag.m_Alm.Length || Tag.m_Alm[i].m_Active == 0) 
                     continue;
                 //基于每个点为三角点坐标，所以具体每种画法中均有：判断方向--定位基准；计算三点位置
                 if( m_Mode == PublicConfig.REC_BAR_TREND && m_Direct == PublicConfig.REC_BAR_VERTICAL)

@@ -6,8 +6,8 @@ using System.Windows.Forms.Design;
 namespace ControlsLib
 {
     /// <summary>
-    /// List view that catches left button presses at the window-procedure level and reports them
-    /// through its own MouseDown event.
+    /// List view that catches left button presses and reports them through its own MouseDown
+    /// event.
     /// </summary>
     public class MyCustomListView : ListView
     {
@@ -363,10 +363,22 @@ namespace ControlsLib
             //This call is required by the Windows.Forms Designer.
             InitializeComponent();
 
-            // The hook is set in the constructor. Reading Handle inside HookWndProc creates the
-            // window there.
-            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(WindowMessageHandler), Win32.WM_LBUTTONDOWN);
+            // No WndProcHooker hook: Mono's WinForms never calls a window procedure set with
+            // SetWindowLong(GWL_WNDPROC), so left presses are caught in OnMouseDown below.
 		}
+
+        /// <summary>
+        /// Every press on the list reaches OnMouseDown (under Mono the item area forwards it
+        /// here); a left press goes to WindowMessageHandler as WM_LBUTTONDOWN did.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            bool handled = false;
+            if (e.Button == MouseButtons.Left)
+                WindowMessageHandler(Handle, Win32.WM_LBUTTONDOWN, 0, (e.Y << 16) | (e.X & 0xFFFF), ref handled);
+            if (!handled)
+                base.OnMouseDown(e);
+        }
 
         #region Designer generated code
 

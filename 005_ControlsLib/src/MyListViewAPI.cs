@@ -74,7 +74,12 @@ namespace ControlsLib
     /// </summary>
     public static int GetCountPerPage(ListView lv)
     {
-      return (int)SendMessage(lv.Handle, LVM_GETCOUNTPERPAGE, 0, 0);
+      int Cnt = (int)SendMessage(lv.Handle, LVM_GETCOUNTPERPAGE, 0, 0);
+      // Mono's list view does not answer LVM_GETCOUNTPERPAGE (0): the count is then taken from
+      // its layout, a header and rows about a font height and 5 and 3 pixels high.
+      if (Cnt == 0)
+        Cnt = Math.Max(0, (lv.ClientSize.Height - lv.Font.Height - 5) / (lv.Font.Height + 3));
+      return Cnt;
     }
     /// <summary>
     /// Index of the first visible row; together with GetCountPerPage it gives the visible range.

@@ -55,8 +55,17 @@ namespace ControlsLib
         {
             InitializeComponent();
 
-            // Replaces the native window procedure so that a left-button press raises Mouse_Down.
-            WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(this.WindowMessageHandler), Win32.WM_LBUTTONDOWN);
+            // No WndProcHooker hook: Mono's WinForms never calls a window procedure set with
+            // SetWindowLong(GWL_WNDPROC), so OnMouseDown below raises Mouse_Down for a left press.
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            bool handled = false;
+            if (e.Button == MouseButtons.Left)
+                WindowMessageHandler(Handle, Win32.WM_LBUTTONDOWN, 0, (e.Y << 16) | (e.X & 0xFFFF), ref handled);
+            if (!handled)
+                base.OnMouseDown(e);
         }
 
         private event EventHandler be;

@@ -14,12 +14,12 @@ namespace ControlsLib
 	public class NewRecordDlg : DlgBase
 	{
 		private MainMenu mainMenu1;
-		private Label label1;
-		private ComboBox RecordBox;
-		private Label LbInsert;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.ComboBox RecordBox;
+		private System.Windows.Forms.Label LbInsert;
 		private System.Windows.Forms.CheckBox InsertBox;
-		private Button OKBtn;
-		private Button CancelBtn;
+		private System.Windows.Forms.Button OKBtn;
+		private System.Windows.Forms.Button CancelBtn;
 		private TextBox NameBox;
 		public bool IsNew = true;
 		private string OldName = "";
@@ -78,7 +78,7 @@ namespace ControlsLib
 			CancelBtn.Text = LanguageTool.LangFuncs.GetString("Cancel");
 		}
 
-		public void SetRecords(ComboBox Records)
+		public void SetRecords(System.Windows.Forms.ComboBox Records)
 		{
 			if (IsNew)
 			{

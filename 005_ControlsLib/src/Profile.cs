@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Windows.Forms;
+using DataStore;
 
 
 namespace ControlsLib
@@ -87,6 +88,8 @@ namespace ControlsLib
         public List<double> GetProfileData(BcBase Ctrl)
         {
             DataSet CurRecipe = OpenRecipe(this.Source, Ctrl);
+            // A missing recipe file gives an empty list, as in XYData.GetProfileData.
+            if (CurRecipe == null) return new List<double>();
             //資料表的註解與資料
             DataTable t1 = CurRecipe.Tables["RecipeElement"];
             DataTable t2 = CurRecipe.Tables["RecipeData"];

@@ -10,7 +10,7 @@ namespace ControlsLib
     /// </summary>
     public class RTData
     {
-        private double NULL_DATA = GlobalFunctions.NULL_DATA;
+        private double NULL_DATA = DataStore.GlobalFunctions.NULL_DATA;
 
         public double[] m_Data;
         private int m_Limit;
@@ -41,6 +41,9 @@ namespace ControlsLib
         public static ControlsLib.SwapData[] SwapData = null;
 
         public byte m_HasNew = 0;              //新しいデータ(cmPager)
+        public RTData(int Limit) : this(Limit, 0, false)
+        {
+        }
         public RTData(int Limit, int PenIdx, bool circular)
         {
             m_Limit = Limit;
@@ -117,7 +120,7 @@ namespace ControlsLib
         {
             // Adds one step per call and carries the remainder. With a 100 ms step and a 1 s zoom
             // it returns true on every tenth call without drift.
-            m_RTCnt += GlobalFunctions.m_100ms.Ticks;
+            m_RTCnt += DataStore.GlobalFunctions.m_100ms.Ticks;
 
             if (m_RTCnt < m_ZoomTime.Ticks) return false;
 

@@ -17,12 +17,12 @@ namespace ControlsLib
     public class RecipeView : BcFontBase
     {
         private IContainer components = null;
-        private Label LbRecipe;
-        private Label LbRecord;
-        private Label RecipeNo;
-        private Label RecordNo;
-        private ComboBox RecipeBox;
-        private ComboBox DataRecordBox;
+        private System.Windows.Forms.Label LbRecipe;
+        private System.Windows.Forms.Label LbRecord;
+        private System.Windows.Forms.Label RecipeNo;
+        private System.Windows.Forms.Label RecordNo;
+        private System.Windows.Forms.ComboBox RecipeBox;
+        private System.Windows.Forms.ComboBox DataRecordBox;
         private ListView listView1;
         private Button m_Up;
         private Button m_Down;
@@ -74,14 +74,14 @@ namespace ControlsLib
             InitializeComponent();
 
             IsAlpha = false;
-            LbRecipe = new Label();
+            LbRecipe = new System.Windows.Forms.Label();
             LbRecipe.Text = "Recipe:";
-            RecipeBox = new ComboBox();
+            RecipeBox = new System.Windows.Forms.ComboBox();
             RecipeBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            RecipeNo = new Label();
+            RecipeNo = new System.Windows.Forms.Label();
             RecipeNo.Text = "No:";
             RecipeNo.TextAlign = ContentAlignment.TopLeft;
-            RecordNo = new Label();
+            RecordNo = new System.Windows.Forms.Label();
             RecordNo.Text = "No:";
             RecordNo.TextAlign = ContentAlignment.TopLeft;
 
@@ -100,9 +100,9 @@ namespace ControlsLib
                 stemp = FolderNode.Attributes["Title"].Value;
                 RecipeBox.Items.Add(stemp);
             }
-            LbRecord = new Label();
+            LbRecord = new System.Windows.Forms.Label();
             LbRecord.Text = "Data Record:";
-            DataRecordBox = new ComboBox();
+            DataRecordBox = new System.Windows.Forms.ComboBox();
             DataRecordBox.DropDownStyle = ComboBoxStyle.DropDownList;
             Controls.Add(LbRecipe);
             Controls.Add(RecipeBox);

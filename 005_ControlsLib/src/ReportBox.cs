@@ -106,7 +106,7 @@ namespace ControlsLib
         public void MoveCtrls()
         {
             // UI type 6 uses a shorter, 20-pixel date label.
-            if(GlobalFunctions.m_UI==6)
+            if(DataStore.GlobalFunctions.m_UI==6)
                 m_Label.Height = 20;
             m_Label.Left = 1;
             m_Label.Top = 1;
@@ -127,7 +127,7 @@ namespace ControlsLib
 
         public void SetPeriod(DateTime ST, DateTime ET)
         {
-            string Fmt = GlobalFunctions.DateFormat;
+            string Fmt = DataStore.GlobalFunctions.DateFormat;
             // Days counts whole days only, so a span of 1 day 23 hours still shows a single date.
             if ((ET.Subtract(ST).Days) <= 1)
                 m_Label.Text = ST.ToString(Fmt);
@@ -153,6 +153,14 @@ namespace ControlsLib
             base.UpdateStrings(StrLst);
         }
 
+        /// <summary>
+        /// Keeps the mode of the last SetReportData(Mode, RptLst) call.
+        /// </summary>
+        public void SetReportData(TReportLst[] RptLst)
+        {
+            SetReportData(m_Mode, RptLst);
+        }
+
         public void SetReportData(int Mode,TReportLst[] RptLst)
         {
             m_Mode = Mode;
@@ -171,16 +179,16 @@ namespace ControlsLib
                 case 0: Str = (Idx+1).ToString(); break;
                 case 1: Str = GetReportType(RptLst[Idx].m_Type); break;
                 // m_TagNo indexes GlobalFunctions.Tags directly and must be in range.
-                case 2: Str = GlobalFunctions.Tags[(int)RptLst[Idx].m_TagNo].m_Alias; break;
+                case 2: Str = DataStore.GlobalFunctions.Tags[(int)RptLst[Idx].m_TagNo].m_Alias; break;
                 case 3: Str = GetSrcValue(RptLst[Idx]); break;
                 // A zero time leaves the cell blank. On PR20, the stored time is converted with
                 // NTtoDST before it is read as Unix time.
                 case 4: if (RptLst[Idx].m_ActiveTime != 0)
                     {
                         ulong Time = RptLst[Idx].m_ActiveTime;
-                        if (GlobalFunctions.IsPR20) Time = DataStore.DataStore.NTtoDST(RptLst[Idx].m_ActiveTime);
+                        if (DataStore.GlobalFunctions.IsPR20) Time = DataStore.DataStore.NTtoDST(RptLst[Idx].m_ActiveTime);
 
-                        Str = (DataStore.DataStore.UnixTimeToDateTime(Time)).ToString(GlobalFunctions.TimeFormat);
+                        Str = (DataStore.DataStore.UnixTimeToDateTime(Time)).ToString(DataStore.GlobalFunctions.TimeFormat);
                     }
                     break;
             }
@@ -201,7 +209,7 @@ namespace ControlsLib
         private string GetSrcValue(TReportLst Rpt)
         {
             string Val="";
-            TagData TagDt=GlobalFunctions.Tags[(int)Rpt.m_TagNo];
+            TagData TagDt=DataStore.GlobalFunctions.Tags[(int)Rpt.m_TagNo];
             int Dec=TagDt.m_Decimal;
             if (Rpt.m_Type == 1)
             {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using LanguageTool;
 using System.Runtime.InteropServices;
+using DataStore;
 
 namespace ControlsLib
 {
@@ -13,7 +14,7 @@ namespace ControlsLib
 
 		private ButtonBase[] Btns;
 		private MainMenu mainMenu1;
-		private TextBox textBox1;
+		private System.Windows.Forms.TextBox textBox1;
 		private Button Btn0;
 		private Button Btn1;
 		private Button Btn3;

@@ -56,13 +56,34 @@ namespace ControlsLib
         }
         public override void Scan_1s()
         {
-            // With no subscriber, the scan does nothing.
+            // The values shown by SetStatus are redrawn every second.
             if (_UpdateStatus != null) _UpdateStatus();
+            Invalidate();
         }
         #endregion
         #endregion
+        private int m_LineCnt = 1;
+        private TagData[] m_Tags = new TagData[0];
+        /// <summary>
+        /// Shows the tags' names and values, LineCnt lines to a column. Kinds (1 DI, 2 DO, 3 AO,
+        /// 4 Math) tells where each tag comes from.
+        /// </summary>
+        public void SetStatus(int LineCnt, TagData[] Tags, byte[] Kinds)
+        {
+            m_LineCnt = LineCnt;
+            m_Tags = Tags;
+            Invalidate();
+        }
         protected override void OnPaint(PaintEventArgs pe)
         {
+            int Cols = (m_Tags.Length + m_LineCnt - 1) / m_LineCnt;
+            for (int i = 0; i < m_Tags.Length; i++)
+            {
+                System.Drawing.Rectangle Rc = new System.Drawing.Rectangle(i / m_LineCnt * Width / Cols,
+                    i % m_LineCnt * Height / m_LineCnt, Width / Cols, Height / m_LineCnt);
+                pe.Graphics.DrawString(m_Tags[i].m_Alias + " " + DataStore.GlobalFunctions.ValueToString(m_Tags[i].ValueDouble,
+                    m_Tags[i].m_Decimal, 9) + " " + m_Tags[i].m_Unit, Font, GlobalFunctions.GetBrush(ForeColor), Rc);
+            }
             base.OnPaint(pe);
         }
 

@@ -41,14 +41,14 @@ namespace ControlsLib
 
 			VectorRectangle vr = WorkRectangle;
 
-			Vector ppoint = new Vector(this, vr.X, vr.Y);
-			Vector pdim = new Vector(this, vr.Width, vr.Height);
+			Vector ppoint = new Vector(Direction, vr.X, vr.Y);
+			Vector pdim = new Vector(Direction, vr.Width, vr.Height);
 
 			// For a 40x100 work area and depth 4: pTDim0 is 40x50 (half height), pTDim1 is 40x46
 			// (half minus depth) and pTDim2 is 40x4 (the depth strip).
-			Vector pTDim0 = new Vector(this, pdim.X, pdim.Y / 2);
-			Vector pTDim1 = new Vector(this, pdim.X, pdim.Y / 2 - depth);
-			Vector pTDim2 = new Vector(this, pdim.X, depth);
+			Vector pTDim0 = new Vector(Direction, pdim.X, pdim.Y / 2);
+			Vector pTDim1 = new Vector(Direction, pdim.X, pdim.Y / 2 - depth);
+			Vector pTDim2 = new Vector(Direction, pdim.X, depth);
 
 			LightBrush = GlobalFunctions.GetBrush(this.LightColor);
 			LightLightBrush = GlobalFunctions.GetBrush(this.LightLightColor);
@@ -58,8 +58,8 @@ namespace ControlsLib
 			// With the example sizes: 0-50 light, 50-96 light-light, and the strip 96-100 dark.
 			if (aux3)
 			{
-				Vector ppoint0 = new Vector(this, ppoint.X, ppoint.Y + pdim.Y / 2);
-				Vector ppoint2 = new Vector(this, ppoint.X, ppoint.Y + pdim.Y - depth);
+				Vector ppoint0 = new Vector(Direction, ppoint.X, ppoint.Y + pdim.Y / 2);
+				Vector ppoint2 = new Vector(Direction, ppoint.X, ppoint.Y + pdim.Y - depth);
 
 				VectorRectangle VR0 = new VectorRectangle(ppoint, pTDim0).PositiveRectangle();
 				VectorRectangle VR1 = new VectorRectangle(ppoint0, pTDim1).PositiveRectangle();
@@ -72,8 +72,8 @@ namespace ControlsLib
 			else
 			{
 				// Mirror layout: the strip 0-4 is light-light, 4-50 middle, and 50-100 light.
-				Vector ppoint0 = new Vector(this, ppoint.X, ppoint.Y + depth);
-				Vector ppoint2 = new Vector(this, ppoint.X, ppoint.Y + pdim.Y / 2);
+				Vector ppoint0 = new Vector(Direction, ppoint.X, ppoint.Y + depth);
+				Vector ppoint2 = new Vector(Direction, ppoint.X, ppoint.Y + pdim.Y / 2);
 
 				VectorRectangle VR0 = new VectorRectangle(ppoint, pTDim2).PositiveRectangle();
 				VectorRectangle VR1 = new VectorRectangle(ppoint0, pTDim1).PositiveRectangle();
@@ -93,17 +93,17 @@ namespace ControlsLib
 				// The LED is centred horizontally and 3 px from the top, plus depth when
 				// unchecked. A 20x10 LED on a 40-wide face gets x = 10 and y = 3 (checked) or 7
 				// (unchecked).
-				if (Checked) pTDim0 = new Vector(this, ppoint.X + (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + 3);
-				else pTDim0 = new Vector(this, ppoint.X + (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + 3 + depth);
-				pTDim1 = new Vector(this, ledSize.Width, ledSize.Height);
+				if (Checked) pTDim0 = new Vector(Direction, ppoint.X + (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + 3);
+				else pTDim0 = new Vector(Direction, ppoint.X + (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + 3 + depth);
+				pTDim1 = new Vector(Direction, ledSize.Width, ledSize.Height);
 			}
 			else
 			{
 				// When reversed, the position is measured from the bottom-right corner with a
 				// negative size, mirroring the non-reversed placement.
-				if (Checked) pTDim0 = new Vector(this, ppoint.X + pdim.X - (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + pdim.Y - 3);
-				else pTDim0 = new Vector(this, ppoint.X + pdim.X - (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + pdim.Y - 3 - depth);
-				pTDim1 = new Vector(this, -ledSize.Width, -ledSize.Height);
+				if (Checked) pTDim0 = new Vector(Direction, ppoint.X + pdim.X - (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + pdim.Y - 3);
+				else pTDim0 = new Vector(Direction, ppoint.X + pdim.X - (pdim.X / 2 - ledSize.Width / 2), ppoint.Y + pdim.Y - 3 - depth);
+				pTDim1 = new Vector(Direction, -ledSize.Width, -ledSize.Height);
 			}
 
 			VectorRectangle VR4 = new VectorRectangle(pTDim0, pTDim1).PositiveRectangle();
@@ -142,10 +142,10 @@ namespace ControlsLib
 
 			for (; n2 <= n0; n2 += 3)
 			{
-				Vector ppoint1 = new Vector(this,
+				Vector ppoint1 = new Vector(Direction,
 					ppoint.X + 2,
 					n2);
-				Vector ppoint2 = new Vector(this,
+				Vector ppoint2 = new Vector(Direction,
 					ppoint.X + pdim.Width - 4,
 					n2);
 
@@ -155,10 +155,10 @@ namespace ControlsLib
 					(int)ppoint2.X,
 					(int)ppoint2.Y);
 
-				ppoint1 = new Vector(this,
+				ppoint1 = new Vector(Direction,
 					ppoint.X + 2,
 					n2 + 1);
-				ppoint2 = new Vector(this,
+				ppoint2 = new Vector(Direction,
 					ppoint.X + pdim.Width - 4,
 					n2 + 1);
 

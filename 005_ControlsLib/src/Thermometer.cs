@@ -112,12 +112,12 @@ namespace ControlsLib
         {
             // value must be a boxed double. Anything at or above DEC_ERROR_DATA is shown as that
             // error value.
-            IsError = ((double)value>=(double)GlobalFunctions.DEC_ERROR_DATA);
+            IsError = ((double)value>=(double)DataStore.GlobalFunctions.DEC_ERROR_DATA);
 
             if (CanUpdate || IsIndicatorOnly || IsError)
             {
                 if (IsError)
-                    Value = GlobalFunctions.DEC_ERROR_DATA;
+                    Value = DataStore.GlobalFunctions.DEC_ERROR_DATA;
                 else
                     Value = (decimal)(double)((double)value);
             }

@@ -1375,6 +1375,8 @@ namespace ControlsLib
         {
             PerDot = 0,
             PerPage = 1,
+            DotTime = PerDot,
+            PageTime = PerPage,
         }
         internal ZoomModes _ZoomMode = ZoomModes.PerDot;
 

@@ -40,10 +40,10 @@ namespace ControlsLib
         private void InitializeComponent()
         {
             mainMenu1 = new MainMenu();
-            label1 = new Label();
+            label1 = new System.Windows.Forms.Label();
             NameBox = new TextBox();
-            label2 = new Label();
-            LevelBox = new ComboBox();
+            label2 = new System.Windows.Forms.Label();
+            LevelBox = new System.Windows.Forms.ComboBox();
             OKBtn = new System.Windows.Forms.Button();
             CancelBtn = new System.Windows.Forms.Button();
             SuspendLayout();

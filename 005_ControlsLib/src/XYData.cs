@@ -78,7 +78,7 @@ namespace ControlsLib
             Tags = RecipeView.GetRecipeTags(ds);
             if (Tags != null)
                 for (int i = 0; i < Tags.Count; i++)
-                    ProfileData.Add(GlobalFunctions.Tags[Tags[i]].ValueDouble);
+                    ProfileData.Add(DataStore.GlobalFunctions.Tags[Tags[i]].ValueDouble);
             return ProfileData;
         }
         #endregion

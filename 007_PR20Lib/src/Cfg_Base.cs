@@ -290,6 +290,8 @@ namespace PR20_Lib
                 tc.TabPages.Add(pTab);
             }
             tc.SelectedIndex = 0;
+            // Mono selects the first page as it is added, so no SelectedIndexChanged comes here.
+            TabIdx = tc.SelectedIndex;
 
             // The whole window style is replaced with the flat-buttons value, and this must follow
             // handle creation.

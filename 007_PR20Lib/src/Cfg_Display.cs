@@ -144,9 +144,8 @@ namespace PR20_Lib
             if (m_CH[nPen].GetSelect() <= 0)
                 return;
             
-            // This treats selection n as TagCfg[n - 1], which holds only while every tag is
-            // listed. UpdateDispSrcList drops tags whose m_ChType is 0 or less.
-            TagData tag = PR20_Global.TagCfg[m_CH[nPen].GetSelect() - 1].m_Tag;
+            // The selection is mapped by name, since UpdateDispSrcList drops tags whose m_ChType is 0.
+            TagData tag = PR20_Global.TagCfg[ApplyDispSrc(m_CH[nPen]) - 1].m_Tag;
             int decimal_places = tag.m_Decimal;
             m_Low[nPen].SetTextData(PR20_Global.GetValueStr(tag.m_ScaleLow,  decimal_places, false));
             m_Hi[nPen].SetTextData( PR20_Global.GetValueStr(tag.m_ScaleHigh, decimal_places, false));

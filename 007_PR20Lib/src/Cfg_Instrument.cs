@@ -332,10 +332,10 @@ namespace PR20_Lib
             m_BaudRate[0].SetSelectData(cfg.m_Com1_BaudRate);
             m_Format[0].SetSelectData(cfg.m_Com1_DataFormat);
 
-            m_Type[1].SetSelectData(cfg.m_Com1_Type);
-            m_NodeAddr[1].SetSelectData(cfg.m_Com1_Address);
-            m_BaudRate[1].SetSelectData(cfg.m_Com1_BaudRate);
-            m_Format[1].SetSelectData(cfg.m_Com1_DataFormat);
+            m_Type[1].SetSelectData(cfg.m_Com2_Type);
+            m_NodeAddr[1].SetSelectData(cfg.m_Com2_Address);
+            m_BaudRate[1].SetSelectData(cfg.m_Com2_BaudRate);
+            m_Format[1].SetSelectData(cfg.m_Com2_DataFormat);
 
             m_SMSFormat.SetSelectData(cfg.m_SmsFormat);
             for (int i = 0; i < m_Phones.Length; i++) m_Phones[i].SetTextData(PR20_Global.m_Phone[i]);
@@ -396,10 +396,10 @@ namespace PR20_Lib
             m_BaudRate[0].ApplySelData(ref cfg.m_Com1_BaudRate);
             m_Format[0].ApplySelData(ref cfg.m_Com1_DataFormat);
 
-            m_Type[1].ApplySelData(ref cfg.m_Com1_Type);
-            m_NodeAddr[1].ApplySelData(ref cfg.m_Com1_Address);
-            m_BaudRate[1].ApplySelData(ref cfg.m_Com1_BaudRate);
-            m_Format[1].ApplySelData(ref cfg.m_Com1_DataFormat);
+            m_Type[1].ApplySelData(ref cfg.m_Com2_Type);
+            m_NodeAddr[1].ApplySelData(ref cfg.m_Com2_Address);
+            m_BaudRate[1].ApplySelData(ref cfg.m_Com2_BaudRate);
+            m_Format[1].ApplySelData(ref cfg.m_Com2_DataFormat);
 
             m_SMSFormat.ApplySelData(ref cfg.m_SmsFormat);
             for (int i = 0; i < m_Phones.Length; i++) m_Phones[i].ApplyTextData(ref PR20_Global.m_Phone[i]);

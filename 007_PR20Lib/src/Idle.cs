@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using DataStore;
 using ControlsLib;
+using GlobalFunctions = DataStore.GlobalFunctions;
 
 namespace PR20_Lib
 {

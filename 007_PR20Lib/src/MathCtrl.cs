@@ -106,7 +106,7 @@ namespace PR20_Lib
         /// <summary>
         /// Returns false on a null or empty string, or when a syntax check fails. On failure, Error
         /// is the character length of the tokens up to and including the offending one. For "A+*B"
-        /// the failure is at token 2, so Error = 1+1+1 = 3.
+        /// the failure is at token 1 (no operand follows "+"), so Error = 1+1 = 2.
         /// </summary>
         public bool CompileExpression(string ExprStr, ref int Error)
         {
@@ -399,6 +399,8 @@ namespace PR20_Lib
                     break;
                 case FN_POW:
                     OpndCnt = 2;
+                    // POW's own comma count is the front entry, so it is dropped for HI/LO.
+                    if (m_OPComma.Count > 0) m_OPComma.RemoveAt(0);
                     break;
                 case FN_HI:
                 case FN_LO:
@@ -646,8 +648,8 @@ namespace PR20_Lib
 
                         if (IsComma(IX)) CommaCnt++;
                     }
-                    // Only calls containing commas record a count. POW also records one here, but
-                    // GetOPCode uses this list only for HI and LO.
+                    // Only calls containing commas record a count. POW also records one here,
+                    // which GetOPCode drops again.
                     if (CommaCnt > 0) m_OPComma.Add(CommaCnt);
                 }
             }

@@ -7,6 +7,7 @@ using DataStore;
 
 using PR20_Lib;
 using ControlsLib;
+using ListBox = System.Windows.Forms.ListBox;
 
 //--------------------------------------------
 //			PR20 Configuration
@@ -77,7 +78,7 @@ namespace PR20_Lib
 //--------------------------------------------
 //			Configuration Base
 //--------------------------------------------
-	public class CfgData
+	public partial class CfgData
 	{
 		/// <summary>
 		/// Shared by all entries and written only by SetSelectData.
@@ -322,7 +323,7 @@ namespace PR20_Lib
 		}
 		public void SetTableData(TScaleTable Table)//Call by user input
 		{
-			s_Modified = m_ScaleTable.Equals(Table);
+			s_Modified = !m_ScaleTable.Equals(Table);
 			m_ScaleTable = new TScaleTable(Table);
 			ShowAllText();
 		}

@@ -10,6 +10,7 @@ using System.Diagnostics;
 using DataStore;
 using Microsoft.WindowsCE.Forms;
 using ControlsLib;
+using ListBox = System.Windows.Forms.ListBox;
 
 namespace PR20_Lib
 {
@@ -54,6 +55,10 @@ namespace PR20_Lib
         public const Double ERROR_DATA = 1.7E+308;
         public const Double ERROR_DATA_4B = 3.4E+038;
         public const Double ERROR_DATA_2B = 32767.0;
+        /// <summary>
+        /// Setpoint of an Error (failure) event, which has no real setpoint: the ERROR_DATA mark.
+        /// </summary>
+        public static Double m_DisValue = ERROR_DATA;
         //Display mode
         public const Int32 MD_DISABLE = 0;
         public const Int32 MD_TREND = 1;

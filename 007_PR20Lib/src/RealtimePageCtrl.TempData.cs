@@ -176,7 +176,10 @@ namespace PR20_Lib
                 for (int i = 0; i < Datas.Length;i++)
                 {
                     TagNo = Datas[i].TagNo;
-                    Datas[i].Decode(PgStart, m_RtData[TagNo].m_Data, Loop, Speed.Ticks,false);
+                    // m_RtData is indexed by pen slot: decode into this page's slots fed by the tag.
+                    for (int j = 0; j < PR20_Global.m_nPen; j++)
+                        if (m_RtData[StartPen + j].m_Source - 1 == TagNo)
+                            Datas[i].Decode(PgStart, m_RtData[StartPen + j].m_Data, Loop, Speed.Ticks,false);
                 }
 
                 RealtimePageCtrl.m_TitleBar.ShowSubStatus(Temp);

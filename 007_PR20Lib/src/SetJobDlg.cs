@@ -5,6 +5,10 @@ using System.Windows.Forms;
 
 using ControlsLib;
 using DataStore;
+using GlobalFunctions = DataStore.GlobalFunctions;
+using ListBox = System.Windows.Forms.ListBox;
+using TextBox = System.Windows.Forms.TextBox;
+using Label = System.Windows.Forms.Label;
 
 namespace PR20_Lib
 {
@@ -211,7 +215,7 @@ namespace PR20_Lib
             }
 
             // The window is centred after the model-6 resize, so the final size is the one used.
-            GlobalFunctions.CenterWindow(this);
+            ControlsLib.GlobalFunctions.CenterWindow(this);
         }
 
         private void TargetList_GotFocus(object sender, EventArgs e)

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using DataStore;
 using ControlsLib;
+using GlobalFunctions = DataStore.GlobalFunctions;
 
 namespace PR20_Lib
 {

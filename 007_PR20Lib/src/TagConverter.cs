@@ -97,9 +97,9 @@ namespace PR20_Lib
                 else
                 {
                     // For scale types other than 1, the output points are read live from other
-                    // tags, offset by MAX_AI, so they can change between calls.
-                    y0 = pTags[pOChs[0] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                    y1 = pTags[pOChs[1] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
+                    // tags, offset by m_nAI (math channel i is TagCfg[m_nAI + i]), so they can change between calls.
+                    y0 = pTags[pOChs[0] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                    y1 = pTags[pOChs[1] + PR20_Global.m_nAI].m_Tag.ValueDouble;
                 }
 
                 TagCfg.ValueDouble = L_Func(InV);
@@ -163,9 +163,9 @@ namespace PR20_Lib
                     }
                     else
                     {
-                        y0 = pTags[pOChs[m_Idx] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                        y1 = pTags[pOChs[m_Idx + 1] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                        y2 = pTags[pOChs[m_Idx + 2] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
+                        y0 = pTags[pOChs[m_Idx] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                        y1 = pTags[pOChs[m_Idx + 1] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                        y2 = pTags[pOChs[m_Idx + 2] + PR20_Global.m_nAI].m_Tag.ValueDouble;
                     }
 
                     m_TabVal = pInVals[m_Idx];
@@ -188,9 +188,9 @@ namespace PR20_Lib
                         }
                         else
                         {
-                            y0 = pTags[pOChs[m_Idx - 1] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                            y1 = pTags[pOChs[m_Idx] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                            y2 = pTags[pOChs[m_Idx + 1] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
+                            y0 = pTags[pOChs[m_Idx - 1] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                            y1 = pTags[pOChs[m_Idx] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                            y2 = pTags[pOChs[m_Idx + 1] + PR20_Global.m_nAI].m_Tag.ValueDouble;
                         }
                     }
                     else if (m_Idx == m_Cnt - 1)
@@ -207,9 +207,9 @@ namespace PR20_Lib
                         }
                         else
                         {
-                            y0 = pTags[pOChs[m_Idx - 2] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                            y1 = pTags[pOChs[m_Idx - 1] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
-                            y2 = pTags[pOChs[m_Idx] + PR20_Global.MAX_AI].m_Tag.ValueDouble;
+                            y0 = pTags[pOChs[m_Idx - 2] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                            y1 = pTags[pOChs[m_Idx - 1] + PR20_Global.m_nAI].m_Tag.ValueDouble;
+                            y2 = pTags[pOChs[m_Idx] + PR20_Global.m_nAI].m_Tag.ValueDouble;
                         }
 
                     }

@@ -1,0 +1,9 @@
+namespace ControlsLib
+{
+    /// <summary>
+    /// Linear level gauge; drawing and input come from LinearControl.
+    /// </summary>
+    public class Level : LinearControl
+    {
+    }
+}

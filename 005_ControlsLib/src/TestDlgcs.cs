@@ -1,0 +1,9 @@
+namespace ControlsLib
+{
+    /// <summary>
+    /// Type of the unused GlobalFunctions.TestDlg field.
+    /// </summary>
+    public class TestDlgcs
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ControlsLib
+{
+    /// <summary>
+    /// Two-state switch; clicking and writing the tag come from SwitchBase.
+    /// </summary>
+    public class Toggle : SwitchBase
+    {
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using ControlsLib;
+using DataStore;
+using Xunit;
+using CGlobal = ControlsLib.GlobalFunctions;
+using DGlobal = DataStore.GlobalFunctions;
+
+namespace Tests
+{
+    /// <summary>
+    /// A ScreenFm page with alpha controls on it, as the host builds one: tags in
+    /// DataStore.GlobalFunctions.Tags, values pushed through BindingValue, input through the page.
+    /// </summary>
+    public class ControlsLibPageTests
+    {
+        class TestPage : ScreenFm
+        {
+            // What a tap on the screen raises on the page.
+            public void Tap(int x, int y)
+            {
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+                OnMouseDown(e);
+                OnMouseUp(e);
+                OnClick(e);
+            }
+        }
+
+        static TagData Tag(string name, byte type, double value)
+        {
+            TagData t = new TagData();
+            t.m_Name = name;
+            t.m_Alias = name;
+            t.m_Type = type;
+            t.m_ScanRate = 1;
+            t.ValueDouble = value;
+            return t;
+        }
+
+        static TestPage MakePage(params Control[] ctrls)
+        {
+            DGlobal.Tags = new TagData[] { Tag("Level", 2, 12.5), Tag("Pump", 1, 0), Tag("CurrentSecurityLevel", 2, 9) };
+            CGlobal.UpdateTagNames();
+            CGlobal.TagList.Clear();
+            CGlobal.TagTypeList.Clear();
+            CGlobal.UpdateTagList(CGlobal.TagList, CGlobal.TagTypeList);
+            DGlobal.LCDStatus = 1;
+            DGlobal.NoDialog = 1;
+            TestPage page = new TestPage();
+            page.Size = new Size(320, 240);
+            page.BackColor = Color.White;
+            foreach (Control c in ctrls)
+            {
+                page.Controls.Add(c);
+                ((BcBase)c).GetTagIndex();
+                ((BcBase)c).PropertiesInited();
+            }
+            return page;
+        }
+
+        static void Feed(BcBase c)
+        {
+            c.BindingValue = DGlobal.Tags[c.ValueTagIdx].ValueDouble;
+        }
+
+        static Bitmap Snap(Control page)
+        {
+            Bitmap bmp = new Bitmap(page.Width, page.Height);
+            page.DrawToBitmap(bmp, new Rectangle(0, 0, page.Width, page.Height));
+            return bmp;
+        }
+
+        static int Count(Bitmap bmp, Rectangle r, Color c)
+        {
+            int n = 0;
+            for (int x = r.Left; x < r.Right; x++)
+                for (int y = r.Top; y < r.Bottom; y++)
+                    if (bmp.GetPixel(x, y).ToArgb() == c.ToArgb()) n++;
+            return n;
+        }
+
+        [Fact]
+        public void PagePaintsBoundControlsAndTheirTagChanges()
+        {
+            DigitalBox box = new DigitalBox();
+            box.Bounds = new Rectangle(10, 10, 140, 80);
+            box._TagBinding = new BindingClass("Level", 0);
+            BitLamp lamp = new BitLamp();
+            lamp.Bounds = new Rectangle(200, 10, 60, 40);
+            BandData off = new BandData(), on = new BandData();
+            off.BackColor = Color.Red;
+            on.BackColor = Color.Lime;
+            lamp.Bands.Add(off);
+            lamp.Bands.Add(on);
+            lamp._TagBinding = new BindingClass("Pump", 0);
+            TestPage page = MakePage(box, lamp);
+            lamp.SetBandsCtrl();
+            Feed(box);
+            Feed(lamp);
+            Form host = new Form();
+            host.Controls.Add(page);
+            host.Show();
+            Assert.Same(page, CGlobal.ActivePage);
+
+            Bitmap before = Snap(page);
+            Assert.Equal(Color.Blue.ToArgb(), before.GetPixel(12, 50).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), before.GetPixel(230, 30).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), before.GetPixel(300, 200).ToArgb());
+            int yellow = Count(before, box.Bounds, Color.Yellow);
+            Assert.True(yellow > 0);
+
+            DGlobal.Tags[0].ValueDouble = 88888.8;
+            DGlobal.Tags[1].ValueDouble = 1;
+            Feed(box);
+            Feed(lamp);
+            Bitmap after = Snap(page);
+            Assert.Equal(Color.Lime.ToArgb(), after.GetPixel(230, 30).ToArgb());
+            Assert.NotEqual(yellow, Count(after, box.Bounds, Color.Yellow));
+            host.Dispose();
+        }
+
+        [Fact]
+        public void TappedCheckBoxWritesItsTagThroughTheHost()
+        {
+            ControlsLib.CheckBox check = new ControlsLib.CheckBox();
+            check.Bounds = new Rectangle(20, 100, 100, 24);
+            check._TagBinding = new BindingClass("Pump", 0);
+            // Under it (added later, so painted first and hit last): it must not take the tap.
+            ControlsLib.CheckBox under = new ControlsLib.CheckBox();
+            under.Bounds = check.Bounds;
+            under._TagBinding = new BindingClass("Level", 0);
+            TestPage page = MakePage(check, under);
+            List<object[]> calls = new List<object[]>();
+            CGlobal.SystemFunc = (name, p1, p2) => calls.Add(new object[] { name, p1, p2 });
+            try
+            {
+                page.Tap(300, 200);
+                Assert.Empty(calls);
+                page.Tap(30, 110);
+            }
+            finally
+            {
+                CGlobal.SystemFunc = null;
+            }
+            Assert.Single(calls);
+            Assert.Equal(new object[] { "WriteTag", 1, 1.0 }, calls[0]);
+            Assert.Same(check, AlphaControl.HitControl);
+        }
+    }
+}
