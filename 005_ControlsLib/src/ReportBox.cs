@@ -153,14 +153,6 @@ namespace ControlsLib
             base.UpdateStrings(StrLst);
         }
 
-        /// <summary>
-        /// Keeps the mode of the last SetReportData(Mode, RptLst) call.
-        /// </summary>
-        public void SetReportData(TReportLst[] RptLst)
-        {
-            SetReportData(m_Mode, RptLst);
-        }
-
         public void SetReportData(int Mode,TReportLst[] RptLst)
         {
             m_Mode = Mode;

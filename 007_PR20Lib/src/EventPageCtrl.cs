@@ -242,7 +242,7 @@ namespace PR20_Lib {
       // summaries.
       if(m_Mode>ReportModes.List)
         ReportCtrl.GetPeriodData(ReportCtrl.ReportList);
-      ReportBox.SetReportData(ReportCtrl.ReportList.ToArray());
+      ReportBox.SetReportData((int)m_Mode, ReportCtrl.ReportList.ToArray());
     }
     public static void ChangeMode()
     {

@@ -29,5 +29,16 @@ namespace DataStore
             m_Out = (double[])Src.m_Out.Clone();
             m_CH = (byte[])Src.m_CH.Clone();
         }
+
+        /// <summary>
+        /// Same points and output decimals (PR20_Config.SetTableData tells an edit by this).
+        /// </summary>
+        public bool Equals(TScaleTable Other)
+        {
+            if (Other == null || m_Count != Other.m_Count || m_OutDec != Other.m_OutDec) return false;
+            for (int i = 0; i < m_Count; i++)
+                if (m_In[i] != Other.m_In[i] || m_Out[i] != Other.m_Out[i] || m_CH[i] != Other.m_CH[i]) return false;
+            return true;
+        }
     }
 }
