@@ -204,9 +204,9 @@ namespace ControlsLib
         {
             int V = 0;
 #if WindowsCE
-            switch (GlobalFunctions.ActivePage.Width)
+            switch (DataStore.GlobalFunctions.ActivePage.Width)
 #else
-            switch (GlobalFunctions.ActivePage.Width)
+            switch (DataStore.GlobalFunctions.ActivePage.Width)
 #endif
             {
                 case 480:
@@ -228,9 +228,9 @@ namespace ControlsLib
         {
             int V = 0;
 #if WindowsCE
-            switch (GlobalFunctions.ActivePage.Width)
+            switch (DataStore.GlobalFunctions.ActivePage.Width)
 #else
-            switch (GlobalFunctions.ActivePage.Width)
+            switch (DataStore.GlobalFunctions.ActivePage.Width)
 #endif
             {
                 case 480:

@@ -132,7 +132,7 @@ namespace PR20_Lib
 
         /// <summary>
         /// User list and password; OK logs the user in when the password matches
-        /// (GlobalFunctions.Users). With no users configured, the administrator is logged in.
+        /// (GlobalFunctions.Users).
         /// </summary>
         class LoginDlg : DlgBase
         {
@@ -169,13 +169,6 @@ namespace PR20_Lib
             void Btn_Clicked(Control sender)
             {
                 SecurityData[] Users = GlobalFunctions.Users;
-                if (Users == null || Users.Length == 0)
-                {
-                    GlobalFunctions.Tags[1].ValueString = "Administrator";
-                    SetSecurityLevel(9);
-                    DialogResult = DialogResult.OK;
-                    return;
-                }
                 int Idx = m_User.SelectedIndex;
                 if (Idx >= 0 && Users[Idx].m_Password == m_Psw.Text)
                 {
