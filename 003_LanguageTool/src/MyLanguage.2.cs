@@ -2108,6 +2108,11 @@ namespace LanguageTool
         {"LogSpeedMsg", "Logging speed of __ is different from the others.", ""},
         {"ChannelDisableMsg", "Channels with different logging speed from the others in one page will be disabled.", ""},
         {"AdjustCfgMsg", "It is recommended to adjust this config file on a PC and reload it.", ""},
+        // PR48Recorder (001) splits these texts on '^' and puts a name or value at each mark.
+        {"S_FormMessagePleaseSelectB...", "Please select a project of the ^ type!", ""},
+        {"S_ShowMessageTheBatchSetting...", "The batch setting was ^ and is now ^. Please create a new project.", ""},
+        {"S_ShowMessageRecorderConfigure...", "The recorder configuration (^) is newer than the recorder firmware!", ""},
+        {"S_ShowMessageTheMath...", "The math expression of ^ is too long!", ""},
         };
 
         /// <summary>

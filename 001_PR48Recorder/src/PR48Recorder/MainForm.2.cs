@@ -5,6 +5,7 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Diagnostics; //1.2.18
+using DataStore;
 
 namespace PR48Recorder
 {

@@ -8,6 +8,8 @@ using System.Security.Principal;
 using System.Collections.Generic;
 using CommonGlobal;
 using LanguageTool;
+using DataStore;
+using PR20_Lib;
 
 namespace PR48Recorder
 {

@@ -6,6 +6,7 @@ using System.IO.Ports;
 using System.Text;
 using System.Threading;
 using PR20_Lib;
+using DataStore;
 
 namespace PR48Recorder
 {
@@ -922,7 +923,7 @@ namespace PR48Recorder
 
             for (I = 0; I < RecorderGlobal.m_MathExprs.Length; I++)
             {
-                j = PR20_Global.m_StMath + I;
+                j = PR20_Lib.PR20_Global.m_StMath + I;
                 RecorderGlobal.m_MathExprs[I] = new MathCtrl();
             }
         }

@@ -446,7 +446,7 @@ namespace PR48Recorder
                 RecorderGlobal.m_UseGetway = RecorderGlobal.m_ProjectIni.ReadInteger("General","UseGetway");
                 // The project folder sits beside the .daq file and is named by General/Name, not
                 // by the file name. For example, C:\P\x.daq with Name "A" gives C:\P\A.
-                RecorderGlobal.m_ProjectFolder = RecorderGlobal.m_ProjectPath.Substring(0,RecorderGlobal.m_ProjectPath.LastIndexOf ("\\"))+"\\"+RecorderGlobal.m_ProjectName;
+                RecorderGlobal.m_ProjectFolder = Path.GetDirectoryName (RecorderGlobal.m_ProjectPath)+"\\"+RecorderGlobal.m_ProjectName;
                 RecorderGlobal.m_LoginIndex = 0;
               
                 // Bank configuration is read before the Modbus setup, which is passed m_BankNum
