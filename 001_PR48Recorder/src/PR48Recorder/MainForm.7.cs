@@ -186,6 +186,8 @@ namespace PR48Recorder
             RecorderGlobal.m_PR30_DISPLAY = (GlobalFunctions.Displays == null) ? 0 : GlobalFunctions.Displays.Length;
             RecorderGlobal.m_PR30_MAXPAGEPEN = (RecorderGlobal.m_PR30_DISPLAY == 0 || GlobalFunctions.Pens == null) ? 0 : GlobalFunctions.Pens.Length / RecorderGlobal.m_PR30_DISPLAY;
             RecorderGlobal.m_PR30_PROFILE = (GlobalFunctions.Profiles == null) ? 0 : GlobalFunctions.Profiles.Length;
+            // The memory alarm's tag, found by the name PR20_Lib gives it (PR20_Global.cs).
+            RecorderGlobal.m_MemoryEventIndex = GlobalFunctions.TagDictionary.IndexOf("MemoryAvailablePresent");
         }
 
         private int CountChannels(int First, int Max)
