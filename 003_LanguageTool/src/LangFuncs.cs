@@ -27,21 +27,12 @@ namespace LanguageTool
         public static String[] LanguageList = MyLanguage.DefaultLanguages.ToArray();
 
         /// <summary>
-        /// Creates or refreshes the language files in folder. An exception goes to exceptionCallback,
-        /// or is thrown when it is null. syncType is 0 at the only call; no other mode is known.
+        /// Creates or refreshes the language files in folder. The only call passes a null
+        /// exceptionCallback and syncType 0; no other mode is known.
         /// </summary>
         public static void CreateLanguage(String folder, Action<Exception> exceptionCallback, int syncType)
         {
-            try
-            {
-                m_LangCtrl = new MyLanguage(folder, LanguageVer);
-            }
-            catch (Exception ex)
-            {
-                if (exceptionCallback == null)
-                    throw;
-                exceptionCallback(ex);
-            }
+            m_LangCtrl = new MyLanguage(folder, LanguageVer);
         }
 
         public static String[] GetLanguageList()

@@ -49,17 +49,15 @@ namespace FuncFactory
             public byte Status;
         };
 
-        // Fields in the order of the file header (20 bytes).
         [Serializable]
-        [StructLayout(LayoutKind.Sequential)]
         public class TAlmHead
         {
-            public uint Hash;               //Hash value  used to identify Gateway type
-            public ushort Ver;              //Version of the structure
-            public ushort AlmListSize;   //Size of each of the AlarmList record
-            public uint NewAlmListCount; //Number of AlmList are being added, staging area
-            public uint AlmStartIdx;     //Next to be written with new Aux Table
             public uint AlmListLimit;    //Protection for accidental alarmlist delete for client-center; decreasing this will cause total loss of collected alarms
+            public ushort AlmListSize;   //Size of each of the AlarmList record
+            public uint AlmStartIdx;     //Next to be written with new Aux Table
+            public uint Hash;               //Hash value  used to identify Gateway type
+            public uint NewAlmListCount; //Number of AlmList are being added, staging area
+            public ushort Ver;              //Version of the structure
         };
 
         public DemoFunc()

@@ -28,7 +28,7 @@ namespace ControlsLib
         /// </summary>
         public static int GetScanRate(String TagSource)
         {
-            int Idx = DataStore.GlobalFunctions.TagDictionary.IndexOf(TagSource);
+            int Idx = GetTagIndex(TagSource);
             if (Idx >= 0)
                 return DataStore.GlobalFunctions.Tags[Idx].m_ScanRate;
             else

@@ -794,13 +794,13 @@ namespace ControlsLib
             } //for Pens;
         } //ClearDataBuf;
 
-        /// <summary> Update data depand on start && end time. </summary>
         /// <summary> Reloads the pages up to the newest recorded data. </summary>
         public void UpdateHist(ZoomModes ZmMd, TimeSpan Zm)
         {
             UpdateHist(ZmMd, Zm, 0, 0);
         }
 
+        /// <summary> Update data depand on start && end time. </summary>
         public void UpdateHist(ZoomModes ZmMd, TimeSpan Zm, ulong _StartTime, ulong _EndTime)
         {
             ClearDataBuf();

@@ -45,8 +45,8 @@ namespace NetToolKit
 	
 
 		/// <summary>
-		/// Always disposes the old brush and hands back a new one, since every caller disposes the
-		/// brush after use; the caller owns and disposes the final brush.
+		/// Always disposes the old brush and hands back a new one, since some callers dispose the
+		/// brush they get, so a kept brush may already be disposed; the caller owns the final brush.
 		/// </summary>
 		public static void GetBrush(ref SolidBrush brush, Color Clr)
 	{

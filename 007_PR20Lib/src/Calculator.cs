@@ -26,13 +26,13 @@ namespace JerrysLib
         }
 
         /// <summary>
-        /// Takes in the tag's current value. Values of 1e14 or more are the no-data and error marks,
+        /// Takes in the tag's current value. Values of NULL_DATA or more are the no-data and error marks,
         /// so they are left out.
         /// </summary>
         public void Calculate()
         {
             double Val = pTag.ValueDouble;
-            if (Val >= 1.0E+14) return;
+            if (Val >= PR20_Lib.PR20_Global.NULL_DATA) return;
             if (m_Cnt == 0 || Val > m_Max) m_Max = Val;
             if (m_Cnt == 0 || Val < m_Min) m_Min = Val;
             m_Sum += Val;

@@ -42,17 +42,18 @@ namespace PR20_Lib
                 m_Btns[i] = AddBtn("", m_PageRect.Right + (i % 2) * w, (i / 2) * h, Btn_Clicked);
                 m_Btns[i].Size = new Size(w, h);
             }
-            BtnCancel = m_Btns[7];
             m_Menu = new Cfg_Cfg();
             m_Menu.pDlg = this;
         }
 
         /// <summary>
         /// Applies the stored instrument settings (title, language, sound, display, network) once
-        /// at start-up.
+        /// at start-up. The instrument page is made first: its SetItems fills the language table
+        /// ApplySystem reads.
         /// </summary>
         public void InitialSystem()
         {
+            GetPage(CfgDef.TYPE_INSTRU);
             Cfg_Instrument.ApplySystem();
         }
 

@@ -1,15 +1,14 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace PR20_Lib
 {
     /// <summary>
-    /// Base of the recorder's modal dialogs. While shown, a dialog is listed in
-    /// DataStore.GlobalFunctions.ModalDlgs, so the auto-logout (IdleCtrl) can close it with
-    /// LeaveDlg, newest first.
+    /// Base of the recorder's modal dialogs. DataStore.DlgBase lists a shown dialog in
+    /// GlobalFunctions.ModalDlgs, so the auto-logout (IdleCtrl) can close it with LeaveDlg,
+    /// newest first.
     /// </summary>
-    public class DlgBase : Form
+    public class DlgBase : DataStore.DlgBase
     {
         protected MyButton BtnCancel = null;
 
@@ -39,39 +38,12 @@ namespace PR20_Lib
             return Btn;
         }
 
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            if (DataStore.GlobalFunctions.ModalDlgs != null && !DataStore.GlobalFunctions.ModalDlgs.Contains(this))
-                DataStore.GlobalFunctions.ModalDlgs.Add(this);
-        }
-
-        protected override void OnClosed(EventArgs e)
-        {
-            if (DataStore.GlobalFunctions.ModalDlgs != null)
-                DataStore.GlobalFunctions.ModalDlgs.Remove(this);
-            base.OnClosed(e);
-        }
-
-        /// <summary>
-        /// Closes the dialog as cancelled, keeping nothing of the edit.
-        /// </summary>
-        public virtual void LeaveDlg()
-        {
-            DialogResult = DialogResult.Cancel;
-        }
-
         /// <summary>
         /// A touch on a page inside the dialog is user activity: the idle timers start again.
         /// </summary>
         public void MoseDownHandler()
         {
             AllIdleCtrl.Reset();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            base.Dispose(disposing);
         }
     }
 }

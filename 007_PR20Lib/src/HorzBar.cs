@@ -59,8 +59,7 @@ namespace PR20_Lib
             switch (m_BtnIdx)
             {
                 case 0:
-                    if (PR_Control.ScreenFmList != null && PR_Control.ScreenFmList.Count > 3)
-                        FuncCall("GotoPage", PR_Control.ScreenFmList[3]);
+                    SystemUICtrl.GotoFuncPage(SystemUICtrl.FuncPages.Event);
                     break;
                 case 1:
                     SystemUICtrl.GotoFuncPage(SystemUICtrl.FuncPages.Config);
@@ -84,41 +83,34 @@ namespace PR20_Lib
         }
 
         /// <summary>
-        /// "Login" returns only once somebody is logged in (the current-user tag, Tags[1], is not
-        /// empty); the host may log in through SystemFunc, otherwise the login dialog is shown
-        /// until a user name and password match. Every other name goes to the host's SystemFunc.
+        /// Every name goes to the host's SystemFunc. For "Login" the host may log in; if nobody is
+        /// logged in then (the current-user tag is empty), the login dialog is shown once. Callers
+        /// that need a user (IdleCtrl.Logout) call again until one is set.
         /// </summary>
         public static void FuncCall(string FuncName, object Param)
         {
             switch (FuncName)
             {
-                case "Login":
-                    ControlsLib.GlobalFunctions.CallSysFunc(null, FuncName, Param, null);
-                    while (!IsLoggedIn())
-                    {
-                        using (LoginDlg Dlg = new LoginDlg())
-                            Dlg.ShowDialog();
-                    }
-                    break;
                 case "Logout":
-                    GlobalFunctions.Tags[1].ValueString = "";
+                    GlobalFunctions.Tags[(int)SystemTags.LOGOUT].ValueString = "";
                     SetSecurityLevel(0);
-                    ControlsLib.GlobalFunctions.CallSysFunc(null, FuncName, Param, null);
                     break;
                 case "StopDataLog":
                 case "StartDataLog":
                     m_Logging = FuncName == "StartDataLog";
-                    ControlsLib.GlobalFunctions.CallSysFunc(null, FuncName, Param, null);
                     break;
-                default:
-                    ControlsLib.GlobalFunctions.CallSysFunc(null, FuncName, Param, null);
-                    break;
+            }
+            ControlsLib.GlobalFunctions.CallSysFunc(null, FuncName, Param, null);
+            if (FuncName == "Login" && !IsLoggedIn())
+            {
+                using (LoginDlg Dlg = new LoginDlg())
+                    Dlg.ShowDialog();
             }
         }
 
         static bool IsLoggedIn()
         {
-            return GlobalFunctions.Tags[1].ValueString != "";
+            return GlobalFunctions.Tags[(int)SystemTags.LOGOUT].ValueString != "";
         }
 
         /// <summary>
@@ -172,7 +164,7 @@ namespace PR20_Lib
                 int Idx = m_User.SelectedIndex;
                 if (Idx >= 0 && Users[Idx].m_Password == m_Psw.Text)
                 {
-                    GlobalFunctions.Tags[1].ValueString = Users[Idx].m_User;
+                    GlobalFunctions.Tags[(int)SystemTags.LOGOUT].ValueString = Users[Idx].m_User;
                     SetSecurityLevel(Users[Idx].m_SecurityLevel);
                     DialogResult = DialogResult.OK;
                 }

@@ -58,7 +58,7 @@ namespace PR20_Lib
         /// <summary>
         /// Setpoint of an Error (failure) event, which has no real setpoint: the ERROR_DATA mark.
         /// </summary>
-        public static Double m_DisValue = ERROR_DATA;
+        public const Double m_DisValue = ERROR_DATA;
         //Display mode
         public const Int32 MD_DISABLE = 0;
         public const Int32 MD_TREND = 1;

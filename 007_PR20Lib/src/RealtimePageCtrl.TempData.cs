@@ -173,13 +173,13 @@ namespace PR20_Lib
                 // The page window ends at the store's update time and reaches back Loop intervals.
                 DateTime PgStart = new DateTime(UpdateTime.Ticks - Speed.Ticks * Loop);
                 int TagNo = 0;
-                for (int i = 0; i < Datas.Length;i++)
+                // m_RtData is indexed by pen slot: each of this page's slots gets the data of the
+                // tag it shows (the store's pens are indexed by tag, as in GetPenDatas).
+                for (int i = 0; i < PR20_Global.m_nPen; i++)
                 {
-                    TagNo = Datas[i].TagNo;
-                    // m_RtData is indexed by pen slot: decode into this page's slots fed by the tag.
-                    for (int j = 0; j < PR20_Global.m_nPen; j++)
-                        if (m_RtData[StartPen + j].m_Source - 1 == TagNo)
-                            Datas[i].Decode(PgStart, m_RtData[StartPen + j].m_Data, Loop, Speed.Ticks,false);
+                    TagNo = m_RtData[StartPen + i].m_Source - 1;
+                    if (TagNo >= 0 && TagNo < PR_Control.TagDataStore.m_Pens.Length)
+                        PR_Control.TagDataStore.m_Pens[TagNo].Decode(PgStart, m_RtData[StartPen + i].m_Data, Loop, Speed.Ticks,false);
                 }
 
                 RealtimePageCtrl.m_TitleBar.ShowSubStatus(Temp);

@@ -92,6 +92,7 @@ namespace PR20_Lib
 					break;
 
 				case FuncPages.Event:
+					HorzBar.FuncCall("GotoPage", PR_Control.ScreenFmList[3]);
 					break;
 
 				case FuncPages.Config:

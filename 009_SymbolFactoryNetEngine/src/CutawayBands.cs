@@ -127,12 +127,6 @@ namespace SymbolFactoryNetEngine
 			base.OnInsert(index, value);
 		}
 
-		protected override void OnSet(int index, object oldValue, object newValue)
-		{
-			((CutawayBands)newValue).callbackBandChangeNotify += new CutawayBands.NotifyBandChangeDelegate(NotifyBandChange);
-			base.OnSet(index, oldValue, newValue);
-		}
-
 		public void NotifyBandChange()
 		{
 			if (callbackBandCollectionChangeNotify != null)

@@ -1,15 +1,15 @@
 /*
- * Stand-in for kernel32.dll (Windows): the INI-file functions GetPrivateProfileString and
- * WritePrivateProfileString that PR48Recorder declares (MainForm.cs, Win32CommonGlobal/IniFileControl.cs).
- * Built as libkernel32.so and bound by the <dllmap> in PR48Recorder.exe.config.
+ * Stand-in for kernel32.dll (Windows): the INI-file function GetPrivateProfileString that PR48Recorder
+ * calls (MainForm.cs, MainForm.2.cs, Win32CommonGlobal/IniFileControl.cs and 002's SetupClass.cs; the
+ * WritePrivateProfileString they also declare is never called). Built as libkernel32.so and bound by the
+ * <dllmap> in PR48Recorder.exe.config.
  *
- * Like kernel32, it exports only the A and W names; Mono tries the exact name first and then adds the
- * suffix that matches the declaration's CharSet, so CharSet.Unicode calls reach the W function
- * (UTF-16 strings, 2-byte units) and CharSet.Ansi calls the A function (UTF-8 on Mono).
- * The INI file is read and written for real: sections and keys match without regard to case, values
- * are trimmed and lose one pair of enclosing quotes, files in UTF-16 (BOM) or UTF-8 are read and
- * written back in the same encoding. Backslashes in the path become '/', and each path part is matched
- * without regard to case when the exact spelling does not exist (as MONO_IOMAP=all does for managed code).
+ * Like kernel32, it exports the W name; Mono tries the exact name first and then adds the suffix that
+ * matches the declaration's CharSet, so the CharSet.Unicode calls reach GetPrivateProfileStringW
+ * (UTF-16 strings, 2-byte units). The INI file is read for real: sections and keys match without regard
+ * to case, values are trimmed and lose one pair of enclosing quotes, files in UTF-16 (BOM) or UTF-8 are
+ * read. Backslashes in the path become '/', and each path part is matched without regard to case when
+ * the exact spelling does not exist (as MONO_IOMAP=all does for managed code).
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -21,7 +21,7 @@
 #include <strings.h>
 #include <unistd.h>
 
-typedef struct { wchar_t **lines; int n; int utf16; int bom; } IniText;
+typedef struct { wchar_t **lines; int n; } IniText;
 
 static wchar_t *from16(const uint16_t *s)
 {
@@ -143,11 +143,9 @@ static int ini_load(const char *path, IniText *t)
 		u[k] = 0;
 		text = from16(u);
 		free(u);
-		t->utf16 = t->bom = 1;
-	} else if (len >= 3 && buf[0] == 0xEF && buf[1] == 0xBB && buf[2] == 0xBF) {
+	} else if (len >= 3 && buf[0] == 0xEF && buf[1] == 0xBB && buf[2] == 0xBF)
 		text = from8(buf + 3, len - 3);
-		t->bom = 1;
-	} else
+	else
 		text = from8(buf, len);
 	free(buf);
 	for (p = text; ; p = nl + 1) {
@@ -164,34 +162,6 @@ static int ini_load(const char *path, IniText *t)
 	}
 	free(text);
 	return 1;
-}
-
-static int ini_save(const char *path, IniText *t)
-{
-	FILE *f = fopen(path, "wb");
-	int i;
-	if (!f) return 0;
-	if (t->utf16) fputs("\xFF\xFE", f);
-	else if (t->bom) fputs("\xEF\xBB\xBF", f);
-	for (i = 0; i < t->n; i++) {
-		const wchar_t *w;
-		if (t->utf16) {
-			for (w = t->lines[i]; *w; w++) {
-				uint32_t c = (uint32_t)*w;
-				if (c >= 0x10000) {
-					uint16_t hi = 0xD800 + ((c - 0x10000) >> 10), lo = 0xDC00 + ((c - 0x10000) & 0x3FF);
-					fputc(hi & 0xFF, f); fputc(hi >> 8, f); fputc(lo & 0xFF, f); fputc(lo >> 8, f);
-				} else { fputc(c & 0xFF, f); fputc(c >> 8, f); }
-			}
-			fwrite("\r\0\n\0", 1, 4, f);
-		} else {
-			char *s = to8(t->lines[i]);
-			fputs(s, f);
-			fputs("\r\n", f);
-			free(s);
-		}
-	}
-	return fclose(f) == 0;
 }
 
 /* Trimmed copy of [s, s+n). */
@@ -223,7 +193,7 @@ static wchar_t *key_of(const wchar_t *line, const wchar_t **val)
 	const wchar_t *s = line, *eq = wcschr(line, L'=');
 	while (iswspace(*s)) s++;
 	if (!*s || *s == L';') return NULL;
-	if (val) *val = eq ? eq + 1 : NULL;
+	*val = eq ? eq + 1 : NULL;
 	return trimmed(s, eq ? (size_t)(eq - s) : wcslen(s));
 }
 
@@ -271,153 +241,40 @@ static size_t put16(const wchar_t *src, uint16_t *ret, size_t size)
 	return o;
 }
 
-/* Names list "a\0b\0\0" of sections (app NULL) or keys of app; truncated lists end "\0\0" and give size-2. */
-static uint32_t put_names(IniText *t, const wchar_t *app, uint16_t *ret, uint32_t size)
-{
-	size_t o = 0;
-	int i, start = -1, end = t->n, full = 0;
-	if (app) {
-		start = find_section(t, app, &end);
-		if (start < 0) end = 0;
-	}
-	for (i = start + 1; i < end && !full; i++) {
-		wchar_t *name = app ? key_of(t->lines[i], NULL) : section_of(t->lines[i]);
-		if (name) {
-			size_t w = put16(name, ret + o, size - o > 1 ? size - o - 1 : 0);
-			if (o + wcslen(name) + 2 > size) full = 1;
-			o += w + 1;
-			free(name);
-		}
-	}
-	if (full) {
-		ret[size - 2] = 0; ret[size - 1] = 0;
-		return size - 2;
-	}
-	ret[o] = 0;
-	return o;
-}
-
 uint32_t GetPrivateProfileStringW(const uint16_t *app16, const uint16_t *key16, const uint16_t *def16,
 	uint16_t *ret, uint32_t size, const uint16_t *file16)
 {
 	wchar_t *app = from16(app16), *key = from16(key16), *def = from16(def16), *file = from16(file16), *value = NULL;
 	char *path;
+	const wchar_t *val = NULL;
 	IniText t;
+	int end, start, line;
 	uint32_t n;
 	if (!ret || size == 0 || !file) { free(app); free(key); free(def); free(file); return 0; }
 	path = unix_path(file);
 	ini_load(path, &t);
-	if (!app || !key)
-		n = size < 2 ? (ret[0] = 0) : put_names(&t, app, ret, size);
-	else {
-		int end, start = find_section(&t, app, &end), line;
-		const wchar_t *val = NULL;
-		line = start < 0 ? -1 : find_key(&t, start, end, key, &val);
-		if (line >= 0 && val) {
-			size_t l;
-			value = trimmed(val, wcslen(val));
-			l = wcslen(value);
-			if (l >= 2 && (value[0] == L'"' || value[0] == L'\'') && value[l - 1] == value[0]) {
-				wmemmove(value, value + 1, l - 2);
-				value[l - 2] = 0;
-			}
-		} else if (line >= 0)
-			value = wcsdup(L"");
-		else {
-			/* The default loses its trailing blanks, as on Windows. */
-			size_t l = def ? wcslen(def) : 0;
-			value = malloc((l + 1) * sizeof(wchar_t));
-			if (l) wmemcpy(value, def, l);
-			while (l && iswspace(value[l - 1])) l--;
-			value[l] = 0;
+	start = find_section(&t, app, &end);
+	line = start < 0 ? -1 : find_key(&t, start, end, key, &val);
+	if (line >= 0 && val) {
+		size_t l;
+		value = trimmed(val, wcslen(val));
+		l = wcslen(value);
+		if (l >= 2 && (value[0] == L'"' || value[0] == L'\'') && value[l - 1] == value[0]) {
+			wmemmove(value, value + 1, l - 2);
+			value[l - 2] = 0;
 		}
-		n = (uint32_t)put16(value, ret, size);
+	} else if (line >= 0)
+		value = wcsdup(L"");
+	else {
+		/* The default loses its trailing blanks, as on Windows. */
+		size_t l = def ? wcslen(def) : 0;
+		value = malloc((l + 1) * sizeof(wchar_t));
+		if (l) wmemcpy(value, def, l);
+		while (l && iswspace(value[l - 1])) l--;
+		value[l] = 0;
 	}
+	n = (uint32_t)put16(value, ret, size);
 	ini_free(&t);
 	free(path); free(app); free(key); free(def); free(file); free(value);
 	return n;
-}
-
-static long write_w(const wchar_t *app, const wchar_t *key, const wchar_t *str, const wchar_t *file)
-{
-	char *path;
-	IniText t;
-	int end, start, line, i, ok;
-	if (!app || !file) return 0;
-	path = unix_path(file);
-	ini_load(path, &t);
-	start = find_section(&t, app, &end);
-	if (!key) {
-		/* No key: the whole section goes. */
-		if (start >= 0) {
-			for (i = start; i < end; i++) free(t.lines[i]);
-			memmove(t.lines + start, t.lines + end, (t.n - end) * sizeof(wchar_t *));
-			t.n -= end - start;
-		}
-	} else {
-		line = start < 0 ? -1 : find_key(&t, start, end, key, NULL);
-		if (!str) {
-			/* No value: the key goes. */
-			if (line >= 0) {
-				free(t.lines[line]);
-				memmove(t.lines + line, t.lines + line + 1, (t.n - line - 1) * sizeof(wchar_t *));
-				t.n--;
-			}
-		} else {
-			wchar_t *k = line >= 0 ? key_of(t.lines[line], NULL) : wcsdup(key);
-			size_t l = wcslen(k) + wcslen(str) + 2;
-			wchar_t *nl = malloc(l * sizeof(wchar_t));
-			swprintf(nl, l, L"%ls=%ls", k, str);
-			free(k);
-			if (line >= 0) {
-				free(t.lines[line]);
-				t.lines[line] = nl;
-			} else {
-				int at;
-				t.lines = realloc(t.lines, (t.n + 3) * sizeof(wchar_t *));
-				if (start < 0) {
-					/* A new section goes at the end, after a blank line. */
-					size_t sl = wcslen(app) + 3;
-					if (t.n && t.lines[t.n - 1][0]) t.lines[t.n++] = wcsdup(L"");
-					t.lines[t.n] = malloc(sl * sizeof(wchar_t));
-					swprintf(t.lines[t.n], sl, L"[%ls]", app);
-					start = t.n++;
-					end = t.n;
-				}
-				/* A new key follows the last non-blank line of its section. */
-				for (at = end; at - 1 > start; at--) {
-					wchar_t *k2 = trimmed(t.lines[at - 1], wcslen(t.lines[at - 1]));
-					int blank = !k2[0];
-					free(k2);
-					if (!blank) break;
-				}
-				memmove(t.lines + at + 1, t.lines + at, (t.n - at) * sizeof(wchar_t *));
-				t.lines[at] = nl;
-				t.n++;
-			}
-		}
-	}
-	ok = ini_save(path, &t);
-	ini_free(&t);
-	free(path);
-	return ok;
-}
-
-long WritePrivateProfileStringW(const uint16_t *app16, const uint16_t *key16, const uint16_t *str16, const uint16_t *file16)
-{
-	wchar_t *app = from16(app16), *key = from16(key16), *str = from16(str16), *file = from16(file16);
-	long r = write_w(app, key, str, file);
-	free(app); free(key); free(str); free(file);
-	return r;
-}
-
-long WritePrivateProfileStringA(const char *app8, const char *key8, const char *str8, const char *file8)
-{
-	wchar_t *app = app8 ? from8((const unsigned char *)app8, strlen(app8)) : NULL;
-	wchar_t *key = key8 ? from8((const unsigned char *)key8, strlen(key8)) : NULL;
-	wchar_t *str = str8 ? from8((const unsigned char *)str8, strlen(str8)) : NULL;
-	wchar_t *file = file8 ? from8((const unsigned char *)file8, strlen(file8)) : NULL;
-	long r = write_w(app, key, str, file);
-	free(app); free(key); free(str); free(file);
-	return r;
 }

@@ -9,7 +9,8 @@
  * the control's message loop. Messages Mono's controls do not handle give 0, as an unhandled message does.
  * GetWindowLong/SetWindowLong keep the values per window and index: Mono's windows have no Windows styles
  * or window procedures to change, so a value set is only read back (SetWindowLong returns the previous one,
- * 0 at first), as on Windows when the change has no effect.
+ * 0 at first), as on Windows when the change has no effect. They are defined here, so each library that
+ * includes this file exports its own GetWindowLong and SetWindowLong.
  */
 #include <stdint.h>
 #include <stdlib.h>
@@ -55,18 +56,21 @@ typedef struct { intptr_t hwnd; int32_t index; intptr_t value; } WindowLong;
 static WindowLong *window_longs;
 static int window_long_count;
 
-static intptr_t get_window_long(intptr_t hwnd, int32_t index)
+/* Handles are 32-bit values in some declarations: only the low 32 bits count. */
+intptr_t GetWindowLong(intptr_t hwnd, int32_t index)
 {
 	int i;
+	hwnd = (intptr_t)(uint32_t)hwnd;
 	for (i = 0; i < window_long_count; i++)
 		if (window_longs[i].hwnd == hwnd && window_longs[i].index == index) return window_longs[i].value;
 	return 0;
 }
 
-static intptr_t set_window_long(intptr_t hwnd, int32_t index, intptr_t value)
+intptr_t SetWindowLong(intptr_t hwnd, int32_t index, intptr_t value)
 {
 	int i;
 	intptr_t old;
+	hwnd = (intptr_t)(uint32_t)hwnd;
 	for (i = 0; i < window_long_count; i++)
 		if (window_longs[i].hwnd == hwnd && window_longs[i].index == index) {
 			old = window_longs[i].value;

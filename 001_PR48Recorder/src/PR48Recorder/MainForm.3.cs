@@ -542,6 +542,7 @@ namespace PR48Recorder
             treeView1.Visible = true;
             // The tree is rebuilt from scratch on every call. Node Name stays fixed, while Text
             // follows the current language.
+            treeView1.SelectedNode = null;     // Mono keeps a cleared node selected
             treeView1.Nodes.Clear(); //Empty Tree
             //Channel----------------------------------
             ChannelNode = new TreeNode(LangFuncs.GetString("S_TreeItemChannel"));

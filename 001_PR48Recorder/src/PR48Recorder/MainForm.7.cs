@@ -30,6 +30,7 @@ namespace PR48Recorder
             RecorderGlobal.m_FirmWareVer = 0;
             RecorderGlobal.ChangeTagList.Clear();
             RecorderGlobal.LastData.Clear();
+            treeView1.SelectedNode = null;     // Mono keeps a cleared node selected
             treeView1.Nodes.Clear();
             treeView1.Visible = false;
         }
@@ -146,8 +147,7 @@ namespace PR48Recorder
                 ErrorType = "StorageError";
                 return false;
             }
-            foreach (string FileName in Directory.GetFiles(RecorderGlobal.m_ProjectFolder + "\\_Data"))
-                File.Copy(FileName, RecorderGlobal.m_SourcePath + "\\" + Path.GetFileName(FileName), true);
+            RecorderGlobal.WritePRConfigure(RecorderGlobal.m_SourcePath);
             ErrorType = "";
             return true;
         }
@@ -175,8 +175,8 @@ namespace PR48Recorder
         /// </summary>
         private void GetIOInfo()
         {
-            RecorderGlobal.m_PR30_AI = CountChannels(41, 48);
-            RecorderGlobal.m_PR30_MATH = CountChannels(89, 60);
+            RecorderGlobal.m_PR30_AI = CountChannels(41, PR20_Lib.PR20_Global.MAX_AI);
+            RecorderGlobal.m_PR30_MATH = CountChannels(89, PR20_Lib.PR20_Global.MAX_MATH);
             RecorderGlobal.m_PR30_DI = CountChannels(149, 24);
             RecorderGlobal.m_PR30_AO = CountChannels(173, 12);
             RecorderGlobal.m_PR30_DO = CountChannels(185, 35);

@@ -339,7 +339,6 @@ namespace PR48Recorder
             this.treeView1.Click += new System.EventHandler(this.treeView1_Click);
             this.treeView1.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.treeView1_BeforeSelect);
             this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
-            this.treeView1.Invalidated += new System.Windows.Forms.InvalidateEventHandler(this.treeView1_Invalidated);
             // 
             // OpenCfgTimer: enabled by MainForm_Shown, runs once.
             // 
@@ -406,15 +405,5 @@ namespace PR48Recorder
             }
         }
 
-        /// <summary>
-        /// Mono keeps SelectedNode on a node that Nodes.Clear() removed, so CreateTree's "nothing
-        /// selected yet" tests would fail on a rebuild; a removed node is dropped here (Clear
-        /// invalidates the tree), as .NET does.
-        /// </summary>
-        private void treeView1_Invalidated(object sender, System.Windows.Forms.InvalidateEventArgs e)
-        {
-            if (treeView1.SelectedNode != null && treeView1.SelectedNode.TreeView == null)
-                treeView1.SelectedNode = null;
-        }
     }
 }

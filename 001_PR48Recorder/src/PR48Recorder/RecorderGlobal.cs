@@ -4,8 +4,6 @@ using System.Text;
 using System.Drawing;
 using System.Threading;
 using System.Collections.Generic;
-using System.Xml.Serialization;
-using Microsoft.Win32;
 using PR20_Lib;
 using DataStore;
 using LanguageTool;
@@ -235,15 +233,9 @@ namespace PR48Recorder
 
             if (m_ProjectIni != null)
                 m_BankNum = m_ProjectIni.ReadInteger("General", "BankNumber", 0);
-            try
-            {
-                using (FileStream fs = new FileStream(DataFolder + "\\PanelCfg.bin", FileMode.Open, FileAccess.Read))
-                    Port = ((PanelCfgFile)new XmlSerializer(typeof(PanelCfgFile)).Deserialize(fs)).Instrument.m_TcpPort;
-            }
-            catch (Exception)
-            {
-                Port = 0;
-            }
+            // ReadPRConfigure loads the same folder right after; a folder without a configuration gives 0.
+            if (GlobalFunctions.LoadPanelCfg(DataFolder))
+                Port = GlobalFunctions.Instrument.m_TcpPort;
             m_DllSetBuffer = Encoding.UTF8.GetBytes((Port > 0 ? Port : 502).ToString());
         }
 
@@ -332,9 +324,9 @@ namespace PR48Recorder
         {
             try
             {
-                object Handle = Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Historical Viewer", HandleName, 0);
-                if (Handle is int && (int)Handle != 0)
-                    Win32API_Process.PostMessage((IntPtr)(int)Handle, Win32API_Process.WM_USER, (IntPtr)(int)Msg, (IntPtr)LoginIndex);
+                int Handle = GlobalFunctions.GetRegistryValue("HKEY_CURRENT_USER\\SOFTWARE\\Historical Viewer", HandleName, 0);
+                if (Handle != 0)
+                    Win32API_Process.PostMessage((IntPtr)Handle, Win32API_Process.WM_USER, (IntPtr)(int)Msg, (IntPtr)LoginIndex);
             }
             catch (Exception)
             {

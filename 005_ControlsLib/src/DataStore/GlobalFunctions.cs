@@ -115,13 +115,7 @@ namespace DataStore
                 Cfg = (TagCfgFile)new XmlSerializer(typeof(TagCfgFile)).Deserialize(fs);
             TagHeader = Cfg.TagHeader;
             Tags = Cfg.Tags;
-            TagDictionary.Clear();
-            TagAliasLst.Clear();
-            for (int i = 0; i < Tags.Length; i++)
-            {
-                TagDictionary.Add(Tags[i].m_Name);
-                TagAliasLst.Add(Tags[i].m_Alias);
-            }
+            ControlsLib.GlobalFunctions.UpdateTagNames();
         }
 
         public static void SaveCfgFile(string Folder)

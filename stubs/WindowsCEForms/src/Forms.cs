@@ -1,7 +1,6 @@
 // Stand-in for the .NET Compact Framework assembly Microsoft.WindowsCE.Forms, which has no desktop
 // version: only the members ControlsLib (MyListView.cs) and PR20Lib (PR_Control.cs) call.
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Microsoft.WindowsCE.Forms
@@ -52,24 +51,20 @@ namespace Microsoft.WindowsCE.Forms
 		private const int SB_BOTTOM = 7;
 
 		/// <summary>
-		/// Posts the message to the control that owns m.HWnd: it reaches the control's WndProc later, from
-		/// its message loop (BeginInvoke). A handle without a control is ignored. Mono's ListView does not
-		/// handle WM_VSCROLL itself, so SB_TOP and SB_BOTTOM are carried out on it here.
+		/// The one message posted (MyListView) is WM_VSCROLL to a ListView, which Mono's ListView does not
+		/// handle: SB_TOP and SB_BOTTOM are carried out on it later, from its message loop (BeginInvoke).
+		/// Other messages, and a handle without a control, are ignored.
 		/// </summary>
 		public static void PostMessage(ref Message m)
 		{
-			Control ctl = Control.FromHandle(m.HWnd);
-			if (ctl == null)
+			ListView lv = Control.FromHandle(m.HWnd) as ListView;
+			if (lv == null || m.Msg != WM_VSCROLL)
 				return;
-			System.Windows.Forms.Message msg = System.Windows.Forms.Message.Create(m.HWnd, m.Msg, m.WParam, m.LParam);
-			ctl.BeginInvoke(new MethodInvoker(delegate
+			int code = m.WParam.ToInt32() & 0xFFFF;
+			lv.BeginInvoke(new MethodInvoker(delegate
 			{
-				object[] args = new object[] { msg };
-				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ctl, args);
-				ListView lv = ctl as ListView;
-				if (lv == null || msg.Msg != WM_VSCROLL || lv.Items.Count == 0)
+				if (lv.Items.Count == 0)
 					return;
-				int code = msg.WParam.ToInt32() & 0xFFFF;
 				if (code == SB_TOP)
 					lv.EnsureVisible(0);
 				else if (code == SB_BOTTOM)
