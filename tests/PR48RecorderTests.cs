@@ -19,7 +19,7 @@ namespace Tests
     /// </summary>
     public class PR48RecorderTests : IDisposable
     {
-        static string Hist { get { return Path.Combine(Application.StartupPath, "Historical"); } }
+        internal static string Hist { get { return Path.Combine(Application.StartupPath, "Historical"); } }
 
         // Each test starts as a first start: no folders beside the program yet.
         public PR48RecorderTests()
@@ -34,12 +34,12 @@ namespace Tests
                     Directory.Delete(Path.Combine(Application.StartupPath, dir), true);
         }
 
-        static T Get<T>(object o, string name)
+        internal static T Get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
-        static void Pump(int ms)
+        internal static void Pump(int ms)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
             while (DateTime.Now < end)
@@ -53,7 +53,7 @@ namespace Tests
         /// A Storage_Media project as the program stores one: Name.daq and Name/_Data with the
         /// configuration written by DataStore (two AI channels) and FileList.ini.
         /// </summary>
-        static string MakeProject(string name, string deviceType, string device = "PR")
+        internal static string MakeProject(string name, string deviceType, string device = "PR")
         {
             string data = Path.Combine(Hist, name, "_Data");
             Directory.CreateDirectory(data);
@@ -101,11 +101,12 @@ namespace Tests
         /// Starts the program as Program.Main does; the shared state a previous window left is
         /// put back as a new process has it.
         /// </summary>
-        static MainForm Start(params string[] args)
+        internal static MainForm Start(params string[] args)
         {
             RecorderGlobal.m_CreateOLEServer = true;
             RecorderGlobal.m_ProjectPath = null;
             RecorderGlobal.m_ModbusClient = new ModbusTcpClient.ModbusClient();
+            GlobalFunctions.Instrument = null;
             MainForm form = new MainForm(args);
             form.Show();
             Pump(500);
@@ -117,7 +118,15 @@ namespace Tests
         /// next path of files, any other dialog is closed with the button whose text is answer.
         /// Returns the captions and texts of the dialogs answered.
         /// </summary>
-        static List<string> Answer(string answer, Action act, params string[] files)
+        internal static List<string> Answer(string answer, Action act, params string[] files)
+        {
+            return Fill(null, answer, act, files);
+        }
+
+        /// <summary>
+        /// Answer, where fill first gets each modal dialog and returns true when it has answered it.
+        /// </summary>
+        internal static List<string> Fill(Func<Form, bool> fill, string answer, Action act, params string[] files)
         {
             List<string> seen = new List<string>();
             Queue<string> paths = new Queue<string>(files);
@@ -129,6 +138,8 @@ namespace Tests
                 {
                     if (!f.Modal)
                         continue;
+                    if (fill != null && fill(f))
+                        return;
                     List<Control> all = new List<Control>();
                     Collect(f, all);
                     if (f.GetType().FullName.Contains("CommonDialog"))
@@ -152,7 +163,7 @@ namespace Tests
             return seen;
         }
 
-        static void Collect(Control c, List<Control> all)
+        internal static void Collect(Control c, List<Control> all)
         {
             foreach (Control child in c.Controls)
             {
@@ -161,20 +172,20 @@ namespace Tests
             }
         }
 
-        static TreeNode Node(MainForm form, string name)
+        internal static TreeNode Node(MainForm form, string name)
         {
             TreeNode[] found = form.treeView1.Nodes.Find(name, true);
             return found.Length == 0 ? null : found[0];
         }
 
-        static MainForm OpenProject(string daq)
+        internal static MainForm OpenProject(string daq)
         {
             MainForm form = Start();
             Answer("OK", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
             return form;
         }
 
-        static void Close(MainForm form)
+        internal static void Close(MainForm form)
         {
             Answer("Yes", () => form.Close());
         }
@@ -253,6 +264,32 @@ namespace Tests
             Assert.Equal("Kiln", Get<TextBox>(RecorderGlobal.m_InstrumentForm, "InstName").Text);
             form.treeView1.SelectedNode = Node(form, "Clock");
             Assert.Equal(1, Get<ComboBox>(RecorderGlobal.m_ClockForm, "ClockDateStyle").SelectedIndex);
+            Close(form);
+        }
+
+        // A new project keeps the FileList.ini of the configuration it was made from, so that it
+        // opens again after Save.
+        [Fact]
+        public void NewFromAStorageFolderIsSavedAndReopens()
+        {
+            string source = Path.Combine(Path.GetDirectoryName(MakeProject("Source", "PR48Recorder")), "Source", "_Data");
+            MainForm form = Start();
+            Fill(f =>
+            {
+                if (!(f is NewForm))
+                    return false;
+                Get<TextBox>(f, "ProjectName").Text = "NewKiln";
+                ((NewForm)f).StoragePath.Text = source;
+                f.AcceptButton.PerformClick();
+                return true;
+            }, "Yes", () => Get<ToolStripMenuItem>(form, "NewMenuItem").PerformClick());
+            Assert.Equal("NewKiln", RecorderGlobal.m_ProjectName);
+            Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
+            Answer("Yes", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), Path.Combine(Hist, "NewKiln.daq"));
+            Assert.Equal("NewKiln", RecorderGlobal.m_ProjectName);
+            Assert.NotNull(Node(form, "AI"));
+            form.treeView1.SelectedNode = Node(form, "Instrument");
+            Assert.Equal("Boiler", Get<TextBox>(RecorderGlobal.m_InstrumentForm, "InstName").Text);
             Close(form);
         }
 

@@ -893,6 +893,7 @@ namespace PR48Recorder
                     return false;
                 if (GlobalFunctions.LoadPanelCfg(SourcePath) == false)
                     return false;
+                RecorderGlobal.m_CfgFolder = SourcePath;
                 // Firmware newer than this library's version only shows a notice, and loading
                 // continues.
                 if (GlobalFunctions.Instrument.m_Ver > PR20.FirmwareVer)

@@ -94,6 +94,8 @@ namespace PR48Recorder
         public static string m_DefaultCommFolder;
         public static string m_ProjectPath;
         public static string m_ProjectFolder;
+        // The folder the configuration in memory was read from (ReadPRConfigure).
+        public static string m_CfgFolder;
         // null while no project is open
         public static string m_ProjectName = null;
         public static string m_ImportType;
@@ -241,12 +243,13 @@ namespace PR48Recorder
 
         /// <summary>
         /// Writes the configuration in memory into Folder (PanelCfg.bin, TagCfg.bin). FileList.ini
-        /// and the custom pages C0..C7.dat are not held in memory: they are copied from the
-        /// project's _Data folder, so that Folder can be read back like a project.
+        /// and the custom pages C0..C7.dat are not held in memory: they are copied from the folder
+        /// the configuration was read from (m_CfgFolder: the project's _Data, or _Temp after New or
+        /// Import), so that Folder can be read back like a project.
         /// </summary>
         public static void WritePRConfigure(string Folder)
         {
-            string DataFolder = m_ProjectFolder + "\\_Data";
+            string DataFolder = m_CfgFolder;
 
             GlobalFunctions.SaveCfgFile(Folder);
             GlobalFunctions.SaveTagFile(Folder);
