@@ -7,12 +7,17 @@ namespace PR48Recorder
     /// <summary>
     /// The layout the configuration pages share (as InstrumentForm and ClockForm): a borderless
     /// form with the title label1 on top and tabControl1, one tab per channel or entry, below.
-    /// The pages built on it show their entries; they edit nothing, so their Apply methods accept.
+    /// The editors of a tabbed page are one set, m_Editor, which moves into the tab shown.
+    /// Switching tabs applies the entry shown (ApplyEntry), then loads the next one (GetEntry);
+    /// a refused entry keeps its tab.
     /// </summary>
     public class PageForm : Form
     {
         protected Label label1;
         public TabControl tabControl1;
+        protected Control m_Editor = null;
+        // true while the page changes tabs itself: nothing is applied or loaded then
+        protected bool m_Loading = false;
 
         public PageForm()
         {
@@ -33,6 +38,37 @@ namespace PR48Recorder
             Font = new Font("Tahoma", 12F);
             FormBorderStyle = FormBorderStyle.None;
             ClientSize = new Size(959, 658);
+            tabControl1.Selecting += new TabControlCancelEventHandler(tabControl1_Selecting);
+            tabControl1.SelectedIndexChanged += new EventHandler(tabControl1_SelectedIndexChanged);
+        }
+
+        /// <summary>
+        /// Writes the entry shown back; false (after a message) refuses it.
+        /// </summary>
+        protected virtual bool ApplyEntry()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Fills the editors from entry Idx.
+        /// </summary>
+        protected virtual void GetEntry(int Idx)
+        {
+        }
+
+        private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
+        {
+            if (!m_Loading && !ApplyEntry())
+                e.Cancel = true;
+        }
+
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_Editor != null && tabControl1.SelectedTab != null)
+                tabControl1.SelectedTab.Controls.Add(m_Editor);
+            if (!m_Loading && tabControl1.SelectedIndex >= 0)
+                GetEntry(tabControl1.SelectedIndex);
         }
 
         /// <summary>
@@ -40,16 +76,28 @@ namespace PR48Recorder
         /// </summary>
         protected void SetTabs(string[] Names, int Idx)
         {
+            m_Loading = true;
             tabControl1.TabPages.Clear();
             foreach (string Name in Names)
                 tabControl1.TabPages.Add(Name);
+            m_Loading = false;
             SelectTab(Idx);
         }
 
+        /// <summary>
+        /// Shows tab Idx (the first when Idx is out of range) and loads its entry, without
+        /// applying the entry shown before.
+        /// </summary>
         protected void SelectTab(int Idx)
         {
-            if (Idx >= 0 && Idx < tabControl1.TabCount)
-                tabControl1.SelectedIndex = Idx;
+            if (Idx < 0 || Idx >= tabControl1.TabCount)
+                Idx = 0;
+            if (tabControl1.TabCount == 0)
+                return;
+            m_Loading = true;
+            tabControl1.SelectedIndex = Idx;
+            m_Loading = false;
+            tabControl1_SelectedIndexChanged(tabControl1, EventArgs.Empty);
         }
 
         /// <summary>
