@@ -265,5 +265,35 @@ namespace PR48Recorder
         private void SendPR48LogMessage(int LogType, string Message)
         {
         }
+
+        /// <summary>
+        /// File > Print: the page form shown in panel6, as it is on screen, scaled down to the
+        /// printable area when it is larger. Mono's DrawToBitmap draws a control without its
+        /// children, so each visible child is drawn over it in turn (on .NET the same again).
+        /// </summary>
+        private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            foreach (Control Page in panel6.Controls)
+            {
+                if (!(Page is Form) || !Page.Visible)
+                    continue;
+                using (System.Drawing.Bitmap Bmp = new System.Drawing.Bitmap(Page.Width, Page.Height))
+                {
+                    DrawControl(Page, Bmp, System.Drawing.Point.Empty);
+                    float Scale = Math.Min(1f, Math.Min((float)e.MarginBounds.Width / Bmp.Width, (float)e.MarginBounds.Height / Bmp.Height));
+                    e.Graphics.DrawImage(Bmp, e.MarginBounds.X, e.MarginBounds.Y, Bmp.Width * Scale, Bmp.Height * Scale);
+                }
+                break;
+            }
+        }
+
+        private static void DrawControl(Control Ctrl, System.Drawing.Bitmap Bmp, System.Drawing.Point Origin)
+        {
+            Ctrl.DrawToBitmap(Bmp, new System.Drawing.Rectangle(Origin, Ctrl.Size));
+            // the last child is the bottom one
+            for (int i = Ctrl.Controls.Count - 1; i >= 0; i--)
+                if (Ctrl.Controls[i].Visible)
+                    DrawControl(Ctrl.Controls[i], Bmp, new System.Drawing.Point(Origin.X + Ctrl.Controls[i].Left, Origin.Y + Ctrl.Controls[i].Top));
+        }
     }
 }

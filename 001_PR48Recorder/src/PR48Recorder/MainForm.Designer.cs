@@ -355,6 +355,8 @@ namespace PR48Recorder
             this.printDialog1.Document = this.printDocument1;
             this.printPreviewDialog1.Document = this.printDocument1;
             this.printPreviewDialog1.Name = "printPreviewDialog1";
+            this.printPreviewDialog1.ClientSize = new System.Drawing.Size(800, 600);
+            this.printDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument1_PrintPage);
             // 
             // MainForm
             // 

@@ -514,6 +514,14 @@ namespace PR48Recorder
         
         private void PrintMenuItem_Click(object sender, System.EventArgs e)
           {
+            // The printer is picked first; the preview then shows the page and prints it. Mono's
+            // print dialog leaves its own print controller on the document, which would keep the
+            // preview empty, so the document goes back to its default one.
+            if (printDialog1.ShowDialog() == DialogResult.OK)
+              {
+                printDocument1.PrintController = null;
+                printPreviewDialog1.ShowDialog();
+              }
           }
         
         private void ExitMenuItem_Click(object sender, System.EventArgs e)
