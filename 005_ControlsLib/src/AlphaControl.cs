@@ -231,7 +231,8 @@ namespace ControlsLib
 		{
 			if( ! Visible) return;
 
-			if( this.ParentFm != null)
+			// A control with its own window (not alpha) repaints that window.
+			if( this.ParentFm != null && IsAlpha)
 			{
 				// Direct drawing paints this element onto the page surface at once. Transparent
 				// elements, MyPicture, and elements without direct drawing instead invalidate

@@ -134,6 +134,15 @@ namespace ControlsLib
             m_DrawRect = GetDrawRect();
             base.OnResize(e);           
         }
+        /// <summary>
+        /// A moved shape (Animation's movement) is drawn at its new place.
+        /// </summary>
+        protected override void OnLocationChanged(EventArgs e)
+        {
+            m_DrawRect = GetDrawRect();
+            base.OnLocationChanged(e);
+            Refresh();
+        }
         private Rectangle GetDrawRect()
         {
             // Inset by half the line width so a stroke centred on the outline stays inside. The

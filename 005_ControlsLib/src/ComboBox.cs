@@ -7,7 +7,7 @@ namespace ControlsLib
 {
     /// <summary>
     /// Drop-down list on a ControlsLib.TextBox. A tap opens a list of Items under the box;
-    /// picking one sets SelectedIndex, which shows the item as Text.
+    /// picking one sets SelectedIndex, which shows the item as Text, and writes it to the tag.
     /// </summary>
     public class ComboBox : TextBox
     {
@@ -74,7 +74,10 @@ namespace ControlsLib
             int Idx = m_List.SelectedIndex;
             ControlList();
             if (Idx >= 0)
+            {
                 SelectedIndex = Idx;
+                WriteTag();
+            }
         }
 
         /// <summary>

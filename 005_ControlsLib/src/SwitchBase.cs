@@ -34,11 +34,12 @@ namespace ControlsLib
             get { return _checked; }
             set
             {
-                // Fires only on an actual change. The redraw is requested before handlers run.
+                // Fires only on an actual change. The redraw (on the page, for an alpha switch)
+                // is requested before handlers run.
                 if (_checked != value)
                 {
                     _checked = value;
-                    Invalidate();
+                    Refresh();
                     OnCheckedChanged(new EventArgs());
                 }
             }
@@ -99,6 +100,13 @@ namespace ControlsLib
                 Checked = IsCheckedPoint(mevent.X, mevent.Y);
             }
             base.OnMouseDown(mevent);
+        }
+        protected override void OnMouseUp(MouseEventArgs mevent)
+        {
+            base.OnMouseUp(mevent);
+            // The state the press (or drag) left is written to the tag on release.
+            if (mevent.Button == MouseButtons.Left && CheckSecurity())
+                WriteTag();
         }
         protected override void OnMouseMove(MouseEventArgs e)
         {

@@ -79,8 +79,7 @@ namespace ControlsLib
             base.OnMouseMove(e);
             if (!(IsIndicatorOnly || !dragging))
             {
-                System.Drawing.Point FmPt = ParentFm.Parent.Location;
-                Value = ToValue(new Point(e.X - 2000 - FmPt.X, e.Y -2026-FmPt.Y));
+                Value = ToValue(new Point(e.X - CtrlPos.X, e.Y - CtrlPos.Y));
             }
         }
     
@@ -96,8 +95,7 @@ namespace ControlsLib
                 // Set before the last Value assignment. The setter clears it again only if that
                 // assignment changes the value.
                 UserClick = true;
-                System.Drawing.Point FmPt = ParentFm.Parent.Location;
-                Value = ToValue(new Point(e.X - 2000 - FmPt.X, e.Y - 2026 - FmPt.Y));
+                Value = ToValue(new Point(e.X - CtrlPos.X, e.Y - CtrlPos.Y));
                 // Forced true so the tag is written on release even when the last move already
                 // reached this value.
                 m_bChanged = true;

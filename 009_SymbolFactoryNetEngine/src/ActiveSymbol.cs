@@ -91,10 +91,13 @@ namespace SymbolFactoryNetEngine
 		}
 
 		/// <summary>
-		/// StandardControl has one animation point, so the index is always 0.
+		/// StandardControl has one animation point, so the index is always 0. A value in another
+		/// band marks the band changed, so the next timer tick redraws the symbol.
 		/// </summary>
 		public void SetAnalogValue(int index, double value)
 		{
+			if (GetBandFromValue(value) != GetBandFromValue(analogValue))
+				IsBandValueChanged = true;
 			analogValue = value;
 		}
 

@@ -106,8 +106,20 @@ namespace DataStore
 
 		/// <summary>
 		/// Where the page draws this control: its bounds when alpha, its own client area otherwise.
+		/// An alpha control inside another alpha control (a numeric box's buttons, the voice
+		/// recorder's parts) is placed within that control.
 		/// </summary>
-		public Point CtrlPos { get { return IsAlpha ? Location : Point.Empty; } }
+		public Point CtrlPos
+		{
+			get
+			{
+				if (!IsAlpha) return Point.Empty;
+				Point Pos = Location;
+				BcBase Owner = Parent as BcBase;
+				if (Owner != null && Owner.IsAlpha) Pos.Offset(Owner.CtrlPos);
+				return Pos;
+			}
+		}
 		public Rectangle CtrlRect { get { return new Rectangle(CtrlPos, Size); } }
 		public bool ParentIsFm() { return Parent is ScreenFm; }
 		public bool ControlVisible
