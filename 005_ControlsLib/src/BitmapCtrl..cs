@@ -155,7 +155,9 @@ namespace ControlsLib
                     {
                         if (File.Exists(sb.ToString()))
                         {
-                            MyBitmap = new Bitmap(sb.ToString());
+                            // Read through File, which takes the backslash path under Mono
+                            // (MONO_IOMAP); GDI+ opening the file itself does not.
+                            MyBitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(sb.ToString())));
                             BmpFiles.Add(sb.ToString());
                             Bmps.Add(MyBitmap);
                         }
