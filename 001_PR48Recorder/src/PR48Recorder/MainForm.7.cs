@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using CommonGlobal;
 using DataStore;
@@ -132,15 +134,15 @@ namespace PR48Recorder
 
         /// <summary>
         /// Storage_Media: the project's _Data files are copied into the storage folder, which must
-        /// exist ("StorageError"). Sending to the device over Ethernet is not part of this program
-        /// yet ("CommError").
+        /// exist ("StorageError"). Modbus_TCP: they are sent to the recorder at m_SourcePath
+        /// ("CommError" when it does not answer or takes fewer than 3 files).
         /// </summary>
         private bool ExportProjectFlow(ref string ErrorType)
         {
-            if (RecorderGlobal.m_ImportType != "Storage_Media")
+            if (RecorderGlobal.m_ImportType == "Modbus_TCP")
             {
-                ErrorType = "CommError";
-                return false;
+                ErrorType = DownloadProjectToEthernet(RecorderGlobal.m_SourcePath) ? "" : "CommError";
+                return ErrorType == "";
             }
             if (!Directory.Exists(RecorderGlobal.m_SourcePath))
             {
@@ -149,6 +151,109 @@ namespace PR48Recorder
             }
             RecorderGlobal.WritePRConfigure(RecorderGlobal.m_SourcePath);
             ErrorType = "";
+            return true;
+        }
+
+        /// <summary>
+        /// The twin of UploadPrjojectFromEthernet: after the same connection check, each file of
+        /// the same list that the project's _Data holds is announced with the FileName frame and
+        /// sent over FTP into the recorder's internal root (or its SD root, made when missing,
+        /// when the internal one can't be had). A file goes up under a ".tmp" name and replaces
+        /// the recorder's own only once it is whole. The ReadPathInfo frame ends the list. True
+        /// when fewer than 3 files failed and at least 3 were sent.
+        /// </summary>
+        public bool DownloadProjectToEthernet(string ConnectIP)
+        {
+            string DataPath = RecorderGlobal.m_ProjectFolder + "\\_Data";
+            byte[] CheckConnect = { 0, 0, 0, 0, 0, 6, 255, 3, 117, 51, 0, 1 };
+            byte[] ReadPathInfo = { 0, 0, 0, 0, 0, 9, 255, 16, 117, 57, 0, 1, 2, 0, 3 };
+            byte[] FileName = { 0, 0, 0, 0, 0, 6, 255, 16, 117, 55, 0, 0 };
+            byte[] ReceiveBuffer = new byte[100];
+            int FailCount = 0, SentCount = 0;
+            string[] DownloadFileList = new string[11] {"PanelCfg.bin", "TagCfg.bin", "FileList.ini", "C0.dat","C1.dat","C2.dat",
+                                                        "C3.dat","C4.dat","C5.dat","C6.dat","C7.dat"};
+            int Port = Convert.ToInt32(Encoding.UTF8.GetString(RecorderGlobal.m_DllSetBuffer));
+            System.Net.Sockets.TcpClient tcpConnect = new System.Net.Sockets.TcpClient();
+            IAsyncResult result = tcpConnect.BeginConnect(ConnectIP, Port, null, null);
+            result.AsyncWaitHandle.WaitOne(3000, true);
+            try
+            {
+                if (!result.IsCompleted || !tcpConnect.Connected)
+                    return false;
+                Stream s = tcpConnect.GetStream();
+                s.ReadTimeout = RecorderGlobal.MAX_WAIT_TIMEOUT;
+                s.WriteTimeout = RecorderGlobal.MAX_WAIT_TIMEOUT;
+                s.Write(CheckConnect, 0, CheckConnect.Length);
+                s.Read(ReceiveBuffer, 0, ReceiveBuffer.Length);
+                if (ReceiveBuffer[8] != 2 || ReceiveBuffer[9] != 1)
+                    return false;
+
+                string Path = "ftp://" + ConnectIP + RecorderGlobal.m_FTPInternalRoot;
+                if (FtpPathExists(Path, "Write") == false)
+                {
+                    Path = "ftp://" + ConnectIP + RecorderGlobal.m_FTPSDRoot;
+                    if (DoesFtpDirectoryExist(Path) == false && FtpPathExists(Path, "Write") == false)
+                        return false;
+                }
+                foreach (string FName in DownloadFileList)
+                {
+                    if (File.Exists(DataPath + "\\" + FName) == false)
+                        continue;
+                    byte[] Filed = Encoding.Unicode.GetBytes(FName);
+                    FileName[11] = (byte)Filed.Length;
+                    s.Write(FileName, 0, FileName.Length);
+                    Thread.Sleep(100);
+                    s.Write(Filed, 0, Filed.Length);
+                    s.Read(ReceiveBuffer, 0, ReceiveBuffer.Length);
+                    if (Download(new Uri(Path + FName + ".tmp"), DataPath + "\\" + FName))
+                    {
+                        FtpDeleteFile(Path + FName);
+                        if (RenameFtpDirectory(Path + FName + ".tmp", FName))
+                        {
+                            SentCount++;
+                            continue;
+                        }
+                    }
+                    if (++FailCount >= 3)
+                        break;
+                }
+                s.Write(ReadPathInfo, 0, ReadPathInfo.Length);
+                s.Read(ReceiveBuffer, 0, ReceiveBuffer.Length);
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            finally
+            {
+                tcpConnect.Close();
+            }
+            return FailCount < 3 && SentCount >= 3;
+        }
+
+        /// <summary>
+        /// Sends the local file at filePath to connectUri (FTP upload, binary). False when the
+        /// transfer fails.
+        /// </summary>
+        private bool Download(Uri connectUri, string filePath)
+        {
+            try
+            {
+                System.Net.FtpWebRequest ftp = (System.Net.FtpWebRequest)System.Net.WebRequest.Create(connectUri);
+                ftp.Method = System.Net.WebRequestMethods.Ftp.UploadFile;
+                ftp.UseBinary = true;
+                ftp.KeepAlive = false;
+                ftp.Credentials = new System.Net.NetworkCredential("<FTP_USER>", "<FTP_PASSWORD>");
+                ftp.Proxy = new System.Net.WebProxy();
+                byte[] Data = File.ReadAllBytes(filePath);
+                using (Stream FtpStream = ftp.GetRequestStream())
+                    FtpStream.Write(Data, 0, Data.Length);
+                ftp.GetResponse().Close();
+            }
+            catch (System.Net.WebException)
+            {
+                return false;
+            }
             return true;
         }
 
