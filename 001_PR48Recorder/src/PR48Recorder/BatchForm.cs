@@ -1,20 +1,89 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DataStore;
 using LanguageTool;
+using PR20_Lib;
 
 namespace PR48Recorder
 {
     /// <summary>
-    /// The batch page: one tab per batch of GlobalFunctions.Batches.
+    /// The batch page: one tab per batch of GlobalFunctions.Batches (BatchCfgData): name, lot
+    /// number, auto increment, description (three lines), the two jobs and the type, audit group
+    /// 9 ("9.leaf.batch"). A lot number outside 0..65535 is refused.
     /// </summary>
     public class BatchForm : PageForm
     {
+        private Panel panel2;
+        private Label NameLabel, LotLabel, AutoIncLabel, DescLabel, TypeLabel;
+        private TextBox BatchName, BatchLot;
+        private TextBox[] BatchDesc = new TextBox[3];
+        private ComboBox BatchAutoInc, BatchType;
+        // The batch whose values the editors show; -1 is none.
+        private int m_Shown = -1;
+
+        public BatchForm()
+        {
+            panel2 = new Panel();
+            panel2.Dock = DockStyle.Fill;
+            m_Editor = panel2;
+            NameLabel = AddLabel(20, 20);
+            BatchName = AddText(200, 16, 300);
+            LotLabel = AddLabel(20, 56);
+            BatchLot = AddText(200, 52, 100);
+            AutoIncLabel = AddLabel(20, 92);
+            BatchAutoInc = AddCombo(200, 88);
+            DescLabel = AddLabel(20, 128);
+            for (int i = 0; i < 3; i++)
+                BatchDesc[i] = AddText(200, 124 + 34 * i, 400);
+            TypeLabel = AddLabel(20, 230);
+            BatchType = AddCombo(200, 226);
+        }
+
+        private Label AddLabel(int X, int Y)
+        {
+            Label Text = new Label();
+            Text.SetBounds(X, Y, 170, 24);
+            panel2.Controls.Add(Text);
+            return Text;
+        }
+
+        private ComboBox AddCombo(int X, int Y)
+        {
+            ComboBox Box = new ComboBox();
+            Box.DropDownStyle = ComboBoxStyle.DropDownList;
+            Box.SetBounds(X, Y, 200, 27);
+            panel2.Controls.Add(Box);
+            return Box;
+        }
+
+        private TextBox AddText(int X, int Y, int Width)
+        {
+            TextBox Box = new TextBox();
+            Box.SetBounds(X, Y, Width, 27);
+            panel2.Controls.Add(Box);
+            return Box;
+        }
+
         public void GetMultiLanguage()
         {
             label1.Text = LangFuncs.GetString("S_TreeItemBatch");
+            NameLabel.Text = LangFuncs.GetString("Name");
+            LotLabel.Text = LangFuncs.GetString("S_FormMessageLotNumber");
+            AutoIncLabel.Text = LangFuncs.GetString("S_FormMessageAutoIncrement");
+            DescLabel.Text = LangFuncs.GetString("Description");
+            TypeLabel.Text = LangFuncs.GetString("Type");
+            foreach (ComboBox Box in new ComboBox[] { BatchAutoInc, BatchType })
+            {
+                Box.Items.Clear();
+                foreach (string Key in Cfg_Base.EnableTable)
+                    Box.Items.Add(LangFuncs.GetString(Key));
+            }
         }
 
         public void CreateTagList()
         {
+            m_Shown = -1;
             SetTabs(Numbered(LangFuncs.GetString("S_TreeItemBatch"), (DataStore.GlobalFunctions.Batches == null) ? 0 : DataStore.GlobalFunctions.Batches.Length), RecorderGlobal.m_BatchIdx);
         }
 
@@ -25,6 +94,52 @@ namespace PR48Recorder
 
         public bool ApplyBatchData()
         {
+            return ApplyEntry();
+        }
+
+        private static void Select(ComboBox Box, int Value)
+        {
+            Box.SelectedIndex = (Value < Box.Items.Count) ? Value : -1;
+        }
+
+        protected override void GetEntry(int Idx)
+        {
+            m_Shown = -1;
+            if (GlobalFunctions.Batches == null || Idx >= GlobalFunctions.Batches.Length)
+                return;
+            RecorderGlobal.m_BatchIdx = Idx;
+            BatchCfgData Batch = GlobalFunctions.Batches[Idx];
+            BatchName.Text = Batch.m_Name;
+            BatchLot.Text = Batch.m_LotNum.ToString();
+            Select(BatchAutoInc, Batch.m_AutoInc);
+            for (int i = 0; i < 3; i++)
+                BatchDesc[i].Text = (i < Batch.m_Comment.Length) ? Batch.m_Comment[i] : "";
+            Select(BatchType, Batch.m_Type);
+            m_Shown = Idx;
+        }
+
+        protected override bool ApplyEntry()
+        {
+            if (m_Shown < 0 || GlobalFunctions.Batches == null || m_Shown >= GlobalFunctions.Batches.Length)
+                return true;
+            int Lot;
+            if (!ReadNumber(BatchLot, LotLabel.Text, 0, ushort.MaxValue, out Lot))
+                return false;
+            BatchCfgData Batch = GlobalFunctions.Batches[m_Shown];
+            string Idx = "." + m_Shown.ToString();
+            ApplyText(ref Batch.m_Name, BatchName.Text, "9.1" + Idx);
+            if (Batch.m_LotNum != Lot)
+            {
+                RecorderGlobal.WriteSecurityInfo("9.2" + Idx, Batch.m_LotNum.ToString());
+                Batch.m_LotNum = (ushort)Lot;
+                RecorderGlobal.m_Modified = true;
+            }
+            ApplySel(ref Batch.m_AutoInc, BatchAutoInc, "9.3" + Idx);
+            if (Batch.m_Comment.Length < 3)
+                Array.Resize(ref Batch.m_Comment, 3);
+            for (int i = 0; i < 3; i++)
+                ApplyText(ref Batch.m_Comment[i], BatchDesc[i].Text, "9.4" + Idx);
+            ApplySel(ref Batch.m_Type, BatchType, "9.7" + Idx);
             return true;
         }
     }

@@ -153,19 +153,19 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// The log speed of every channel a pen can draw: SourceMap holds the tag numbers
-        /// (PenData.m_Source), SpeedList the speed at the same position.
+        /// The log speed of every channel a pen can draw: SourceMap holds the pen sources
+        /// (PenData.m_Source: the position in m_TagCfg plus 1), SpeedList the speed at the same
+        /// position.
         /// </summary>
         private void CreateSource()
         {
             RecorderGlobal.SourceMap.Clear();
             RecorderGlobal.SpeedList.Clear();
-            foreach (PRTagCfg[] Cfgs in new PRTagCfg[][] { RecorderGlobal.m_TagCfg, RecorderGlobal.m_ExtTagCfg, RecorderGlobal.m_ControllerTagCfg })
-                foreach (PRTagCfg Cfg in Cfgs)
-                {
-                    RecorderGlobal.SourceMap.Add(Cfg.m_TagIdx);
-                    RecorderGlobal.SpeedList.Add(Cfg.m_Tag.m_Speed);
-                }
+            for (int i = 0; i < RecorderGlobal.m_TagCfg.Length; i++)
+            {
+                RecorderGlobal.SourceMap.Add(i + 1);
+                RecorderGlobal.SpeedList.Add(RecorderGlobal.m_TagCfg[i].m_Tag.m_Speed);
+            }
         }
 
         /// <summary>

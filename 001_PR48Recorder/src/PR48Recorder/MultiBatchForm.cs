@@ -1,31 +1,17 @@
 using System;
-using LanguageTool;
 
 namespace PR48Recorder
 {
     /// <summary>
-    /// The display page with batch runtime 2 or more: one tab per display of RecorderGlobal.m_DisCfg.
+    /// The display page with batch runtime 2 or more: the same display settings as DisplayForm,
+    /// one tab per display of RecorderGlobal.m_DisCfg, the page shown kept in m_MultiBatchPageIdx.
     /// </summary>
-    public class MultiBatchForm : PageForm
+    public class MultiBatchForm : DisplayForm
     {
-        public void GetMultiLanguage()
+        protected override int PageIdx
         {
-            label1.Text = LangFuncs.GetString("S_TreeItemDisplay");
-        }
-
-        public void CreatePageList()
-        {
-            SetTabs(Numbered(LangFuncs.GetString("S_TreeItemDisplay"), RecorderGlobal.m_PR30_DISPLAY), RecorderGlobal.m_MultiBatchPageIdx);
-        }
-
-        public void GetDisplayData(int Idx)
-        {
-            SelectTab(Idx);
-        }
-
-        public bool ApplyDisplayData()
-        {
-            return true;
+            get { return RecorderGlobal.m_MultiBatchPageIdx; }
+            set { RecorderGlobal.m_MultiBatchPageIdx = value; }
         }
     }
 }

@@ -118,5 +118,69 @@ namespace PR48Recorder
                 Names[i] = Text + (i + 1).ToString();
             return Names;
         }
+
+        /// <summary>
+        /// Writes a list choice back: when Box shows another item than Value, logs the old item's
+        /// text under the audit code Code, stores the index and marks the project modified.
+        /// </summary>
+        protected static void ApplySel(ref byte Value, ComboBox Box, string Code)
+        {
+            if (Box.SelectedIndex == -1 || Box.SelectedIndex == Value)
+                return;
+            RecorderGlobal.WriteSecurityInfo(Code, (Value < Box.Items.Count) ? Box.Items[Value].ToString() : Value.ToString());
+            Value = (byte)Box.SelectedIndex;
+            RecorderGlobal.m_Modified = true;
+        }
+
+        /// <summary>
+        /// The same for a text.
+        /// </summary>
+        protected static void ApplyText(ref string Value, string Text, string Code)
+        {
+            if (Value == Text)
+                return;
+            RecorderGlobal.WriteSecurityInfo(Code, Value);
+            Value = Text;
+            RecorderGlobal.m_Modified = true;
+        }
+
+        /// <summary>
+        /// The language text Key with each "__" in it replaced by the next of Args, as the
+        /// recorder's messages ("ValueRangeMsg", "InvalidMsg") are written.
+        /// </summary>
+        protected static string FillMessage(string Key, params string[] Args)
+        {
+            string Text = LanguageTool.LangFuncs.GetString(Key);
+            foreach (string Arg in Args)
+            {
+                int At = Text.IndexOf("__");
+                if (At >= 0)
+                    Text = Text.Substring(0, At) + Arg + Text.Substring(At + 2);
+            }
+            return Text;
+        }
+
+        /// <summary>
+        /// Reads a whole number from Box. A text that is no number in Min..Max is refused: the
+        /// range message naming Name is shown and false is returned.
+        /// </summary>
+        protected static bool ReadNumber(TextBox Box, string Name, int Min, int Max, out int Value)
+        {
+            if (int.TryParse(Box.Text.Trim(), out Value) && Value >= Min && Value <= Max)
+                return true;
+            CommonGlobal.CCommonGlobal.MessageDialog(FillMessage("ValueRangeMsg", Name, Min.ToString(), Max.ToString()), LanguageTool.LangFuncs.GetString("Error"), CommonGlobal.CCommonGlobal.MessageIcon.Error);
+            return false;
+        }
+
+        /// <summary>
+        /// Reads a number from Box; a text that is no number is refused with the message naming Name.
+        /// </summary>
+        protected static bool ReadValue(TextBox Box, string Name, out double Value)
+        {
+            if (double.TryParse(Box.Text.Trim(), out Value))
+                return true;
+            CommonGlobal.CCommonGlobal.MessageDialog(FillMessage("InvalidMsg", Name), LanguageTool.LangFuncs.GetString("Error"), CommonGlobal.CCommonGlobal.MessageIcon.Error);
+            return false;
+        }
     }
 }

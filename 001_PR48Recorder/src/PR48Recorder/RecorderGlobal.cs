@@ -158,6 +158,8 @@ namespace PR48Recorder
         public static List<string> PageNameList = new List<string>();
         public static List<string> PageNameListForUI = new List<string>();
         public static List<string> m_CustomPageList = new List<string>();
+        // The display pages whose markers the marker page edits, one name per page.
+        public static List<string> MarkerPageList = new List<string>();
         // Indexed by TInstrumentCfg.m_TimeZone.
         public static string[] TimeZones = new string[] {
             "GMT-12:00", "GMT-11:00", "GMT-10:00", "GMT-09:00", "GMT-08:00", "GMT-07:00", "GMT-06:00",
@@ -367,15 +369,23 @@ namespace PR48Recorder
         }
 
         // The lists these rebuild (report, max/min/average, copy and paste sources, batch job
-        // parameters, job owners, fast mode, marker pages) belong to pages that keep no such list
-        // in this program, so there is nothing to rebuild.
+        // parameters, job owners, fast mode) belong to pages that keep no such list in this
+        // program, so there is nothing to rebuild.
         public static void UpdateReportList() { }
         public static void UpdateMaxMinAveList() { }
         public static void UpdateCopyPasteList() { }
         public static void Batch_UpdateJobParamList() { }
         public static void UpdateJobOwners() { }
         public static void UpdateFastModeList() { }
-        public static void UpdateMarkerPageList() { }
+
+        /// <summary>
+        /// The pages the marker page offers: every display page, by the names of PageNameList.
+        /// </summary>
+        public static void UpdateMarkerPageList()
+        {
+            MarkerPageList.Clear();
+            MarkerPageList.AddRange(PageNameList);
+        }
         #endregion
     }
 }

@@ -1,20 +1,96 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DataStore;
 using LanguageTool;
+using PR20_Lib;
 
 namespace PR48Recorder
 {
     /// <summary>
-    /// The timer page: one tab per scheduler of GlobalFunctions.Schedulers.
+    /// The timer page: one tab per scheduler of GlobalFunctions.Schedulers (ScheduleData): type,
+    /// action, day/hour/min/sec and the two jobs, audit group 13 ("13.leaf.timer"). The type list
+    /// and the day list by type are the recorder's (007 Cfg_Timer); an hour outside 0..23, or a
+    /// minute or second outside 0..59, is refused.
     /// </summary>
     public class TimerForm : PageForm
     {
+        private Panel panel2;
+        private Label TypeLabel, ActionLabel, DayLabel, HourLabel, MinLabel, SecLabel;
+        private ComboBox TimerType, TimerAction, TimerDay;
+        private TextBox TimerHour, TimerMin, TimerSec;
+        // The timer whose values the editors show; -1 is none.
+        private int m_Shown = -1;
+        // true while the lists or the editors are filled, so that no change handler runs
+        private bool m_Filling = false;
+
+        public TimerForm()
+        {
+            panel2 = new Panel();
+            panel2.Dock = DockStyle.Fill;
+            m_Editor = panel2;
+            TypeLabel = AddLabel(20, 20);
+            TimerType = AddCombo(180, 16);
+            TimerType.SelectedIndexChanged += new EventHandler(TimerType_SelectedIndexChanged);
+            ActionLabel = AddLabel(20, 56);
+            TimerAction = AddCombo(180, 52);
+            DayLabel = AddLabel(20, 92);
+            TimerDay = AddCombo(180, 88);
+            HourLabel = AddLabel(20, 128);
+            TimerHour = AddText(180, 124);
+            MinLabel = AddLabel(20, 164);
+            TimerMin = AddText(180, 160);
+            SecLabel = AddLabel(20, 200);
+            TimerSec = AddText(180, 196);
+        }
+
+        private Label AddLabel(int X, int Y)
+        {
+            Label Text = new Label();
+            Text.SetBounds(X, Y, 150, 24);
+            panel2.Controls.Add(Text);
+            return Text;
+        }
+
+        private ComboBox AddCombo(int X, int Y)
+        {
+            ComboBox Box = new ComboBox();
+            Box.DropDownStyle = ComboBoxStyle.DropDownList;
+            Box.SetBounds(X, Y, 200, 27);
+            panel2.Controls.Add(Box);
+            return Box;
+        }
+
+        private TextBox AddText(int X, int Y)
+        {
+            TextBox Box = new TextBox();
+            Box.SetBounds(X, Y, 80, 27);
+            panel2.Controls.Add(Box);
+            return Box;
+        }
+
         public void GetMultiLanguage()
         {
             label1.Text = LangFuncs.GetString("S_TreeItemTimer");
+            TypeLabel.Text = LangFuncs.GetString("Type");
+            ActionLabel.Text = LangFuncs.GetString("Action");
+            DayLabel.Text = LangFuncs.GetString("Day");
+            HourLabel.Text = LangFuncs.GetString("Hour");
+            MinLabel.Text = LangFuncs.GetString("Min");
+            SecLabel.Text = LangFuncs.GetString("Sec");
+            m_Filling = true;
+            TimerType.Items.Clear();
+            foreach (string Key in Cfg_Base.TimerTypeTable)
+                TimerType.Items.Add(LangFuncs.GetString(Key));
+            TimerAction.Items.Clear();
+            foreach (string Key in Cfg_Base.EnableTable)
+                TimerAction.Items.Add(LangFuncs.GetString(Key));
+            m_Filling = false;
         }
 
         public void CreateTagList()
         {
+            m_Shown = -1;
             SetTabs(Numbered(LangFuncs.GetString("S_TreeItemTimer"), (DataStore.GlobalFunctions.Schedulers == null) ? 0 : DataStore.GlobalFunctions.Schedulers.Length), RecorderGlobal.m_TimerIdx);
         }
 
@@ -25,6 +101,90 @@ namespace PR48Recorder
 
         public bool ApplyTimerData()
         {
+            return ApplyEntry();
+        }
+
+        /// <summary>
+        /// The day list of the type chosen (007 Cfg_Timer): the week days for Weekly, days 1..31
+        /// and the last day for Monthly, 0..31 days otherwise; Daily shows no day.
+        /// </summary>
+        private void FillDays()
+        {
+            TimerDay.Items.Clear();
+            if (TimerType.SelectedIndex == 3)
+                foreach (string Key in Cfg_Base.WeekDays)
+                    TimerDay.Items.Add(LangFuncs.GetString(Key));
+            else
+            {
+                int First = (TimerType.SelectedIndex == 4) ? 1 : 0;
+                for (int i = First; i <= 31; i++)
+                    TimerDay.Items.Add(i.ToString());
+                if (First == 1)
+                    TimerDay.Items.Add(LangFuncs.GetString("Last day of Month"));
+            }
+            DayLabel.Visible = TimerDay.Visible = TimerType.SelectedIndex != 2;
+        }
+
+        /// <summary>
+        /// Another type gives another day list, and the day goes back to its first entry.
+        /// </summary>
+        private void TimerType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_Filling)
+                return;
+            FillDays();
+            TimerDay.SelectedIndex = 0;
+        }
+
+        private static void Select(ComboBox Box, int Value)
+        {
+            Box.SelectedIndex = (Value < Box.Items.Count) ? Value : -1;
+        }
+
+        protected override void GetEntry(int Idx)
+        {
+            m_Shown = -1;
+            if (GlobalFunctions.Schedulers == null || Idx >= GlobalFunctions.Schedulers.Length)
+                return;
+            RecorderGlobal.m_TimerIdx = Idx;
+            ScheduleData Timer = GlobalFunctions.Schedulers[Idx];
+            m_Filling = true;
+            Select(TimerType, Timer.m_Type);
+            FillDays();
+            m_Filling = false;
+            Select(TimerAction, Timer.m_Action);
+            Select(TimerDay, Timer.m_Day);
+            TimerHour.Text = Timer.m_Hour.ToString();
+            TimerMin.Text = Timer.m_Min.ToString();
+            TimerSec.Text = Timer.m_Sec.ToString();
+            m_Shown = Idx;
+        }
+
+        private static void ApplyByte(ref byte Value, int New, string Code)
+        {
+            if (Value == New)
+                return;
+            RecorderGlobal.WriteSecurityInfo(Code, Value.ToString());
+            Value = (byte)New;
+            RecorderGlobal.m_Modified = true;
+        }
+
+        protected override bool ApplyEntry()
+        {
+            if (m_Shown < 0 || GlobalFunctions.Schedulers == null || m_Shown >= GlobalFunctions.Schedulers.Length)
+                return true;
+            int Hour, Min, Sec;
+            if (!ReadNumber(TimerHour, HourLabel.Text, 0, 23, out Hour) || !ReadNumber(TimerMin, MinLabel.Text, 0, 59, out Min)
+                || !ReadNumber(TimerSec, SecLabel.Text, 0, 59, out Sec))
+                return false;
+            ScheduleData Timer = GlobalFunctions.Schedulers[m_Shown];
+            string Idx = "." + m_Shown.ToString();
+            ApplySel(ref Timer.m_Type, TimerType, "13.1" + Idx);
+            ApplySel(ref Timer.m_Action, TimerAction, "13.2" + Idx);
+            ApplySel(ref Timer.m_Day, TimerDay, "13.3" + Idx);
+            ApplyByte(ref Timer.m_Hour, Hour, "13.4" + Idx);
+            ApplyByte(ref Timer.m_Min, Min, "13.5" + Idx);
+            ApplyByte(ref Timer.m_Sec, Sec, "13.6" + Idx);
             return true;
         }
     }

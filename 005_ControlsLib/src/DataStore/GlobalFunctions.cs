@@ -51,19 +51,19 @@ namespace DataStore
         public static DataLogData[] DataLogs = null;
         public static object[] Profiles = null;
         public static SegmentData[] Segments = null;
+        public static BatchCfgData[] Batches = null;
+        public static MarkerData[] MarkerDatas = null;
         // Tag configuration (TagCfg.bin)
         public static TagCfgHeader TagHeader = null;
         public static TagData[] Tags = null;
         // Collections that callers only clear; they are not in the configuration files.
         public static object Project = null;
-        public static object[] Batches = null;
         public static object[] Connects = null;
         public static object[] UserScrips = null;
         public static object[] Converts = null;
         public static object[] PRConnections = null;
         public static object[] PRCommands = null;
         public static object[] Ctrls = null;
-        public static object[] MarkerDatas = null;
         /// <summary>
         /// Tag names and aliases in Tags order, so an index into either list is an index into Tags.
         /// </summary>
@@ -101,6 +101,8 @@ namespace DataStore
             DataLogs = Cfg.DataLogs;
             Profiles = Cfg.Profiles;
             Segments = Cfg.Segments;
+            Batches = Cfg.Batches;
+            MarkerDatas = Cfg.MarkerDatas;
             return true;
         }
 
@@ -132,6 +134,8 @@ namespace DataStore
             Cfg.DataLogs = DataLogs;
             Cfg.Profiles = Profiles;
             Cfg.Segments = Segments;
+            Cfg.Batches = Batches;
+            Cfg.MarkerDatas = MarkerDatas;
             using (FileStream fs = new FileStream(Folder + "\\PanelCfg.bin", FileMode.Create))
                 new XmlSerializer(typeof(PanelCfgFile)).Serialize(fs, Cfg);
         }
@@ -244,6 +248,8 @@ namespace DataStore
         public DataLogData[] DataLogs;
         public object[] Profiles;
         public SegmentData[] Segments;
+        public BatchCfgData[] Batches;
+        public MarkerData[] MarkerDatas;
     }
 
     /// <summary>
