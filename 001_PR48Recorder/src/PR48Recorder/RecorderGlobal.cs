@@ -154,6 +154,14 @@ namespace PR48Recorder
 
         #region "====== Lists and state of the pages ======"
         public static List<string> TolzSrcNameListforUI = new List<string>();
+        // The job parameter lists (UpdateReportList, UpdateMaxMinAveList) and the jobs that point
+        // at Math channels (UpdateJobOwners).
+        public static List<string> ReportNameList = new List<string>(), ReportNameListforUI = new List<string>();
+        public static List<string> MaxMinAveNameList = new List<string>(), MaxMinAveNameListforUI = new List<string>();
+        public static List<string> ContNameList = new List<string>(), ContNameListforUI = new List<string>();
+        public static List<string> TolzNameList = new List<string>(), TolzNameListforUI = new List<string>();
+        public static List<int> ReportIdxList = new List<int>(), MaxMinAveIdxList = new List<int>(), ContIdxList = new List<int>(), TolzIdxList = new List<int>();
+        public static List<JobOwnerData> JobsforMath = new List<JobOwnerData>(), JobsforCont = new List<JobOwnerData>(), JobsforTolz = new List<JobOwnerData>();
         // Every display page, and the ones the recorder shows (InstrumentForm's start page).
         public static List<string> PageNameList = new List<string>();
         public static List<string> PageNameListForUI = new List<string>();
@@ -366,14 +374,142 @@ namespace PR48Recorder
             }
         }
 
-        // The lists these rebuild (report, max/min/average, copy and paste sources, batch job
-        // parameters, job owners, fast mode, marker pages) belong to pages that keep no such list
-        // in this program, so there is nothing to rebuild.
-        public static void UpdateReportList() { }
-        public static void UpdateMaxMinAveList() { }
+        /// <summary>
+        /// The parameter lists of the report, counter and totalizer jobs (JobPicker), as 007
+        /// Cfg_Math builds them: ...NameList has a fixed slot per Math channel (an empty name and
+        /// index -99 where the channel is not of the kind) plus an "All" entry, so a stored job
+        /// parameter, an index into it, keeps its meaning; ...IdxList holds each slot's m_TagCfg
+        /// index (-2 all counters, -3 all totalizers, -1 all channels); ...NameListforUI only
+        /// the real names, which the parameter lists show. The report list holds the counters,
+        /// the totalizers, then every AI and Math channel's "MaxMinAve".
+        /// </summary>
+        public static void UpdateReportList()
+        {
+            ReportNameList.Clear(); ReportIdxList.Clear(); ReportNameListforUI.Clear();
+            ContNameList.Clear(); ContIdxList.Clear(); ContNameListforUI.Clear();
+            TolzNameList.Clear(); TolzIdxList.Clear(); TolzNameListforUI.Clear();
+            AddJobTargets(2, ContNameList, ContIdxList, ContNameListforUI, "All Counters", -2);
+            AddJobTargets(3, TolzNameList, TolzIdxList, TolzNameListforUI, "All Totalizers", -3);
+            for (int i = 0; i < m_PR30_AI + m_PR30_MATH; i++)
+            {
+                TagData Tag = m_TagCfg[i].m_Tag;
+                bool Report = i < m_PR30_AI || Tag.m_ChType <= 1;
+                ReportNameList.Add(Report ? Tag.m_Name + " MaxMinAve" : "");
+                ReportIdxList.Add(Report ? i : -99);
+                if (Report)
+                    ReportNameListforUI.Add(Tag.m_Name + " MaxMinAve");
+            }
+            ReportNameList.Add(LangFuncs.GetString("All CH MaxMinAve"));
+            ReportIdxList.Add(-1);
+            ReportNameListforUI.Add(ReportNameList[ReportNameList.Count - 1]);
+        }
+
+        // One slot per Math channel (its name where its type is ChType), then the "All" entry,
+        // into the kind's lists and the report lists; "All" is offered from two channels on.
+        private static void AddJobTargets(int ChType, List<string> Names, List<int> Idxs, List<string> UINames, string All, int AllIdx)
+        {
+            int Count = 0;
+            for (int i = 0; i < m_PR30_MATH; i++)
+            {
+                TagData Tag = m_TagCfg[m_PR30_AI + i].m_Tag;
+                bool Kind = Tag.m_ChType == ChType;
+                Names.Add(Kind ? Tag.m_Name : "");
+                Idxs.Add(Kind ? m_PR30_AI + i : -99);
+                if (Kind)
+                {
+                    Count++;
+                    UINames.Add(Tag.m_Name);
+                    ReportNameListforUI.Add(Tag.m_Name);
+                }
+            }
+            Names.Add(LangFuncs.GetString(All));
+            Idxs.Add(AllIdx);
+            if (Count > 1)
+            {
+                UINames.Add(Names[Names.Count - 1]);
+                ReportNameListforUI.Add(Names[Names.Count - 1]);
+            }
+            ReportNameList.AddRange(Names);
+            ReportIdxList.AddRange(Idxs);
+        }
+
+        /// <summary>
+        /// The parameter list of the max/min/average reset job: a slot per AI and Math channel (an
+        /// empty name and -99 for counters and totalizers), then "All Channels" (-1).
+        /// </summary>
+        public static void UpdateMaxMinAveList()
+        {
+            MaxMinAveNameList.Clear(); MaxMinAveIdxList.Clear(); MaxMinAveNameListforUI.Clear();
+            for (int i = 0; i < m_PR30_AI + m_PR30_MATH; i++)
+            {
+                TagData Tag = m_TagCfg[i].m_Tag;
+                bool Kind = Tag.m_ChType <= 1;
+                MaxMinAveNameList.Add(Kind ? Tag.m_Name : "");
+                MaxMinAveIdxList.Add(Kind ? i : -99);
+                if (Kind)
+                    MaxMinAveNameListforUI.Add(Tag.m_Name);
+            }
+            MaxMinAveNameList.Add(LangFuncs.GetString("All Channels"));
+            MaxMinAveIdxList.Add(-1);
+            MaxMinAveNameListforUI.Add(MaxMinAveNameList[MaxMinAveNameList.Count - 1]);
+        }
+
         public static void UpdateCopyPasteList() { }
         public static void Batch_UpdateJobParamList() { }
-        public static void UpdateJobOwners() { }
+
+        /// <summary>
+        /// Which event or timer job points at which Math, counter or totalizer channel (as 007
+        /// Cfg_Base.UpdateJobOwners): the jobs of the AI and Math events, the DI events and the
+        /// timers, through the parameter lists above, so those must be current.
+        /// </summary>
+        public static void UpdateJobOwners()
+        {
+            JobsforMath.Clear(); JobsforCont.Clear(); JobsforTolz.Clear();
+            for (int Tag = 0; Tag < m_TagCfg.Length; Tag++)
+                AddAlarmJobs((int)eTagType.TYPE_AI, Tag, m_TagCfg[Tag].m_Alm);
+            for (int Tag = 0; Tag < m_DICfg.Length; Tag++)
+                AddAlarmJobs((int)eTagType.TYPE_DI, Tag, m_DICfg[Tag].m_Alm);
+            for (int Timer = 0; GlobalFunctions.Schedulers != null && Timer < GlobalFunctions.Schedulers.Length; Timer++)
+            {
+                AddJobOwner((int)eTagType.TYPE_Timer, Timer, 0, (int)eAlmJob.Job1, GlobalFunctions.Schedulers[Timer].m_Job1, GlobalFunctions.Schedulers[Timer].m_Job1Parm1);
+                AddJobOwner((int)eTagType.TYPE_Timer, Timer, 0, (int)eAlmJob.Job2, GlobalFunctions.Schedulers[Timer].m_Job2, GlobalFunctions.Schedulers[Timer].m_Job2Parm1);
+            }
+        }
+
+        private static void AddAlarmJobs(int TagType, int Tag, List<AlarmData> Alarms)
+        {
+            for (int Alm = 0; Alm < Alarms.Count; Alm++)
+            {
+                AddJobOwner(TagType, Tag, Alm, (int)eAlmJob.Job1, Alarms[Alm].m_Job1, Alarms[Alm].m_Job1Parm1);
+                AddJobOwner(TagType, Tag, Alm, (int)eAlmJob.Job2, Alarms[Alm].m_Job2, Alarms[Alm].m_Job2Parm1);
+            }
+        }
+
+        // 007 Cfg_Base.AddAlmJob on this program's lists; a parameter outside its list points at
+        // nothing.
+        private static void AddJobOwner(int TagType, int Tag, int Alm, int Job, int JobType, int Param)
+        {
+            int ParamType = 0;
+            int Target = -99;
+            PR20_Lib.PR20_Global.GetJobParamType(ref ParamType, JobType);
+            if (ParamType == (int)eParmType.tt && Param >= 0 && Param < TolzIdxList.Count)
+                JobsforTolz.Add(new JobOwnerData(TagType, Tag, Alm, Job, TolzIdxList[Param]));
+            else if (ParamType == (int)eParmType.rdis && Param >= 0 && Param < ContIdxList.Count)
+                JobsforCont.Add(new JobOwnerData(TagType, Tag, Alm, Job, ContIdxList[Param]));
+            else if (ParamType == (int)eParmType.rkeyPoint && Param >= 0 && Param < ReportIdxList.Count)
+                Target = ReportIdxList[Param];
+            else if (ParamType == (int)eParmType.rkeyPoint2 && Param >= 0 && Param < MaxMinAveIdxList.Count && MaxMinAveIdxList[Param] >= m_PR30_AI)
+                JobsforMath.Add(new JobOwnerData(TagType, Tag, Alm, Job, MaxMinAveIdxList[Param]));
+            if (Target < m_PR30_AI)
+                return;
+            switch (m_TagCfg[Target].m_Tag.m_ChType)
+            {
+                case (int)eAIType.Math: JobsforMath.Add(new JobOwnerData(TagType, Tag, Alm, Job, Target)); break;
+                case (int)eAIType.Cont: JobsforCont.Add(new JobOwnerData(TagType, Tag, Alm, Job, Target)); break;
+                case (int)eAIType.Tolz: JobsforTolz.Add(new JobOwnerData(TagType, Tag, Alm, Job, Target)); break;
+            }
+        }
+
         public static void UpdateFastModeList() { }
         public static void UpdateMarkerPageList() { }
         #endregion

@@ -4,7 +4,9 @@ namespace DataStore
 {
     /// <summary>
     /// One alarm set point (GlobalFunctions.Alarms). m_Tag is the index in GlobalFunctions.Tags,
-    /// negative for an unused alarm. EventStatus and AlarmStatus are run-time state.
+    /// negative for an unused alarm. EventStatus and AlarmStatus are run-time state. m_Msg is the
+    /// event's message text (what the alarm list records as m_Msg); m_Start is its start condition
+    /// and m_Hold, m_HoldMin, m_HoldSec its holding time (on/off, minutes, seconds).
     /// </summary>
     public class AlarmData
     {
@@ -25,5 +27,10 @@ namespace DataStore
         public int m_EmailGroup2;
         public byte EventStatus;
         public int AlarmStatus;
+        public string m_Msg = "";
+        public byte m_Start;
+        public byte m_Hold;
+        public byte m_HoldMin;
+        public byte m_HoldSec;
     }
 }

@@ -4,7 +4,9 @@ namespace DataStore
 {
     /// <summary>
     /// One tag's configuration (GlobalFunctions.Tags) and, in ValueDouble/ValueString, its current
-    /// value. m_Type 1 is a digital tag and 11 a string tag (see GetTagType).
+    /// value. m_Type 1 is a digital tag and 11 a string tag (see GetTagType). The channel pages also
+    /// keep the filter's buffer and allowance, the holding time, the F0 reference temperature and
+    /// z value, whether the scale accepts a value out of range, and a DI's frequency.
     /// </summary>
     public class TagData
     {
@@ -50,5 +52,12 @@ namespace DataStore
         public double m_LowCut;
         public double ValueDouble;
         public string ValueString = "";
+        public int m_Buffer;
+        public int m_HoldTime;
+        public double m_Allowance;
+        public double m_F0_Tr;
+        public double m_F0_Z;
+        public byte m_Accept;
+        public int m_Frequency;
     }
 }

@@ -1,0 +1,124 @@
+using System;
+using System.Globalization;
+using System.Windows.Forms;
+using CommonGlobal;
+using DataStore;
+using LanguageTool;
+
+namespace PR48Recorder
+{
+    /// <summary>
+    /// The steps every page's Apply repeats for one editor: when the value shown differs from the
+    /// stored one, log the old text under the field's audit code (RecorderGlobal.WriteSecurityInfo),
+    /// write the new value and set RecorderGlobal.m_Modified. Each returns true when it wrote.
+    /// Numbers are shown and read with a '.' decimal point; IsNumber refuses text that is none.
+    /// </summary>
+    public static class PageEdit
+    {
+        public static bool Text(ref string Value, TextBox Box, string Code)
+        {
+            if (Value == Box.Text)
+                return false;
+            RecorderGlobal.WriteSecurityInfo(Code, Value);
+            Value = Box.Text;
+            RecorderGlobal.m_Modified = true;
+            return true;
+        }
+
+        /// <summary>
+        /// A list choice stored as its item index; an empty selection writes nothing.
+        /// </summary>
+        public static bool Combo(ref byte Value, ComboBox Box, string Code)
+        {
+            int Int = Value;
+            if (!Combo(ref Int, Box, Code))
+                return false;
+            Value = (byte)Int;
+            return true;
+        }
+
+        public static bool Combo(ref int Value, ComboBox Box, string Code)
+        {
+            if (Box.SelectedIndex < 0 || Value == Box.SelectedIndex)
+                return false;
+            RecorderGlobal.WriteSecurityInfo(Code, (Value >= 0 && Value < Box.Items.Count) ? Box.Items[Value].ToString() : Value.ToString());
+            Value = Box.SelectedIndex;
+            RecorderGlobal.m_Modified = true;
+            return true;
+        }
+
+        /// <summary>
+        /// A number; Box must hold one (IsNumber). The old value is logged with Dec decimals.
+        /// </summary>
+        public static bool Number(ref double Value, TextBox Box, int Dec, string Code)
+        {
+            double New = ToNumber(Box.Text);
+            if (New == Value)
+                return false;
+            RecorderGlobal.WriteSecurityInfo(Code, Format(Value, Dec));
+            Value = New;
+            RecorderGlobal.m_Modified = true;
+            return true;
+        }
+
+        public static bool Number(ref int Value, TextBox Box, string Code)
+        {
+            double New = Value;
+            if (!Number(ref New, Box, 0, Code))
+                return false;
+            Value = (int)Math.Round(New);
+            return true;
+        }
+
+        public static string Format(double Value, int Dec)
+        {
+            return Value.ToString("F" + Math.Max(0, Math.Min(Dec, 15)).ToString(), CultureInfo.InvariantCulture);
+        }
+
+        public static double ToNumber(string Text)
+        {
+            return double.Parse(Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// False, after a message naming Caption, when Box holds no number (or no whole number
+        /// when Whole); the box gets the focus.
+        /// </summary>
+        public static bool IsNumber(TextBox Box, string Caption, bool Whole)
+        {
+            double Value;
+            if (double.TryParse(Box.Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out Value)
+                && (!Whole || (Value == Math.Floor(Value) && Math.Abs(Value) <= int.MaxValue)))
+                return true;
+            Refuse(Caption + ": " + LangFuncs.GetString("ValueNotValidMsg"), Box);
+            return false;
+        }
+
+        /// <summary>
+        /// False, after a message, when Name is empty or another channel's tag (AI, Math, DI,
+        /// External, Controller) has it already; Tag is the channel being edited.
+        /// </summary>
+        public static bool IsNameFree(TagData Tag, TextBox Name)
+        {
+            string Key = (Name.Text == "") ? "NameEmptyMsg" : "";
+            foreach (PRTagCfg[] Cfgs in new PRTagCfg[][] { RecorderGlobal.m_TagCfg, RecorderGlobal.m_DICfg, RecorderGlobal.m_ExtTagCfg, RecorderGlobal.m_ControllerTagCfg })
+                for (int i = 0; Key == "" && Cfgs != null && i < Cfgs.Length; i++)
+                    if (Cfgs[i].m_Tag != Tag && Cfgs[i].m_Tag.m_Name == Name.Text)
+                        Key = "NameConflictMsg";
+            if (Key == "")
+                return true;
+            Refuse(LangFuncs.GetString(Key), Name);
+            return false;
+        }
+
+        /// <summary>
+        /// The message of a refused entry; Focus (if any) gets the focus.
+        /// </summary>
+        public static void Refuse(string Message, Control Focus)
+        {
+            CCommonGlobal.MessageDialog(Message, LangFuncs.GetString("Error"), CCommonGlobal.MessageIcon.Error);
+            if (Focus != null)
+                Focus.Focus();
+        }
+    }
+}
