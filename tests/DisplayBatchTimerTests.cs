@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DataStore;
@@ -131,7 +132,9 @@ namespace Tests
             Assert.Equal("Lot B", P.Get<TextBox>(batch, "BatchName").Text);
             P.Get<TextBox>(batch, "BatchName").Text = "Lot C";
             P.Get<TextBox>(batch, "BatchLot").Text = "42";
+            P.Get<JobPicker>(batch, "BatchJob1").m_Job.SelectedIndex = 5;
             SaveAndReopen(form, daq);
+            Assert.Equal(5, GlobalFunctions.Batches[1].m_Job1);
             Assert.Equal("Mixer", GlobalFunctions.Displays[1].m_Name);
             Select(form, "Batch");
             Assert.Equal("Lot C", P.Get<TextBox>(batch, "BatchName").Text);
@@ -154,12 +157,32 @@ namespace Tests
             Assert.Equal(32, day.Items.Count);
             day.SelectedIndex = 30;
             P.Get<TextBox>(page, "TimerHour").Text = "23";
+            JobPicker job = P.Get<JobPicker>(page, "TimerJob2");
+            job.m_Job.SelectedIndex = 10;
+            Assert.Equal(new[] { "TreeItemTimer1", "TreeItemTimer2", "All" }, job.m_Param.Items.Cast<string>());
+            job.m_Param.SelectedIndex = 2;
             SaveAndReopen(form, daq);
             Select(form, "Timer");
             Assert.Equal(1, page.tabControl1.SelectedIndex);
             Assert.Equal(4, P.Get<ComboBox>(page, "TimerType").SelectedIndex);
             Assert.Equal("31", day.Text);
             Assert.Equal(23, GlobalFunctions.Schedulers[1].m_Hour);
+            Assert.Equal(10, GlobalFunctions.Schedulers[1].m_Job2);
+            Assert.Equal("All", job.m_Param.Text);
+            P.Close(form);
+        }
+
+        // Nothing in the code keeps start/stop jobs: the page shows the job lists, unchangeable.
+        [Fact]
+        public void StartStopShowsItsJobListsWithNoJob()
+        {
+            MainForm form = P.OpenProject(MakePagesProject("StartJob", 0));
+            Select(form, "Start/Stop");
+            JobPicker job = P.Get<JobPicker>(RecorderGlobal.m_StartStopForm, "StartStopJob1");
+            Assert.True(RecorderGlobal.m_StartStopForm.Visible);
+            Assert.Equal(JobPicker.JobNames(), job.m_Job.Items.Cast<string>());
+            Assert.Equal(0, job.m_Job.SelectedIndex);
+            Assert.False(job.m_Job.Enabled);
             P.Close(form);
         }
 

@@ -15,10 +15,11 @@ namespace PR48Recorder
     public class BatchForm : PageForm
     {
         private Panel panel2;
-        private Label NameLabel, LotLabel, AutoIncLabel, DescLabel, TypeLabel;
+        private Label NameLabel, LotLabel, AutoIncLabel, DescLabel, Job1Label, Job2Label, TypeLabel;
         private TextBox BatchName, BatchLot;
         private TextBox[] BatchDesc = new TextBox[3];
         private ComboBox BatchAutoInc, BatchType;
+        private JobPicker BatchJob1, BatchJob2;
         // The batch whose values the editors show; -1 is none.
         private int m_Shown = -1;
 
@@ -36,8 +37,12 @@ namespace PR48Recorder
             DescLabel = AddLabel(20, 128);
             for (int i = 0; i < 3; i++)
                 BatchDesc[i] = AddText(200, 124 + 34 * i, 400);
-            TypeLabel = AddLabel(20, 230);
-            BatchType = AddCombo(200, 226);
+            Job1Label = AddLabel(20, 230);
+            BatchJob1 = new JobPicker(AddCombo(200, 226), AddCombo(410, 226));
+            Job2Label = AddLabel(20, 266);
+            BatchJob2 = new JobPicker(AddCombo(200, 262), AddCombo(410, 262));
+            TypeLabel = AddLabel(20, 302);
+            BatchType = AddCombo(200, 298);
         }
 
         private Label AddLabel(int X, int Y)
@@ -72,7 +77,11 @@ namespace PR48Recorder
             LotLabel.Text = LangFuncs.GetString("S_FormMessageLotNumber");
             AutoIncLabel.Text = LangFuncs.GetString("S_FormMessageAutoIncrement");
             DescLabel.Text = LangFuncs.GetString("Description");
+            Job1Label.Text = LangFuncs.GetString("S_TreeItemJob") + " " + LangFuncs.GetString("S_PR_EventAlarmJob_2");
+            Job2Label.Text = LangFuncs.GetString("S_TreeItemJob") + " " + LangFuncs.GetString("S_PR_EventAlarmJob_3");
             TypeLabel.Text = LangFuncs.GetString("Type");
+            BatchJob1.GetMultiLanguage();
+            BatchJob2.GetMultiLanguage();
             foreach (ComboBox Box in new ComboBox[] { BatchAutoInc, BatchType })
             {
                 Box.Items.Clear();
@@ -114,6 +123,8 @@ namespace PR48Recorder
             Select(BatchAutoInc, Batch.m_AutoInc);
             for (int i = 0; i < 3; i++)
                 BatchDesc[i].Text = (i < Batch.m_Comment.Length) ? Batch.m_Comment[i] : "";
+            BatchJob1.SetJob(Batch.m_Job1, Batch.m_Job1Parm1);
+            BatchJob2.SetJob(Batch.m_Job2, Batch.m_Job2Parm1);
             Select(BatchType, Batch.m_Type);
             m_Shown = Idx;
         }
@@ -127,19 +138,21 @@ namespace PR48Recorder
                 return false;
             BatchCfgData Batch = GlobalFunctions.Batches[m_Shown];
             string Idx = "." + m_Shown.ToString();
-            ApplyText(ref Batch.m_Name, BatchName.Text, "9.1" + Idx);
+            PageEdit.Text(ref Batch.m_Name, BatchName, "9.1" + Idx);
             if (Batch.m_LotNum != Lot)
             {
                 RecorderGlobal.WriteSecurityInfo("9.2" + Idx, Batch.m_LotNum.ToString());
                 Batch.m_LotNum = (ushort)Lot;
                 RecorderGlobal.m_Modified = true;
             }
-            ApplySel(ref Batch.m_AutoInc, BatchAutoInc, "9.3" + Idx);
+            PageEdit.Combo(ref Batch.m_AutoInc, BatchAutoInc, "9.3" + Idx);
             if (Batch.m_Comment.Length < 3)
                 Array.Resize(ref Batch.m_Comment, 3);
             for (int i = 0; i < 3; i++)
-                ApplyText(ref Batch.m_Comment[i], BatchDesc[i].Text, "9.4" + Idx);
-            ApplySel(ref Batch.m_Type, BatchType, "9.7" + Idx);
+                PageEdit.Text(ref Batch.m_Comment[i], BatchDesc[i], "9.4" + Idx);
+            BatchJob1.ApplyJob(ref Batch.m_Job1, ref Batch.m_Job1Parm1, "9.5" + Idx);
+            BatchJob2.ApplyJob(ref Batch.m_Job2, ref Batch.m_Job2Parm1, "9.6" + Idx);
+            PageEdit.Combo(ref Batch.m_Type, BatchType, "9.7" + Idx);
             return true;
         }
     }

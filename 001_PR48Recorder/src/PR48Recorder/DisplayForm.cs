@@ -198,11 +198,6 @@ namespace PR48Recorder
             Box.SelectedIndex = (Value >= 0 && Value < Box.Items.Count) ? Value : -1;
         }
 
-        private static string ValueText(double Value, int Decimal)
-        {
-            return Value.ToString("F" + Math.Min((int)Decimal, 15).ToString());
-        }
-
         /// <summary>
         /// The sources a status bar entry of type Type can show (007 SetJobDlg): the DI names, DO1..,
         /// AO1.. or the Math names.
@@ -247,10 +242,10 @@ namespace PR48Recorder
                 Select(PenChannel[i], Src);
                 Select(PenColor[i], Pen.m_Color);
                 Select(PenWidth[i], Pen.m_Width);
-                PenLow[i].Text = ValueText(Pen.m_RangeLo, Pen.m_Decimal);
-                PenHigh[i].Text = ValueText(Pen.m_RangeHi, Pen.m_Decimal);
+                PenLow[i].Text = PageEdit.Format(Pen.m_RangeLo, Pen.m_Decimal);
+                PenHigh[i].Text = PageEdit.Format(Pen.m_RangeHi, Pen.m_Decimal);
                 for (int r = 0; r < 3; r++)
-                    PenRef[i, r].Text = ValueText(Pen.m_RefPoint[r], Pen.m_Decimal);
+                    PenRef[i, r].Text = PageEdit.Format(Pen.m_RefPoint[r], Pen.m_Decimal);
                 Select(PenTrendScale[i], Pen.m_TrendScale);
                 Select(StatusSource[i], Disp.m_StatusBar1[i]);
                 StatusItem[i].Items.Clear();
@@ -272,8 +267,8 @@ namespace PR48Recorder
             if (m_Filling || Src == 0)
                 return;
             TagData Tag = RecorderGlobal.m_TagCfg[Src - 1].m_Tag;
-            PenLow[i].Text = ValueText(Tag.m_ScaleLow, Tag.m_Decimal);
-            PenHigh[i].Text = ValueText(Tag.m_ScaleHigh, Tag.m_Decimal);
+            PenLow[i].Text = PageEdit.Format(Tag.m_ScaleLow, Tag.m_Decimal);
+            PenHigh[i].Text = PageEdit.Format(Tag.m_ScaleHigh, Tag.m_Decimal);
         }
 
         private void StatusSource_SelectedIndexChanged(object sender, EventArgs e)
@@ -318,12 +313,8 @@ namespace PR48Recorder
         /// </summary>
         private static void ApplyNumber(ref double Value, TextBox Box, int Decimal, string Code)
         {
-            string Old = ValueText(Value, Decimal);
-            if (Box.Text.Trim() == Old)
-                return;
-            RecorderGlobal.WriteSecurityInfo(Code, Old);
-            Value = double.Parse(Box.Text.Trim());
-            RecorderGlobal.m_Modified = true;
+            if (Box.Text.Trim() != PageEdit.Format(Value, Decimal))
+                PageEdit.Number(ref Value, Box, Decimal, Code);
         }
 
         private string StatusText(int Type, int Idx)
@@ -341,26 +332,25 @@ namespace PR48Recorder
             if (m_Shown < 0 || RecorderGlobal.m_DisCfg == null || m_Shown >= RecorderGlobal.m_DisCfg.Length)
                 return true;
             int Pens = Math.Min(RecorderGlobal.m_PR30_MAXPAGEPEN, MAX_PEN);
-            double Number;
             for (int i = 0; i < Pens; i++)
                 foreach (TextBox Box in new TextBox[] { PenLow[i], PenHigh[i], PenRef[i, 0], PenRef[i, 1], PenRef[i, 2] })
-                    if (!ReadValue(Box, LangFuncs.GetString("Pen_") + " " + (i + 1).ToString(), out Number))
+                    if (!PageEdit.IsNumber(Box, LangFuncs.GetString("Pen_") + " " + (i + 1).ToString(), false))
                         return false;
             TDisCfg Cfg = RecorderGlobal.m_DisCfg[m_Shown];
             DispData Disp = Cfg.m_DispData;
             string Page = "." + m_Shown.ToString();
             byte Mode = Disp.m_Mode;
-            ApplyText(ref Disp.m_Name, PageName.Text, "8.1" + Page);
-            ApplySel(ref Disp.m_Mode, PageMode, "8.2" + Page);
-            ApplySel(ref Disp.m_direction, PageDirection, "8.3" + Page);
-            ApplySel(ref Disp.m_Speed, PageSpeed, "8.4" + Page);
-            ApplySel(ref Disp.m_Color, PageBackground, "8.5" + Page);
+            PageEdit.Text(ref Disp.m_Name, PageName, "8.1" + Page);
+            PageEdit.Combo(ref Disp.m_Mode, PageMode, "8.2" + Page);
+            PageEdit.Combo(ref Disp.m_direction, PageDirection, "8.3" + Page);
+            PageEdit.Combo(ref Disp.m_Speed, PageSpeed, "8.4" + Page);
+            PageEdit.Combo(ref Disp.m_Color, PageBackground, "8.5" + Page);
             Color Back = Cfg_Base.BackColorTable[Math.Min((int)Disp.m_Color, Cfg_Base.BackColorTable.Length - 1)];
             Disp.m_ColorR = Back.R;
             Disp.m_ColorG = Back.G;
             Disp.m_ColorB = Back.B;
-            ApplySel(ref Disp.m_Print, PagePrint, "8.6" + Page);
-            ApplySel(ref Disp.m_TrendScale, PageTrendScale, "8.7" + Page);
+            PageEdit.Combo(ref Disp.m_Print, PagePrint, "8.6" + Page);
+            PageEdit.Combo(ref Disp.m_TrendScale, PageTrendScale, "8.7" + Page);
             int StatusCount = 0;
             for (int i = 0; i < Pens; i++)
             {
@@ -371,21 +361,21 @@ namespace PR48Recorder
                     Pen.m_Source = (short)ChannelSource(PenChannel[i]);
                     RecorderGlobal.m_Modified = true;
                 }
-                ApplySel(ref Pen.m_Color, PenColor[i], "8." + (18 + i).ToString() + Page);
+                PageEdit.Combo(ref Pen.m_Color, PenColor[i], "8." + (18 + i).ToString() + Page);
                 if (Pen.m_Color < RecorderGlobal.m_ColorMap.Count)
                 {
                     Pen.m_ColorR = RecorderGlobal.m_ColorMap[Pen.m_Color].R;
                     Pen.m_ColorG = RecorderGlobal.m_ColorMap[Pen.m_Color].G;
                     Pen.m_ColorB = RecorderGlobal.m_ColorMap[Pen.m_Color].B;
                 }
-                ApplySel(ref Pen.m_Width, PenWidth[i], "8." + (28 + i).ToString() + Page);
+                PageEdit.Combo(ref Pen.m_Width, PenWidth[i], "8." + (28 + i).ToString() + Page);
                 ApplyNumber(ref Pen.m_RangeLo, PenLow[i], Pen.m_Decimal, "8." + (38 + i).ToString() + Page);
                 ApplyNumber(ref Pen.m_RangeHi, PenHigh[i], Pen.m_Decimal, "8." + (48 + i).ToString() + Page);
                 for (int r = 0; r < 3; r++)
                     ApplyNumber(ref Pen.m_RefPoint[r], PenRef[i, r], Pen.m_Decimal, "8." + (58 + 10 * r + i).ToString() + Page);
                 if (Pen.m_Source > 0)
                     Pen.m_Decimal = RecorderGlobal.m_TagCfg[Pen.m_Source - 1].m_Tag.m_Decimal;
-                ApplySel(ref Pen.m_TrendScale, PenTrendScale[i], "8." + (88 + i).ToString() + Page);
+                PageEdit.Combo(ref Pen.m_TrendScale, PenTrendScale[i], "8." + (88 + i).ToString() + Page);
                 if (StatusSource[i].SelectedIndex != -1 && (StatusSource[i].SelectedIndex != Disp.m_StatusBar1[i] || (StatusItem[i].SelectedIndex != -1 && StatusItem[i].SelectedIndex != Disp.m_StatusBar2[i])))
                 {
                     RecorderGlobal.WriteSecurityInfo("8." + (99 + i).ToString() + Page, StatusText(Disp.m_StatusBar1[i], Disp.m_StatusBar2[i]));
@@ -398,7 +388,7 @@ namespace PR48Recorder
             }
             if (StatusCount == 0)
                 Select(StatusType, 0);
-            ApplySel(ref Disp.m_Status, StatusType, "8.98" + Page);
+            PageEdit.Combo(ref Disp.m_Status, StatusType, "8.98" + Page);
             if (Disp.m_Mode != Mode)
             {
                 RecorderGlobal.UpdatePageList();

@@ -16,9 +16,10 @@ namespace PR48Recorder
     public class TimerForm : PageForm
     {
         private Panel panel2;
-        private Label TypeLabel, ActionLabel, DayLabel, HourLabel, MinLabel, SecLabel;
+        private Label TypeLabel, ActionLabel, DayLabel, HourLabel, MinLabel, SecLabel, Job1Label, Job2Label;
         private ComboBox TimerType, TimerAction, TimerDay;
         private TextBox TimerHour, TimerMin, TimerSec;
+        private JobPicker TimerJob1, TimerJob2;
         // The timer whose values the editors show; -1 is none.
         private int m_Shown = -1;
         // true while the lists or the editors are filled, so that no change handler runs
@@ -42,6 +43,10 @@ namespace PR48Recorder
             TimerMin = AddText(180, 160);
             SecLabel = AddLabel(20, 200);
             TimerSec = AddText(180, 196);
+            Job1Label = AddLabel(20, 236);
+            TimerJob1 = new JobPicker(AddCombo(180, 232), AddCombo(390, 232));
+            Job2Label = AddLabel(20, 272);
+            TimerJob2 = new JobPicker(AddCombo(180, 268), AddCombo(390, 268));
         }
 
         private Label AddLabel(int X, int Y)
@@ -78,6 +83,10 @@ namespace PR48Recorder
             HourLabel.Text = LangFuncs.GetString("Hour");
             MinLabel.Text = LangFuncs.GetString("Min");
             SecLabel.Text = LangFuncs.GetString("Sec");
+            Job1Label.Text = LangFuncs.GetString("S_TreeItemJob") + "1";
+            Job2Label.Text = LangFuncs.GetString("S_TreeItemJob") + "2";
+            TimerJob1.GetMultiLanguage();
+            TimerJob2.GetMultiLanguage();
             m_Filling = true;
             TimerType.Items.Clear();
             foreach (string Key in Cfg_Base.TimerTypeTable)
@@ -157,6 +166,8 @@ namespace PR48Recorder
             TimerHour.Text = Timer.m_Hour.ToString();
             TimerMin.Text = Timer.m_Min.ToString();
             TimerSec.Text = Timer.m_Sec.ToString();
+            TimerJob1.SetJob(Timer.m_Job1, Timer.m_Job1Parm1);
+            TimerJob2.SetJob(Timer.m_Job2, Timer.m_Job2Parm1);
             m_Shown = Idx;
         }
 
@@ -179,12 +190,15 @@ namespace PR48Recorder
                 return false;
             ScheduleData Timer = GlobalFunctions.Schedulers[m_Shown];
             string Idx = "." + m_Shown.ToString();
-            ApplySel(ref Timer.m_Type, TimerType, "13.1" + Idx);
-            ApplySel(ref Timer.m_Action, TimerAction, "13.2" + Idx);
-            ApplySel(ref Timer.m_Day, TimerDay, "13.3" + Idx);
+            PageEdit.Combo(ref Timer.m_Type, TimerType, "13.1" + Idx);
+            PageEdit.Combo(ref Timer.m_Action, TimerAction, "13.2" + Idx);
+            PageEdit.Combo(ref Timer.m_Day, TimerDay, "13.3" + Idx);
             ApplyByte(ref Timer.m_Hour, Hour, "13.4" + Idx);
             ApplyByte(ref Timer.m_Min, Min, "13.5" + Idx);
             ApplyByte(ref Timer.m_Sec, Sec, "13.6" + Idx);
+            // the job owners (RecorderGlobal.UpdateJobOwners) include the timers' jobs
+            if (TimerJob1.ApplyJob(ref Timer.m_Job1, ref Timer.m_Job1Parm1, "13.7" + Idx) | TimerJob2.ApplyJob(ref Timer.m_Job2, ref Timer.m_Job2Parm1, "13.8" + Idx))
+                RecorderGlobal.UpdateJobOwners();
             return true;
         }
     }
