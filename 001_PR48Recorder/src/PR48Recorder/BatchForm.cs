@@ -29,26 +29,26 @@ namespace PR48Recorder
             panel2.Dock = DockStyle.Fill;
             m_Editor = panel2;
             NameLabel = AddLabel(20, 20);
-            BatchName = AddText(200, 16, 300);
+            BatchName = AddText(330, 16, 300);
             LotLabel = AddLabel(20, 56);
-            BatchLot = AddText(200, 52, 100);
+            BatchLot = AddText(330, 52, 100);
             AutoIncLabel = AddLabel(20, 92);
-            BatchAutoInc = AddCombo(200, 88);
+            BatchAutoInc = AddCombo(330, 88);
             DescLabel = AddLabel(20, 128);
             for (int i = 0; i < 3; i++)
-                BatchDesc[i] = AddText(200, 124 + 34 * i, 400);
+                BatchDesc[i] = AddText(330, 124 + 34 * i, 410);
             Job1Label = AddLabel(20, 230);
-            BatchJob1 = new JobPicker(AddCombo(200, 226), AddCombo(410, 226));
+            BatchJob1 = new JobPicker(AddCombo(330, 226), AddCombo(540, 226));
             Job2Label = AddLabel(20, 266);
-            BatchJob2 = new JobPicker(AddCombo(200, 262), AddCombo(410, 262));
+            BatchJob2 = new JobPicker(AddCombo(330, 262), AddCombo(540, 262));
             TypeLabel = AddLabel(20, 302);
-            BatchType = AddCombo(200, 298);
+            BatchType = AddCombo(330, 298);
         }
 
         private Label AddLabel(int X, int Y)
         {
             Label Text = new Label();
-            Text.SetBounds(X, Y, 170, 24);
+            Text.SetBounds(X, Y, 300, 24);
             panel2.Controls.Add(Text);
             return Text;
         }

@@ -50,50 +50,50 @@ namespace PR48Recorder
             Captions = new Label[18];
             for (int i = 0; i < Captions.Length; i++)
                 Captions[i] = new Label();
-            int[] Cols = { 8, 48, 188, 308, 368, 458, 548, 628, 708, 788 };
-            AddAt(Captions[0], 8, 8, 90);
-            PageName = (TextBox)AddAt(new TextBox(), 100, 6, 150);
-            AddAt(Captions[1], 270, 8, 90);
-            PageMode = Combo(362, 6, 120);
-            AddAt(Captions[2], 500, 8, 90);
-            PageDirection = Combo(592, 6, 120);
-            AddAt(Captions[3], 8, 38, 90);
-            PageSpeed = Combo(100, 36, 150);
-            AddAt(Captions[4], 270, 38, 90);
-            PageBackground = Combo(362, 36, 120);
-            AddAt(Captions[5], 500, 38, 90);
-            PagePrint = Combo(592, 36, 120);
-            AddAt(Captions[6], 730, 38, 110);
-            PageTrendScale = Combo(842, 36, 90);
+            int[] Cols = { 8, 36, 162, 278, 330, 406, 482, 554, 626, 698 };
+            AddAt(Captions[0], 8, 8, 80);
+            PageName = (TextBox)AddAt(new TextBox(), 92, 6, 130);
+            AddAt(Captions[1], 240, 8, 70);
+            PageMode = Combo(312, 6, 110);
+            AddAt(Captions[2], 440, 8, 80);
+            PageDirection = Combo(522, 6, 110);
+            AddAt(Captions[3], 8, 38, 80);
+            PageSpeed = Combo(92, 36, 130);
+            AddAt(Captions[4], 240, 38, 70);
+            PageBackground = Combo(312, 36, 110);
+            AddAt(Captions[5], 440, 38, 80);
+            PagePrint = Combo(522, 36, 110);
+            AddAt(Captions[6], 650, 38, 70);
+            PageTrendScale = Combo(722, 36, 80);
             for (int c = 0; c < 10; c++)
-                AddAt(Captions[7 + c], Cols[c], 74, Cols[c] == 8 ? 40 : 78);
+                AddAt(Captions[7 + c], Cols[c], 74, (c == 9) ? 80 : Cols[c + 1] - Cols[c] - 4);
             for (int i = 0; i < MAX_PEN; i++)
             {
                 int Y = 96 + 26 * i;
-                PenNo[i] = (Label)AddAt(new Label(), Cols[0], Y + 3, 40);
+                PenNo[i] = (Label)AddAt(new Label(), Cols[0], Y + 3, 26);
                 PenNo[i].Text = (i + 1).ToString();
-                PenChannel[i] = Combo(Cols[1], Y, 136);
+                PenChannel[i] = Combo(Cols[1], Y, 122);
                 PenChannel[i].SelectedIndexChanged += new EventHandler(PenChannel_SelectedIndexChanged);
-                PenColor[i] = Combo(Cols[2], Y, 116);
+                PenColor[i] = Combo(Cols[2], Y, 112);
                 PenColor[i].DrawMode = DrawMode.OwnerDrawFixed;
                 PenColor[i].DrawItem += new DrawItemEventHandler(PenColor_DrawItem);
-                PenWidth[i] = Combo(Cols[3], Y, 56);
-                PenLow[i] = (TextBox)AddAt(new TextBox(), Cols[4], Y, 86);
-                PenHigh[i] = (TextBox)AddAt(new TextBox(), Cols[5], Y, 86);
+                PenWidth[i] = Combo(Cols[3], Y, 48);
+                PenLow[i] = (TextBox)AddAt(new TextBox(), Cols[4], Y, 72);
+                PenHigh[i] = (TextBox)AddAt(new TextBox(), Cols[5], Y, 72);
                 for (int r = 0; r < 3; r++)
-                    PenRef[i, r] = (TextBox)AddAt(new TextBox(), Cols[6 + r], Y, 76);
-                PenTrendScale[i] = Combo(Cols[9], Y, 90);
+                    PenRef[i, r] = (TextBox)AddAt(new TextBox(), Cols[6 + r], Y, 68);
+                PenTrendScale[i] = Combo(Cols[9], Y, 80);
             }
-            AddAt(Captions[17], 8, 366, 90);
-            StatusType = Combo(100, 364, 120);
+            AddAt(Captions[17], 8, 366, 80);
+            StatusType = Combo(92, 364, 110);
             for (int i = 0; i < MAX_PEN; i++)
             {
-                int X = 8 + 470 * (i / 5), Y = 394 + 26 * (i % 5);
-                StatusNo[i] = (Label)AddAt(new Label(), X, Y + 3, 40);
+                int X = 8 + 400 * (i / 5), Y = 394 + 26 * (i % 5);
+                StatusNo[i] = (Label)AddAt(new Label(), X, Y + 3, 26);
                 StatusNo[i].Text = (i + 1).ToString();
-                StatusSource[i] = Combo(X + 40, Y, 100);
+                StatusSource[i] = Combo(X + 28, Y, 100);
                 StatusSource[i].SelectedIndexChanged += new EventHandler(StatusSource_SelectedIndexChanged);
-                StatusItem[i] = Combo(X + 146, Y, 150);
+                StatusItem[i] = Combo(X + 134, Y, 150);
             }
         }
 
@@ -143,6 +143,7 @@ namespace PR48Recorder
                 Captions[i].Text = LangFuncs.GetString(Keys[i]);
             for (int r = 0; r < 3; r++)
                 Captions[13 + r].Text += " " + (r + 1).ToString();
+            m_Filling = true;
             List<string> Modes = new List<string>(Cfg_Base.PageModeTable);
             Modes.RemoveAt(Modes.Count - 1);
             if (GlobalFunctions.Instrument == null || GlobalFunctions.Instrument.m_Model < 48)
@@ -175,6 +176,7 @@ namespace PR48Recorder
                     PenRef[i, 0], PenRef[i, 1], PenRef[i, 2], PenTrendScale[i], StatusNo[i], StatusSource[i], StatusItem[i] })
                     Ctrl.Visible = Shown;
             }
+            m_Filling = false;
         }
 
         public void CreatePageList()

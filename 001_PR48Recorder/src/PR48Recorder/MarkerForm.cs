@@ -40,7 +40,7 @@ namespace PR48Recorder
             MarkerPaste.SetBounds(480, 14, 100, 30);
             MarkerPaste.Click += new EventHandler(MarkerPaste_Click);
             MarkerLabel = new Label();
-            MarkerLabel.SetBounds(20, 60, 120, 24);
+            MarkerLabel.SetBounds(20, 60, 128, 24);
             MarkerText = new TextBox();
             MarkerText.Multiline = true;
             MarkerText.ScrollBars = ScrollBars.Vertical;

@@ -21,14 +21,14 @@ namespace PR48Recorder
             panel2 = new Panel();
             panel2.Dock = DockStyle.Fill;
             Job1Label = new Label();
-            Job1Label.SetBounds(20, 20, 200, 24);
+            Job1Label.SetBounds(20, 20, 300, 24);
             Job2Label = new Label();
-            Job2Label.SetBounds(20, 56, 200, 24);
+            Job2Label.SetBounds(20, 56, 300, 24);
             ComboBox[] Boxes = new ComboBox[4];
             for (int i = 0; i < Boxes.Length; i++)
             {
                 Boxes[i] = new ComboBox();
-                Boxes[i].SetBounds(230 + 210 * (i % 2), 16 + 36 * (i / 2), 200, 27);
+                Boxes[i].SetBounds(330 + 210 * (i % 2), 16 + 36 * (i / 2), 200, 27);
                 Boxes[i].Enabled = false;
             }
             StartStopJob1 = new JobPicker(Boxes[0], Boxes[1]);
