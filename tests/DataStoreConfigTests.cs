@@ -48,7 +48,7 @@ namespace Tests
             GlobalFunctions.Users[0].m_SecurityLevel = 9;
             GlobalFunctions.DataLogs = new DataLogData[1];
             GlobalFunctions.DataLogs[0].m_Tolerance = 0.25;
-            GlobalFunctions.Profiles = new object[0];
+            GlobalFunctions.Profiles = new ProfileCfg[0];
             GlobalFunctions.Segments = new SegmentData[] { new SegmentData() };
             GlobalFunctions.Segments[0].m_Profile = -1;
         }

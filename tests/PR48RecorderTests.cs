@@ -80,7 +80,7 @@ namespace Tests
             GlobalFunctions.Schedulers = new ScheduleData[0];
             GlobalFunctions.Scales = new TScaleTable[0];
             GlobalFunctions.DataLogs = new DataLogData[0];
-            GlobalFunctions.Profiles = new object[0];
+            GlobalFunctions.Profiles = new ProfileCfg[0];
             GlobalFunctions.Segments = new SegmentData[0];
             GlobalFunctions.SaveCfgFile(data);
             GlobalFunctions.SaveTagFile(data);

@@ -34,7 +34,7 @@ namespace PR48Recorder
     /// </summary>
     public class TProCfg
     {
-        public object m_Profile = null;
+        public ProfileCfg m_Profile = null;
         public List<SegmentData> m_Segments = new List<SegmentData>();
         public List<int> m_SegIdx = new List<int>();
     }

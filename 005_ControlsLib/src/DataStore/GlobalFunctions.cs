@@ -49,8 +49,9 @@ namespace DataStore
         public static ScheduleData[] Schedulers = null;
         public static TScaleTable[] Scales = null;
         public static DataLogData[] DataLogs = null;
-        public static object[] Profiles = null;
+        public static ProfileCfg[] Profiles = null;
         public static SegmentData[] Segments = null;
+        public static CtrlData[] Ctrls = null;
         // Tag configuration (TagCfg.bin)
         public static TagCfgHeader TagHeader = null;
         public static TagData[] Tags = null;
@@ -62,7 +63,6 @@ namespace DataStore
         public static object[] Converts = null;
         public static object[] PRConnections = null;
         public static object[] PRCommands = null;
-        public static object[] Ctrls = null;
         public static object[] MarkerDatas = null;
         /// <summary>
         /// Tag names and aliases in Tags order, so an index into either list is an index into Tags.
@@ -101,6 +101,7 @@ namespace DataStore
             DataLogs = Cfg.DataLogs;
             Profiles = Cfg.Profiles;
             Segments = Cfg.Segments;
+            Ctrls = Cfg.Ctrls;
             return true;
         }
 
@@ -132,6 +133,7 @@ namespace DataStore
             Cfg.DataLogs = DataLogs;
             Cfg.Profiles = Profiles;
             Cfg.Segments = Segments;
+            Cfg.Ctrls = Ctrls;
             using (FileStream fs = new FileStream(Folder + "\\PanelCfg.bin", FileMode.Create))
                 new XmlSerializer(typeof(PanelCfgFile)).Serialize(fs, Cfg);
         }
@@ -242,8 +244,9 @@ namespace DataStore
         public ScheduleData[] Schedulers;
         public TScaleTable[] Scales;
         public DataLogData[] DataLogs;
-        public object[] Profiles;
+        public ProfileCfg[] Profiles;
         public SegmentData[] Segments;
+        public CtrlData[] Ctrls;
     }
 
     /// <summary>
