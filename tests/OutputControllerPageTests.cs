@@ -50,6 +50,14 @@ namespace Tests
             GlobalFunctions.Tags[173].m_MathExpr = "AI1";
             GlobalFunctions.Tags[173].m_RangeHigh = 100;
             GlobalFunctions.Tags[174].m_ChType = 1;
+            GlobalFunctions.Tags[220].m_ScaleHigh = 4095;
+            GlobalFunctions.Tags[220].m_RangeHigh = 100;
+            GlobalFunctions.Alarms = new AlarmData[] { new AlarmData(), new AlarmData(), new AlarmData() };
+            GlobalFunctions.Alarms[0].m_Tag = 220;
+            GlobalFunctions.Alarms[1].m_Tag = 221;
+            GlobalFunctions.Alarms[2].m_Tag = 316;
+            GlobalFunctions.Alarms[2].m_SetpointValue = 80;
+            GlobalFunctions.Header.AlarmDataCnt = 3;
             GlobalFunctions.Instrument.m_Plus = 1;
             GlobalFunctions.Ctrls = new CtrlData[] { new CtrlData(), new CtrlData() };
             GlobalFunctions.Ctrls[0].m_Name = "Oven";
@@ -74,6 +82,11 @@ namespace Tests
         private static T Get<T>(object o, string name)
         {
             return P.Get<T>(o, name);
+        }
+
+        private static void Apply(MainForm form)
+        {
+            ChannelPagesTests.ClickTree(form);
         }
 
         private static MainForm Show(MainForm form, string node)
@@ -155,6 +168,69 @@ namespace Tests
         }
 
         [Fact]
+        public void ExternalTagPageEditsItsTags()
+        {
+            string daq = MakeProject("ExternalJob");
+            MainForm form = Show(P.OpenProject(daq), "External");
+            ExternalTagForm page = RecorderGlobal.m_ExternalTagForm;
+            Assert.Equal("Ext1", Get<TextBox>(page, "ExtName").Text);
+            Assert.Equal("4095", Get<TextBox>(page, "ExtRegHigh").Text);
+            Get<TextBox>(page, "ExtName").Text = "Flow";
+            Get<ComboBox>(page, "ExtModbusType").SelectedIndex = 1;
+            Get<TextBox>(page, "ExtHigh").Text = "250.5";
+            ChannelPagesTests.Event<TextBox>(page, "m_Setpoint", 0).Text = "42";
+            Step(form, "ForwardButton");
+            Assert.Equal("Flow", page.tabControl1.TabPages[0].Text);
+            Assert.Equal("Ext2", Get<TextBox>(page, "ExtName").Text);
+            SaveAndReopen(form, daq);
+            Show(form, "External");
+            Step(form, "FastBackwardButton");
+            page = RecorderGlobal.m_ExternalTagForm;
+            Assert.Equal("Flow", Get<TextBox>(page, "ExtName").Text);
+            Assert.Equal(1, Get<ComboBox>(page, "ExtModbusType").SelectedIndex);
+            Assert.Equal("250.5", Get<TextBox>(page, "ExtHigh").Text);
+            Assert.Equal("42.0", ChannelPagesTests.Event<TextBox>(page, "m_Setpoint", 0).Text);
+            P.Close(form);
+        }
+
+        [Fact]
+        public void ExternalTagPageRefusesAnotherChannelsName()
+        {
+            MainForm form = Show(P.OpenProject(MakeProject("ExternalName")), "External");
+            Get<TextBox>(RecorderGlobal.m_ExternalTagForm, "ExtName").Text = "AI2";
+            string seen = string.Join("|", P.Answer("OK", () => Step(form, "ForwardButton")));
+            Assert.Contains("Name conflicted", seen);
+            Assert.Equal(0, RecorderGlobal.m_ExternalTagForm.tabControl1.SelectedIndex);
+            Assert.Equal("Ext1", GlobalFunctions.Tags[220].m_Name);
+            Get<TextBox>(RecorderGlobal.m_ExternalTagForm, "ExtName").Text = "Ext1";
+            P.Close(form);
+        }
+
+        [Fact]
+        public void ControllerPageEditsItsControllers()
+        {
+            string daq = MakeProject("ControllerJob");
+            MainForm form = Show(P.OpenProject(daq), "Controller");
+            ControllerForm page = RecorderGlobal.m_ControllerForm;
+            Assert.Equal(2, page.ControllertabControl.TabCount);
+            Assert.Equal("Oven", Get<TextBox>(page, "CtrlName").Text);
+            Assert.Equal("Oven_PV", Get<TextBox>(page, "ChName").Text);
+            Assert.Equal("80", ChannelPagesTests.Event<TextBox>(page, "m_Setpoint", 0).Text);
+            Get<TextBox>(page, "CtrlName").Text = "Kiln";
+            Get<TextBox>(page, "CtrlParameter").Text = "P=5";
+            Get<ComboBox>(page, "ChType").SelectedIndex = 1;
+            ChannelPagesTests.Event<TextBox>(page, "m_Setpoint", 0).Text = "95";
+            SaveAndReopen(form, daq);
+            Show(form, "Controller");
+            page = RecorderGlobal.m_ControllerForm;
+            Assert.Equal("Kiln", Get<TextBox>(page, "CtrlName").Text);
+            Assert.Equal("P=5", Get<TextBox>(page, "CtrlParameter").Text);
+            Assert.Equal(1, Get<ComboBox>(page, "ChType").SelectedIndex);
+            Assert.Equal("95", ChannelPagesTests.Event<TextBox>(page, "m_Setpoint", 0).Text);
+            P.Close(form);
+        }
+
+        [Fact]
         public void ProfilePageEditsProfilesAndAddsSegments()
         {
             string daq = MakeProject("ProfileJob");
@@ -170,6 +246,8 @@ namespace Tests
             Get<ComboBox>(page, "ProSegment").SelectedIndex = 2;
             Get<TextBox>(page, "SegValue").Text = "20";
             Get<ComboBox>(page, "SegHoldBack").SelectedIndex = 3;
+            Get<JobPicker>(page, "SegJob").m_Job.SelectedIndex = 4;
+            Get<JobPicker>(page, "ProJob2").m_Job.SelectedIndex = 3;
             Assert.Equal(4, GlobalFunctions.Segments.Length);
             SaveAndReopen(form, daq);
             Show(form, "Profile");
@@ -180,6 +258,8 @@ namespace Tests
             Get<ComboBox>(page, "ProSegment").SelectedIndex = 2;
             Assert.Equal("20", Get<TextBox>(page, "SegValue").Text);
             Assert.Equal(3, Get<ComboBox>(page, "SegHoldBack").SelectedIndex);
+            Assert.Equal(4, Get<JobPicker>(page, "SegJob").m_Job.SelectedIndex);
+            Assert.Equal(3, Get<JobPicker>(page, "ProJob2").m_Job.SelectedIndex);
             Assert.Equal(3, RecorderGlobal.m_ProCfg[0].m_Segments[2].m_Index);
             P.Close(form);
         }
@@ -209,7 +289,7 @@ namespace Tests
             Get<TextBox>(RecorderGlobal.m_AOForm, "AODesc").Text = "Damper";
             Step(form, "ForwardButton");
             Get<TextBox>(RecorderGlobal.m_AOForm, "AODesc").Text = "Fan";
-            form.GetType().GetMethod("treeView1_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form.treeView1, EventArgs.Empty });
+            Apply(form);
             Show(form, "Profile");
             Get<TextBox>(RecorderGlobal.m_ProfileForm, "SegValue").Text = "1";
             Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();

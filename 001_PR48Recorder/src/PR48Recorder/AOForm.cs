@@ -61,8 +61,8 @@ namespace PR48Recorder
                 AOOutput.Items.AddRange(new string[] { "0-20mA", "4-20mA" });
             FieldPanel.Select(AOOutput, Tag.m_ScaleIdx);
             AOExpression.Text = Tag.m_MathExpr;
-            AORangeLow.Text = PR20_Lib.PR20_Global.GetValueStr(Tag.m_RangeLow, Tag.m_Decimal, true);
-            AORangeHigh.Text = PR20_Lib.PR20_Global.GetValueStr(Tag.m_RangeHigh, Tag.m_Decimal, true);
+            AORangeLow.Text = PageEdit.Format(Tag.m_RangeLow, Tag.m_Decimal);
+            AORangeHigh.Text = PageEdit.Format(Tag.m_RangeHigh, Tag.m_Decimal);
         }
 
         protected override bool ApplyEntry()
@@ -80,7 +80,6 @@ namespace PR48Recorder
             // the entry shown (GetEntry): while the next tab is being selected, Mono's tab
             // control already has it as SelectedIndex
             int Idx = RecorderGlobal.m_AOIdx;
-            double Low, High;
             int Error = 0;
             if (tabControl1.TabCount == 0)
                 return true;
@@ -89,28 +88,34 @@ namespace PR48Recorder
             if (AOOutput.SelectedIndex > 0)
             {
                 if (AOExpression.Text == "")
-                    return FieldPanel.Refuse("EmptyMsg", "Expression");
+                {
+                    PageEdit.Refuse(LangFuncs.GetString("EmptyMsg").Replace("__", LangFuncs.GetString("Expression")), AOExpression);
+                    return false;
+                }
                 // the names an expression may use (channel codes or aliases, as the instrument sets)
                 InstrumentForm.MathCtrlAddTag();
                 if (!new MathCtrl().CompileExpression(AOExpression.Text, ref Error))
-                    return FieldPanel.Refuse("InvalidMsg", "Expression");
+                {
+                    PageEdit.Refuse(LangFuncs.GetString("InvalidMsg").Replace("__", LangFuncs.GetString("Expression")), AOExpression);
+                    return false;
+                }
             }
-            if (!FieldPanel.ReadNumber(AORangeLow, "S_TreeItemRange", out Low) || !FieldPanel.ReadNumber(AORangeHigh, "S_TreeItemRange", out High))
+            if (!PageEdit.IsNumber(AORangeLow, LangFuncs.GetString("S_TreeItemRange"), false) || !PageEdit.IsNumber(AORangeHigh, LangFuncs.GetString("S_TreeItemRange"), false))
                 return false;
 
-            if (FieldPanel.Changed(Tag.m_Desc != AODesc.Text, "3.1" + Ch, Tag.m_Desc))
-                Tag.m_Desc = AODesc.Text;
-            if (FieldPanel.Changed(AOOutput, Tag.m_ScaleIdx, "3.3" + Ch))
-                Tag.m_ScaleIdx = (byte)AOOutput.SelectedIndex;
-            if (FieldPanel.Changed(Tag.m_MathExpr != AOExpression.Text, "3.4" + Ch, Tag.m_MathExpr))
-                Tag.m_MathExpr = AOExpression.Text;
-            byte Dec = (byte)PR20_Lib.PR20_Global.GetDecimal(AORangeLow.Text, AORangeHigh.Text);
-            string OldRange = PR20_Lib.PR20_Global.GetValueStr(Tag.m_RangeLow, Tag.m_Decimal, true) + "~" + PR20_Lib.PR20_Global.GetValueStr(Tag.m_RangeHigh, Tag.m_Decimal, true);
-            if (FieldPanel.Changed(Tag.m_RangeLow != Low || Tag.m_RangeHigh != High || Tag.m_Decimal != Dec, "3.5" + Ch, OldRange))
+            PageEdit.Text(ref Tag.m_Desc, AODesc, "3.1" + Ch);
+            PageEdit.Combo(ref Tag.m_ScaleIdx, AOOutput, "3.3" + Ch);
+            PageEdit.Text(ref Tag.m_MathExpr, AOExpression, "3.4" + Ch);
+            byte Dec = (byte)PR20_Lib.PR20_Global.GetDecimal(AORangeLow.Text.Trim(), AORangeHigh.Text.Trim());
+            double Low = PageEdit.ToNumber(AORangeLow.Text), High = PageEdit.ToNumber(AORangeHigh.Text);
+            if (Tag.m_RangeLow != Low || Tag.m_RangeHigh != High || Tag.m_Decimal != Dec)
             {
+                // low, high and decimals are the one Range leaf
+                RecorderGlobal.WriteSecurityInfo("3.5" + Ch, PageEdit.Format(Tag.m_RangeLow, Tag.m_Decimal) + "~" + PageEdit.Format(Tag.m_RangeHigh, Tag.m_Decimal));
                 Tag.m_RangeLow = Low;
                 Tag.m_RangeHigh = High;
                 Tag.m_Decimal = Dec;
+                RecorderGlobal.m_Modified = true;
             }
             if (Tag.m_ScaleIdx > 0)
             {

@@ -63,10 +63,8 @@ namespace PR48Recorder
             if (tabControl1.TabCount == 0)
                 return true;
             TagData Tag = RecorderGlobal.m_DOCfg[Idx].m_Tag;
-            if (FieldPanel.Changed(Tag.m_Desc != DODesc.Text, "4.1." + Idx.ToString(), Tag.m_Desc))
-                Tag.m_Desc = DODesc.Text;
-            if (FieldPanel.Changed(DOReverse, Tag.m_Reverse, "4.2." + Idx.ToString()))
-                Tag.m_Reverse = (byte)DOReverse.SelectedIndex;
+            PageEdit.Text(ref Tag.m_Desc, DODesc, "4.1." + Idx.ToString());
+            PageEdit.Combo(ref Tag.m_Reverse, DOReverse, "4.2." + Idx.ToString());
             return true;
         }
     }

@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CommonGlobal;
 using LanguageTool;
 
 namespace PR48Recorder
 {
     /// <summary>
     /// The editors of a page entry (PageForm.m_Editor): rows of a caption and its inputs, top to
-    /// bottom, in columns of Rows rows. A caption is a language key, or keys joined with '.'
-    /// as the audit tree joins them; GetMultiLanguage translates the captions again.
+    /// bottom, in columns of Rows rows. A caption is a language key, or keys joined with '+',
+    /// shown joined with '.' as the audit tree joins them; GetMultiLanguage translates the
+    /// captions again.
     /// </summary>
     public class FieldPanel : Panel
     {
@@ -40,21 +40,33 @@ namespace PR48Recorder
         /// </summary>
         public void AddRow(string Key, params Control[] Inputs)
         {
-            int X = 10 + m_Col * 460;
+            int X = 10 + m_Col * 410;
             int Y = 10 + m_Row * 34;
-            int Width = (250 - 5 * (Inputs.Length - 1)) / Inputs.Length;
+            int Width = (220 - 5 * (Inputs.Length - 1)) / Inputs.Length;
             Label Caption = new Label();
-            Caption.SetBounds(X, Y + 3, 195, 24);
+            Caption.SetBounds(X, Y + 3, 170, 24);
             Controls.Add(Caption);
             m_Labels.Add(Caption);
             m_Keys.Add(Key);
             for (int i = 0; i < Inputs.Length; i++)
             {
-                Inputs[i].SetBounds(X + 200 + i * (Width + 5), Y, Width, 28);
+                Inputs[i].SetBounds(X + 175 + i * (Width + 5), Y, Width, 28);
                 Controls.Add(Inputs[i]);
             }
             if (++m_Row == Rows)
                 NextColumn();
+        }
+
+        /// <summary>
+        /// Puts Item below the rows (and below what was put there before).
+        /// </summary>
+        public void AddBelow(Control Item)
+        {
+            int Bottom = 10;
+            foreach (Control c in Controls)
+                Bottom = Math.Max(Bottom, c.Bottom + 6);
+            Item.Location = new Point(10, Bottom);
+            Controls.Add(Item);
         }
 
         /// <summary>
@@ -73,11 +85,11 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// The text of a caption: each '.'-separated key translated, joined with '.'.
+        /// The text of a caption: each '+'-separated key translated, joined with '.'.
         /// </summary>
         public static string Caption(string Key)
         {
-            string[] Keys = Key.Split('.');
+            string[] Keys = Key.Split('+');
             for (int i = 0; i < Keys.Length; i++)
                 Keys[i] = LangFuncs.GetString(Keys[i]);
             return string.Join(".", Keys);
@@ -101,6 +113,17 @@ namespace PR48Recorder
         }
 
         /// <summary>
+        /// The items "0" .. Count-1, for a list whose value is the number shown.
+        /// </summary>
+        public static string[] Numbers(int Count)
+        {
+            string[] Items = new string[Count];
+            for (int i = 0; i < Count; i++)
+                Items[i] = i.ToString();
+            return Items;
+        }
+
+        /// <summary>
         /// Rebuilds a list from language keys, keeping the selected index.
         /// </summary>
         public static void SetItems(ComboBox Box, params string[] Keys)
@@ -118,50 +141,6 @@ namespace PR48Recorder
         public static void Select(ComboBox Box, int Idx)
         {
             Box.SelectedIndex = (Idx >= 0 && Idx < Box.Items.Count) ? Idx : (Box.Items.Count > 0 ? 0 : -1);
-        }
-   
-        /// <summary>
-        /// For a value that Differs from the stored one: logs the stored value's text OldText
-        /// under the audit Code and marks the configuration modified. Returns Differs.
-        /// </summary>
-        public static bool Changed(bool Differs, string Code, string OldText)
-        {
-            if (Differs)
-            {
-                RecorderGlobal.WriteSecurityInfo(Code, OldText);
-                RecorderGlobal.m_Modified = true;
-            }
-            return Differs;
-        }
-
-        /// <summary>
-        /// Changed for a list whose stored value is Old: a selection other than Old (and than
-        /// none); the old item's text is logged when Old is in the list.
-        /// </summary>
-        public static bool Changed(ComboBox Box, int Old, string Code)
-        {
-            if (Box.SelectedIndex == -1 || Box.SelectedIndex == Old)
-                return false;
-            return Changed(true, Code, (Old >= 0 && Old < Box.Items.Count) ? Box.Items[Old].ToString() : Old.ToString());
-        }
-
-        /// <summary>
-        /// The number in Box; false after a message when the text is not a number.
-        /// </summary>
-        public static bool ReadNumber(TextBox Box, string CaptionKey, out double Value)
-        {
-            if (double.TryParse(Box.Text, out Value))
-                return true;
-            return Refuse("InvalidMsg", CaptionKey);
-        }
-
-        /// <summary>
-        /// Shows the message MsgKey, its "__" replaced by the caption CaptionKey, and returns false.
-        /// </summary>
-        public static bool Refuse(string MsgKey, string CaptionKey)
-        {
-            CCommonGlobal.MessageDialog(LangFuncs.GetString(MsgKey).Replace("__", Caption(CaptionKey)), LangFuncs.GetString("Error"), CCommonGlobal.MessageIcon.Error);
-            return false;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using DataStore;
 using LanguageTool;
@@ -16,24 +17,28 @@ namespace PR48Recorder
 
         private FieldPanel m_Fields = new FieldPanel();
         private TextBox ProName = new TextBox();
+        private JobPicker ProJob1 = new JobPicker(new ComboBox(), new ComboBox());
+        private JobPicker ProJob2 = new JobPicker(new ComboBox(), new ComboBox());
         private NumericUpDown ProSegments = FieldPanel.NewNumber(99);
-        private NumericUpDown ProCycle = FieldPanel.NewNumber(9999);
+        private TextBox ProCycle = new TextBox();
         private ComboBox ProSegment = FieldPanel.NewList();
         private ComboBox SegType = FieldPanel.NewList();
         private ComboBox SegCondition = FieldPanel.NewList();
-        private NumericUpDown SegHour = FieldPanel.NewNumber(99);
-        private NumericUpDown SegMin = FieldPanel.NewNumber(59);
-        private NumericUpDown SegSec = FieldPanel.NewNumber(59);
+        private JobPicker SegJob = new JobPicker(new ComboBox(), new ComboBox());
+        private ComboBox SegHour = FieldPanel.NewList();
+        private ComboBox SegMin = FieldPanel.NewList();
+        private ComboBox SegSec = FieldPanel.NewList();
         private TextBox SegRate = new TextBox();
         private TextBox SegValue = new TextBox();
-        private NumericUpDown SegPID = FieldPanel.NewNumber(255);
+        private TextBox SegPID = new TextBox();
         private ComboBox SegHoldBack = FieldPanel.NewList();
         private TextBox SegBandLow = new TextBox();
         private TextBox SegBandHigh = new TextBox();
-        private NumericUpDown SegWaitHour = FieldPanel.NewNumber(99);
-        private NumericUpDown SegWaitMin = FieldPanel.NewNumber(59);
-        private NumericUpDown SegWaitSec = FieldPanel.NewNumber(59);
+        private ComboBox SegWaitHour = FieldPanel.NewList();
+        private ComboBox SegWaitMin = FieldPanel.NewList();
+        private ComboBox SegWaitSec = FieldPanel.NewList();
         private ComboBox SegAction = FieldPanel.NewList();
+        private Control[] m_SegEditors;
         // the segment whose fields are shown (-1: none); true while the editors are being filled
         private int m_SegShown = -1;
         private bool m_Showing = false;
@@ -41,12 +46,15 @@ namespace PR48Recorder
         public ProfileForm()
         {
             m_Fields.Add("Name", ProName);
+            m_Fields.AddRow("S_TreeItemJob+S_EventAlarmJob_7", ProJob1.m_Job, ProJob1.m_Param);
+            m_Fields.AddRow("S_TreeItemJob+S_SegType_5", ProJob2.m_Job, ProJob2.m_Param);
             m_Fields.Add("S_FormMessageSegments", ProSegments);
             m_Fields.Add("Cycle", ProCycle);
             m_Fields.Add("Segment", ProSegment);
             m_Fields.NextColumn();
             m_Fields.Add("Type", SegType);
             m_Fields.Add("S_FormMessageCondition", SegCondition);
+            m_Fields.AddRow("S_EventAlarmJob_7", SegJob.m_Job, SegJob.m_Param);
             m_Fields.AddRow("S_FormMessageDuration", SegHour, SegMin, SegSec);
             m_Fields.Add("S_FormMessageRate", SegRate);
             m_Fields.Add("Value", SegValue);
@@ -55,6 +63,8 @@ namespace PR48Recorder
             m_Fields.AddRow("Bands", SegBandLow, SegBandHigh);
             m_Fields.AddRow("S_FormMessageWaitTime", SegWaitHour, SegWaitMin, SegWaitSec);
             m_Fields.Add("S_FormMessageAction...", SegAction);
+            m_SegEditors = new Control[] { SegType, SegCondition, SegJob.m_Job, SegJob.m_Param, SegHour, SegMin, SegSec, SegRate, SegValue,
+                SegPID, SegHoldBack, SegBandLow, SegBandHigh, SegWaitHour, SegWaitMin, SegWaitSec, SegAction };
             m_Editor = m_Fields;
             ProSegments.ValueChanged += new EventHandler(ProSegments_ValueChanged);
             ProSegment.SelectedIndexChanged += new EventHandler(ProSegment_SelectedIndexChanged);
@@ -65,8 +75,16 @@ namespace PR48Recorder
             label1.Text = LangFuncs.GetString("S_TreeItemProfile");
             m_Fields.GetMultiLanguage();
             FieldPanel.SetItems(SegType, "S_SegType_0", "S_SegType_1", "S_SegType_2", "S_SegType_3", "S_SegType_4", "S_SegType_5");
+            FieldPanel.SetItems(SegCondition, "Rate", "Time to Target");
             FieldPanel.SetItems(SegHoldBack, "Disable", "Deviation Lo", "Deviation Hi", "Deviation Lo/Hi");
             FieldPanel.SetItems(SegAction, "Continue", "Hold", "End");
+            foreach (ComboBox Box in new ComboBox[] { SegHour, SegWaitHour })
+                FieldPanel.SetItems(Box, FieldPanel.Numbers(100));
+            foreach (ComboBox Box in new ComboBox[] { SegMin, SegSec, SegWaitMin, SegWaitSec })
+                FieldPanel.SetItems(Box, FieldPanel.Numbers(60));
+            ProJob1.GetMultiLanguage();
+            ProJob2.GetMultiLanguage();
+            SegJob.GetMultiLanguage();
         }
 
         public void CreateTagList()
@@ -88,8 +106,10 @@ namespace PR48Recorder
             RecorderGlobal.m_ProfileIdx = Idx;
             m_Showing = true;
             ProName.Text = Pro.m_Profile.m_Name;
-            ProCycle.Value = Math.Min(Math.Max(Pro.m_Profile.m_Cycle, 0), ProCycle.Maximum);
-            ProSegments.Value = Pro.m_Segments.Count;
+            ProJob1.SetJob(Pro.m_Profile.m_Job1, Pro.m_Profile.m_Job1Parm1);
+            ProJob2.SetJob(Pro.m_Profile.m_Job2, Pro.m_Profile.m_Job2Parm1);
+            ProCycle.Text = Pro.m_Profile.m_Cycle.ToString();
+            ProSegments.Value = Math.Min(Pro.m_Segments.Count, ProSegments.Maximum);
             m_Showing = false;
             ListSegments(0);
         }
@@ -100,8 +120,8 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// Writes the profile shown and its segment shown back; a rate, value or band that is
-        /// not a number is refused.
+        /// Writes the profile shown and its segment shown back; a cycle, PID, rate, value or band
+        /// that is not a number is refused.
         /// </summary>
         public bool ApplyProfileData()
         {
@@ -110,20 +130,20 @@ namespace PR48Recorder
             int Idx = RecorderGlobal.m_ProfileIdx;
             if (tabControl1.TabCount == 0)
                 return true;
-            if (!ApplySegment())
+            if (!PageEdit.IsNumber(ProCycle, LangFuncs.GetString("Cycle"), true) || !ApplySegment())
                 return false;
             ProfileCfg Pro = RecorderGlobal.m_ProCfg[Idx].m_Profile;
             string P = "." + Idx.ToString();
-            if (FieldPanel.Changed(Pro.m_Name != ProName.Text, "7.1" + P, Pro.m_Name))
-                Pro.m_Name = ProName.Text;
-            if (FieldPanel.Changed(Pro.m_Cycle != (int)ProCycle.Value, "7.21" + P, Pro.m_Cycle.ToString()))
-                Pro.m_Cycle = (int)ProCycle.Value;
+            PageEdit.Text(ref Pro.m_Name, ProName, "7.1" + P);
+            ProJob1.ApplyJob(ref Pro.m_Job1, ref Pro.m_Job1Parm1, "7.18" + P);
+            ProJob2.ApplyJob(ref Pro.m_Job2, ref Pro.m_Job2Parm1, "7.19" + P);
+            PageEdit.Number(ref Pro.m_Cycle, ProCycle, "7.21" + P);
             return true;
         }
 
         /// <summary>
-        /// Fills the segment list of the profile shown, then shows segment Seg (none when the
-        /// profile has no segment).
+        /// Fills the segment list of the profile shown, then shows segment Seg (the last one when
+        /// there are fewer, none when the profile has no segment).
         /// </summary>
         private void ListSegments(int Seg)
         {
@@ -132,7 +152,6 @@ namespace PR48Recorder
             ProSegment.Items.Clear();
             for (int i = 0; i < Pro.m_Segments.Count; i++)
                 ProSegment.Items.Add((i + 1).ToString());
-            m_SegShown = -1;
             ProSegment.SelectedIndex = Math.Min(Seg, Pro.m_Segments.Count - 1);
             m_Showing = false;
             GetSegment(ProSegment.SelectedIndex);
@@ -141,23 +160,26 @@ namespace PR48Recorder
         private void GetSegment(int Seg)
         {
             m_SegShown = Seg;
+            foreach (Control Editor in m_SegEditors)
+                Editor.Enabled = Seg >= 0;
             if (Seg < 0)
                 return;
             SegmentData Data = RecorderGlobal.m_ProCfg[RecorderGlobal.m_ProfileIdx].m_Segments[Seg];
             FieldPanel.Select(SegType, Data.m_Type);
             FieldPanel.Select(SegCondition, Data.m_Condition);
-            SegHour.Value = Math.Min(Data.m_Hour, SegHour.Maximum);
-            SegMin.Value = Math.Min(Data.m_Min, SegMin.Maximum);
-            SegSec.Value = Math.Min(Data.m_Sec, SegSec.Maximum);
-            SegRate.Text = Data.m_Rate.ToString();
-            SegValue.Text = Data.m_Value.ToString();
-            SegPID.Value = Data.m_PID;
+            SegJob.SetJob(Data.m_Job, Data.m_JobParm1);
+            FieldPanel.Select(SegHour, Data.m_Hour);
+            FieldPanel.Select(SegMin, Data.m_Min);
+            FieldPanel.Select(SegSec, Data.m_Sec);
+            SegRate.Text = Show(Data.m_Rate);
+            SegValue.Text = Show(Data.m_Value);
+            SegPID.Text = Data.m_PID.ToString();
             FieldPanel.Select(SegHoldBack, Data.m_HoldBack);
-            SegBandLow.Text = Data.m_BandLow.ToString();
-            SegBandHigh.Text = Data.m_BandHigh.ToString();
-            SegWaitHour.Value = Math.Min(Data.m_WaitHour, SegWaitHour.Maximum);
-            SegWaitMin.Value = Math.Min(Data.m_WaitMin, SegWaitMin.Maximum);
-            SegWaitSec.Value = Math.Min(Data.m_WaitSec, SegWaitSec.Maximum);
+            SegBandLow.Text = Show(Data.m_BandLow);
+            SegBandHigh.Text = Show(Data.m_BandHigh);
+            FieldPanel.Select(SegWaitHour, Data.m_WaitHour);
+            FieldPanel.Select(SegWaitMin, Data.m_WaitMin);
+            FieldPanel.Select(SegWaitSec, Data.m_WaitSec);
             FieldPanel.Select(SegAction, Data.m_Action);
         }
 
@@ -166,45 +188,43 @@ namespace PR48Recorder
         /// </summary>
         private bool ApplySegment()
         {
-            double Rate, Value, BandLow, BandHigh;
             if (m_SegShown < 0)
                 return true;
-            if (!FieldPanel.ReadNumber(SegRate, "S_FormMessageRate", out Rate) || !FieldPanel.ReadNumber(SegValue, "Value", out Value)
-                || !FieldPanel.ReadNumber(SegBandLow, "Bands", out BandLow) || !FieldPanel.ReadNumber(SegBandHigh, "Bands", out BandHigh))
-                return false;
+            TextBox[] Numbers = { SegPID, SegRate, SegValue, SegBandLow, SegBandHigh };
+            string[] Captions = { "PID", "S_FormMessageRate", "Value", "Bands", "Bands" };
+            for (int i = 0; i < Numbers.Length; i++)
+                if (!PageEdit.IsNumber(Numbers[i], LangFuncs.GetString(Captions[i]), Numbers[i] == SegPID))
+                    return false;
             SegmentData Data = RecorderGlobal.m_ProCfg[RecorderGlobal.m_ProfileIdx].m_Segments[m_SegShown];
             string S = "." + RecorderGlobal.m_ProfileIdx.ToString() + "." + m_SegShown.ToString();
-            if (FieldPanel.Changed(SegType, Data.m_Type, "7.2" + S))
-                Data.m_Type = (byte)SegType.SelectedIndex;
-            if (FieldPanel.Changed(SegCondition, Data.m_Condition, "7.3" + S))
-                Data.m_Condition = (byte)SegCondition.SelectedIndex;
-            if (FieldPanel.Changed(Data.m_Hour != SegHour.Value, "7.5" + S, Data.m_Hour.ToString()))
-                Data.m_Hour = (byte)SegHour.Value;
-            if (FieldPanel.Changed(Data.m_Min != SegMin.Value, "7.6" + S, Data.m_Min.ToString()))
-                Data.m_Min = (byte)SegMin.Value;
-            if (FieldPanel.Changed(Data.m_Sec != SegSec.Value, "7.7" + S, Data.m_Sec.ToString()))
-                Data.m_Sec = (byte)SegSec.Value;
-            if (FieldPanel.Changed(Data.m_Rate != Rate, "7.8" + S, Data.m_Rate.ToString()))
-                Data.m_Rate = Rate;
-            if (FieldPanel.Changed(Data.m_Value != Value, "7.9" + S, Data.m_Value.ToString()))
-                Data.m_Value = Value;
-            if (FieldPanel.Changed(Data.m_PID != SegPID.Value, "7.10" + S, Data.m_PID.ToString()))
-                Data.m_PID = (byte)SegPID.Value;
-            if (FieldPanel.Changed(SegHoldBack, Data.m_HoldBack, "7.11" + S))
-                Data.m_HoldBack = (byte)SegHoldBack.SelectedIndex;
-            if (FieldPanel.Changed(Data.m_BandLow != BandLow, "7.12" + S, Data.m_BandLow.ToString()))
-                Data.m_BandLow = BandLow;
-            if (FieldPanel.Changed(Data.m_BandHigh != BandHigh, "7.13" + S, Data.m_BandHigh.ToString()))
-                Data.m_BandHigh = BandHigh;
-            if (FieldPanel.Changed(Data.m_WaitHour != SegWaitHour.Value, "7.14" + S, Data.m_WaitHour.ToString()))
-                Data.m_WaitHour = (byte)SegWaitHour.Value;
-            if (FieldPanel.Changed(Data.m_WaitMin != SegWaitMin.Value, "7.15" + S, Data.m_WaitMin.ToString()))
-                Data.m_WaitMin = (byte)SegWaitMin.Value;
-            if (FieldPanel.Changed(Data.m_WaitSec != SegWaitSec.Value, "7.16" + S, Data.m_WaitSec.ToString()))
-                Data.m_WaitSec = (byte)SegWaitSec.Value;
-            if (FieldPanel.Changed(SegAction, Data.m_Action, "7.17" + S))
-                Data.m_Action = (byte)SegAction.SelectedIndex;
+            PageEdit.Combo(ref Data.m_Type, SegType, "7.2" + S);
+            PageEdit.Combo(ref Data.m_Condition, SegCondition, "7.3" + S);
+            SegJob.ApplyJob(ref Data.m_Job, ref Data.m_JobParm1, "7.4" + S);
+            PageEdit.Combo(ref Data.m_Hour, SegHour, "7.5" + S);
+            PageEdit.Combo(ref Data.m_Min, SegMin, "7.6" + S);
+            PageEdit.Combo(ref Data.m_Sec, SegSec, "7.7" + S);
+            PageEdit.Number(ref Data.m_Rate, SegRate, Dec(Data.m_Rate), "7.8" + S);
+            PageEdit.Number(ref Data.m_Value, SegValue, Dec(Data.m_Value), "7.9" + S);
+            PageEdit.Number(ref Data.m_PID, SegPID, "7.10" + S);
+            PageEdit.Combo(ref Data.m_HoldBack, SegHoldBack, "7.11" + S);
+            PageEdit.Number(ref Data.m_BandLow, SegBandLow, Dec(Data.m_BandLow), "7.12" + S);
+            PageEdit.Number(ref Data.m_BandHigh, SegBandHigh, Dec(Data.m_BandHigh), "7.13" + S);
+            PageEdit.Combo(ref Data.m_WaitHour, SegWaitHour, "7.14" + S);
+            PageEdit.Combo(ref Data.m_WaitMin, SegWaitMin, "7.15" + S);
+            PageEdit.Combo(ref Data.m_WaitSec, SegWaitSec, "7.16" + S);
+            PageEdit.Combo(ref Data.m_Action, SegAction, "7.17" + S);
             return true;
+        }
+
+        // A segment's number as stored, with the decimals it has.
+        private static string Show(double Value)
+        {
+            return Value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        private static int Dec(double Value)
+        {
+            return PR20_Lib.PR20_Global.GetDecimal(Show(Value));
         }
 
         /// <summary>
@@ -226,10 +246,10 @@ namespace PR48Recorder
 
         /// <summary>
         /// The segment count changed: the segment shown is applied first (a refused one keeps the
-        /// count), then segments are added after the last one (the next m_Index)
-        /// or taken from the end. A segment taken off gets profile -1, which puts it in no
-        /// profile; an added one reuses such a segment of GlobalFunctions.Segments, else it is
-        /// appended there. m_SegIdx keeps each segment's index in GlobalFunctions.Segments.
+        /// count), then segments are added after the last one (the next m_Index) or taken from
+        /// the end. A segment taken off gets profile -1, which puts it in no profile; an added one
+        /// reuses such a segment of GlobalFunctions.Segments, else it is appended there. m_SegIdx
+        /// keeps each segment's index in GlobalFunctions.Segments, so Save writes them.
         /// </summary>
         private void ProSegments_ValueChanged(object sender, EventArgs e)
         {
@@ -245,7 +265,11 @@ namespace PR48Recorder
                 m_Showing = false;
                 return;
             }
-            FieldPanel.Changed(Count != Pro.m_Segments.Count, "7.20." + Idx.ToString(), Pro.m_Segments.Count.ToString());
+            if (Count != Pro.m_Segments.Count)
+            {
+                RecorderGlobal.WriteSecurityInfo("7.20." + Idx.ToString(), Pro.m_Segments.Count.ToString());
+                RecorderGlobal.m_Modified = true;
+            }
             while (Pro.m_Segments.Count > Count)
             {
                 Pro.m_Segments[Pro.m_Segments.Count - 1].m_Profile = -1;

@@ -22,7 +22,7 @@ namespace DataStore
         public byte m_Sec;
         public double m_Rate;
         public double m_Value;
-        public byte m_PID;
+        public int m_PID;
         public byte m_HoldBack;
         public double m_BandLow;
         public double m_BandHigh;

@@ -6,7 +6,8 @@ namespace DataStore
     /// One tag's configuration (GlobalFunctions.Tags) and, in ValueDouble/ValueString, its current
     /// value. m_Type 1 is a digital tag and 11 a string tag (see GetTagType). The channel pages also
     /// keep the filter's buffer and allowance, the holding time, the F0 reference temperature and
-    /// z value, whether the scale accepts a value out of range, and a DI's frequency.
+    /// z value, whether the scale accepts a value out of range, and a DI's frequency; an external
+    /// tag the type of its Modbus register value (0 integer, 1 floating point).
     /// </summary>
     public class TagData
     {
@@ -59,5 +60,6 @@ namespace DataStore
         public double m_F0_Z;
         public byte m_Accept;
         public int m_Frequency;
+        public byte m_ModbusType;
     }
 }
