@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using DataStore;
-using LanguageTool;
 using PR48Recorder;
 using Xunit;
 using P = Tests.PR48RecorderTests;
@@ -82,11 +81,6 @@ namespace Tests
         private static T Get<T>(object o, string name)
         {
             return P.Get<T>(o, name);
-        }
-
-        private static void Apply(MainForm form)
-        {
-            ChannelPagesTests.ClickTree(form);
         }
 
         private static MainForm Show(MainForm form, string node)
@@ -289,7 +283,7 @@ namespace Tests
             Get<TextBox>(RecorderGlobal.m_AOForm, "AODesc").Text = "Damper";
             Step(form, "ForwardButton");
             Get<TextBox>(RecorderGlobal.m_AOForm, "AODesc").Text = "Fan";
-            Apply(form);
+            ChannelPagesTests.ClickTree(form);
             Show(form, "Profile");
             Get<TextBox>(RecorderGlobal.m_ProfileForm, "SegValue").Text = "1";
             Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
