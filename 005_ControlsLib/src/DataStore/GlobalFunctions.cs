@@ -49,10 +49,11 @@ namespace DataStore
         public static ScheduleData[] Schedulers = null;
         public static TScaleTable[] Scales = null;
         public static DataLogData[] DataLogs = null;
-        public static object[] Profiles = null;
+        public static ProfileCfg[] Profiles = null;
         public static SegmentData[] Segments = null;
         public static BatchCfgData[] Batches = null;
         public static MarkerData[] MarkerDatas = null;
+        public static CtrlData[] Ctrls = null;
         // Tag configuration (TagCfg.bin)
         public static TagCfgHeader TagHeader = null;
         public static TagData[] Tags = null;
@@ -63,7 +64,6 @@ namespace DataStore
         public static object[] Converts = null;
         public static object[] PRConnections = null;
         public static object[] PRCommands = null;
-        public static object[] Ctrls = null;
         /// <summary>
         /// Tag names and aliases in Tags order, so an index into either list is an index into Tags.
         /// </summary>
@@ -103,6 +103,7 @@ namespace DataStore
             Segments = Cfg.Segments;
             Batches = Cfg.Batches;
             MarkerDatas = Cfg.MarkerDatas;
+            Ctrls = Cfg.Ctrls;
             return true;
         }
 
@@ -136,6 +137,7 @@ namespace DataStore
             Cfg.Segments = Segments;
             Cfg.Batches = Batches;
             Cfg.MarkerDatas = MarkerDatas;
+            Cfg.Ctrls = Ctrls;
             using (FileStream fs = new FileStream(Folder + "\\PanelCfg.bin", FileMode.Create))
                 new XmlSerializer(typeof(PanelCfgFile)).Serialize(fs, Cfg);
         }
@@ -246,10 +248,11 @@ namespace DataStore
         public ScheduleData[] Schedulers;
         public TScaleTable[] Scales;
         public DataLogData[] DataLogs;
-        public object[] Profiles;
+        public ProfileCfg[] Profiles;
         public SegmentData[] Segments;
         public BatchCfgData[] Batches;
         public MarkerData[] MarkerDatas;
+        public CtrlData[] Ctrls;
     }
 
     /// <summary>
