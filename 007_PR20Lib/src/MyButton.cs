@@ -11,6 +11,7 @@ namespace PR20_Lib
     {
         public MyButton()
         {
+            IsAlpha = false;
         }
 
         /// <summary>

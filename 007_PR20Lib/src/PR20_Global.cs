@@ -1252,7 +1252,7 @@ namespace PR20_Lib
         }
         public static String GetCurDir()
         {
-            return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
         public static DataRow GetDataRow(DataTable dt, Int32 RowIdx)
         {

@@ -503,14 +503,14 @@ namespace PR20_Lib
                     Dgs[i].CreateFont();
                     Dgs[i].BackColor = Cfg_Base.Colors[Pen.m_Color];
 
-                    // The text colour is the RGB complement of the pen colour; for example, red
-                    // FF0000 gives 00FFFF. Gray would invert to nearly the same gray, so it gets
-                    // white text instead.
+                    // The text colour is the RGB complement of the pen colour, opaque; for
+                    // example, red FF0000 gives 00FFFF. Gray would invert to nearly the same gray,
+                    // so it gets white text instead.
                     if (Cfg_Base.Colors[Pen.m_Color] == Color.Gray)
                         Dgs[i].ForeColor = Color.White;
                     else
                         Dgs[i].ForeColor =
-                            Color.FromArgb((~Cfg_Base.Colors[Pen.m_Color].ToArgb()) & 0xffffff);
+                            Color.FromArgb(255, Color.FromArgb((~Cfg_Base.Colors[Pen.m_Color].ToArgb()) & 0xffffff));
 
                     // Only realtime boxes are bound to a live tag. Other boxes get an empty
                     // binding and show the value set below.

@@ -83,10 +83,15 @@ namespace DataStore
 			if (System.Environment.OSVersion.Platform== PlatformID.WinCE)
 			    PostMessage(Ctrl.Handle, WM_LBUTTONDOWN, Param1, Param2);
 		}		
+		/// <summary>
+		/// The point (x, y) goes in lParam, where the control's MouseMove takes it from.
+		/// </summary>
 		public static void PostMouseMove(Control Ctrl, int x, int y)
 		{
 			if (System.Environment.OSVersion.Platform== PlatformID.WinCE)
-			    PostMessage(Ctrl.Handle, WM_MOUSEMOVE,x,y);
+			    PostMessage(Ctrl.Handle, WM_MOUSEMOVE, 0, MAKELPARAM(x, y));
+			else
+			    PostMessage_PC(Ctrl.Handle, WM_MOUSEMOVE, 0, MAKELPARAM(x, y));
 		}		
 		/// <summary>
 		/// Packs x into the low 16 bits and y into the high 16 bits, e.g. x=10, y=20 gives

@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DataStore;
+using PR20_Lib;
+using Recorder;
+using Xunit;
+using CGlobal = ControlsLib.GlobalFunctions;
+using DGlobal = DataStore.GlobalFunctions;
+
+namespace Tests
+{
+    /// <summary>
+    /// The recorder's own screens as the recorder host stand-in (stubs/Recorder) starts them: one
+    /// recorder for the class, from the factory defaults (demo), driven through its side menu, its
+    /// pages' keys and PR20Lib's dialogs.
+    /// </summary>
+    public class RecorderHostTests : IClassFixture<RecorderHostTests.Host>
+    {
+        /// <summary>
+        /// The recorder, started by its own form with its data and storage in a folder of its own.
+        /// </summary>
+        public class Host : IDisposable
+        {
+            public RecorderForm Form;
+            public string Dir = Path.Combine(Path.GetTempPath(), "rec" + Guid.NewGuid().ToString("N"));
+
+            public Host()
+            {
+                DeleteSaved();
+                DGlobal.DataStorePath = Path.Combine(Dir, "DataStore");
+                DGlobal.ExternalStorage = Path.Combine(Dir, "USB");
+                Form = new RecorderForm();
+                Form.Show();
+                PR48RecorderTests.Pump(3000);
+            }
+
+            /// <summary>
+            /// The configuration the recorder saves beside PR20Lib: without it, it starts from the
+            /// factory defaults.
+            /// </summary>
+            static void DeleteSaved()
+            {
+                foreach (string f in new[] { "PanelCfg.bin", "TagCfg.bin", "Tag.def" })
+                    File.Delete(Path.Combine(PR20_Global.GetCurDir(), f));
+            }
+
+            public void Dispose()
+            {
+                Form.Close();
+                VertBar.m_VertMenu.Close();
+                VertBar.m_SubMenu.Close();
+                PR48RecorderTests.Pump(1500);
+                DeleteSaved();
+                Directory.Delete(Dir, true);
+            }
+        }
+
+        Host F;
+
+        public RecorderHostTests(Host Recorder)
+        {
+            F = Recorder;
+            F.Form.ShowPage(F.Form.m_Realtime);
+        }
+
+        static T Get<T>(object o, string Name)
+        {
+            return PR48RecorderTests.Get<T>(o, Name);
+        }
+
+        /// <summary>
+        /// A finger on a control: down, then up, as the screen raises them.
+        /// </summary>
+        static void Press(Control c)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+                c.GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>
+        /// Press, then the screen handles what it posted (the side bar posts its keys).
+        /// </summary>
+        static void Tap(Control c)
+        {
+            Press(c);
+            PR48RecorderTests.Pump(500);
+        }
+
+        /// <summary>
+        /// Runs Act while a timer hands the dialog on top to Answer; a message box on top is
+        /// answered Yes. Answer runs outside the timer, so a dialog it opens gets answered too.
+        /// </summary>
+        static void Drive(Action Act, Action<Form> Answer)
+        {
+            Timer T = new Timer();
+            T.Interval = 200;
+            T.Tick += delegate
+            {
+                Form Top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (Top == null) return;
+                List<Control> All = new List<Control>();
+                PR48RecorderTests.Collect(Top, All);
+                if (Top.GetType().Name != "MessageBoxForm")
+                    Top.BeginInvoke(new Action(() => { if (Top.Visible) Answer(Top); }));
+                else
+                    ((System.Windows.Forms.Button)All.Find(c => c.Text.Replace("&", "") == "Yes")).PerformClick();
+            };
+            T.Start();
+            Act();
+            PR48RecorderTests.Pump(1000);
+            T.Stop();
+        }
+
+        /// <summary>
+        /// The configuration dialog, opened from the side bar's Menu; Answer gets it and its
+        /// dialogs.
+        /// </summary>
+        static void Configure(Action<Form> Answer)
+        {
+            Drive(() => Press(VertBar.VertBtns[5]), f =>
+            {
+                if (f is HorzBar) Press(Get<MyButton[]>(f, "m_Btns")[1]);
+                else Answer(f);
+            });
+        }
+
+        static Cfg_Base Page(Form Dlg)
+        {
+            return Get<Cfg_Base>(Dlg, "m_CurPage");
+        }
+
+        /// <summary>
+        /// Key of the configuration dialog: on the menu page 0 Save, 1 Load; 6 Enter, 7 Back.
+        /// </summary>
+        static void Key(Form Dlg, int Idx)
+        {
+            Press(Get<MyButton[]>(Dlg, "m_Btns")[Idx]);
+        }
+
+        /// <summary>
+        /// Selects the entry of the page shown whose text starts with Text.
+        /// </summary>
+        static TreeNode Select(Form Dlg, string Text)
+        {
+            TreeView Tv = Get<TreeView>(Page(Dlg), "tv");
+            Tv.SelectedNode = All(Tv.Nodes).First(n => n.Text.StartsWith(Text));
+            return Tv.SelectedNode;
+        }
+
+        static IEnumerable<TreeNode> All(TreeNodeCollection Nodes)
+        {
+            foreach (TreeNode n in Nodes)
+            {
+                yield return n;
+                foreach (TreeNode c in All(n.Nodes)) yield return c;
+            }
+        }
+
+        static string Title()
+        {
+            return Get<string>(Get<MyLabel>(PR_Control.m_TitleBar, "m_Title"), "m_Str1");
+        }
+
+        [Fact]
+        public void RealtimePage_DrawsTrendsOfDemoValuesThatMove()
+        {
+            TagData AI1 = PR20_Global.TagCfg[0].m_Tag;
+            double Value = AI1.ValueDouble;
+            int[] Drawn = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                PR48RecorderTests.Pump(1500);
+                Drawn[i] = Pixels(F.Form.m_Realtime, RealtimePageCtrl.RtTrend.Bounds, Cfg_Base.Colors[DGlobal.Pens[0].m_Color]);
+            }
+            Assert.NotEqual(Value, AI1.ValueDouble);
+            Assert.True(Drawn[0] > 0);
+            Assert.NotEqual(Drawn[0], Drawn[1]);
+        }
+
+        static int Pixels(Control Pg, System.Drawing.Rectangle Rc, System.Drawing.Color Clr)
+        {
+            System.Drawing.Bitmap Bmp = new System.Drawing.Bitmap(Pg.Width, Pg.Height);
+            Pg.DrawToBitmap(Bmp, new System.Drawing.Rectangle(0, 0, Pg.Width, Pg.Height));
+            int n = 0;
+            for (int x = Rc.Left; x < Rc.Right; x++)
+                for (int y = Rc.Top; y < Rc.Bottom; y++)
+                    if (Bmp.GetPixel(x, y).ToArgb() == Clr.ToArgb()) n++;
+            return n;
+        }
+
+        [Fact]
+        public void SideMenuAlarm_ShowsTheAlarmOfASetPointAndAcknowledgeClearsIt()
+        {
+            AlarmData High = PR20_Global.TagCfg[0].m_Alm[0];
+            High.m_SetpointValue = 1E9;
+            PR48RecorderTests.Pump(300);
+            High.m_SetpointValue = -1E9;
+            Tap(VertBar.VertBtns[2]);
+            Assert.Same(F.Form.m_Alarm, CGlobal.ActivePage);
+            TAlmList Rec = AlarmBtnCtrl.AlarmBox.AlarmList.FindLast(r => r.m_Name == "AI1" && r.m_Type == 1);
+            Assert.Equal(0UL, Rec.m_ClrTime);
+            Assert.Equal(F.Form.GetAlmList.Count, AlarmBtnCtrl.AlarmBox.AlarmListCount);
+
+            High.m_SetpointValue = 1E9;
+            Drive(() => Press(AlarmBtnCtrl.PageBtns[2]), f => { });
+            Assert.NotEqual(0UL, Rec.m_ClrTime);
+            Assert.DoesNotContain(Rec, F.Form.GetAlmList);
+            Tap(AlarmBtnCtrl.PageBtns[5]);
+            Assert.Same(F.Form.m_Realtime, CGlobal.ActivePage);
+        }
+
+        [Fact]
+        public void SideMenuHistory_ShowsTheRecordedData()
+        {
+            Tap(VertBar.VertBtns[4]);
+            Assert.Same(F.Form.m_History, CGlobal.ActivePage);
+            ControlsLib.HistoricalTrendBox Trend = HistoryPageCtrl.HistTrend;
+            Assert.Contains(Trend.m_HistData[0].Take(Trend.m_DataRng), v => v != DGlobal.NULL_DATA);
+            Tap(HistoryPageCtrl.PageBtns[0]);
+            Assert.Same(F.Form.m_Realtime, CGlobal.ActivePage);
+        }
+
+        // A timer repeating every second logs a report (job "Log report"); the event page lists
+        // the alarm history and the reports.
+        [Fact]
+        public void MenuEvent_ShowsTheAlarmHistoryAndTheReportsATimerLogs()
+        {
+            ScheduleData Tmr = PR20_Global.TimerCfg[0];
+            Tmr.m_Type = 1;
+            Tmr.m_Sec = 1;
+            Tmr.m_Job1 = PR20_Global.JB_LOG_RPT;
+            Tmr.m_Job1Parm1 = Cfg_Base.ReportNameList.IndexOf("AI1 MaxMinAve");
+            Tmr.m_Action = 1;
+            PR48RecorderTests.Pump(2500);
+            Tmr.m_Action = 0;
+            Drive(() => Press(VertBar.VertBtns[5]), f => Press(Get<MyButton[]>(f, "m_Btns")[0]));
+            Assert.Same(F.Form.m_Event, CGlobal.ActivePage);
+            Assert.True(EventPageCtrl.AlarmBox.AlarmListCount > 0);
+            Tap(EventPageCtrl.PageBtns[1]);
+            Assert.NotEmpty(ReportCtrl.ReportList);
+            Tap(EventPageCtrl.PageBtns[7]);
+            Assert.Same(F.Form.m_Realtime, CGlobal.ActivePage);
+        }
+
+        // A wrong password is refused; the login dialog stays until a user of the configuration
+        // gives the right one.
+        [Fact]
+        public void TitleBarLogin_AsksForAUserOfTheConfiguration()
+        {
+            DGlobal.Tags[(int)SystemTags.LOGOUT].ValueString = "";
+            List<string> Users = new List<string>(), Msgs = new List<string>();
+            Drive(() => Press(PR_Control.m_TitleBar), f =>
+            {
+                Users = Get<ComboBox>(f, "m_User").Items.Cast<string>().ToList();
+                Msgs.Add(Get<Label>(f, "m_Msg").Text);
+                Get<TextBox>(f, "m_Psw").Text = Msgs.Count == 1 ? "wrong" : DGlobal.Users[0].m_Password;
+                Press(Get<MyButton>(f, "BtnOK"));
+            });
+            Assert.Equal(DGlobal.Users.Select(u => u.m_User), Users);
+            Assert.Equal(new[] { "", "Wrong password!" }, Msgs);
+            Assert.Equal(DGlobal.Users[0].m_User, DGlobal.Tags[(int)SystemTags.LOGOUT].ValueString);
+        }
+
+        // The instrument name entered in the configuration dialog is applied to the title bar and
+        // saved beside PR20Lib, where the recorder loads it from when it starts again.
+        [Fact]
+        public void ConfigDialog_ChangeIsAppliedAndSurvivesARestart()
+        {
+            Configure(f =>
+            {
+                if (f is ControlsLib.SetTextDlg)
+                {
+                    ((ControlsLib.SetTextDlg)f).Result = "Kiln";
+                    f.DialogResult = DialogResult.OK;
+                }
+                else if (Page(f) is Cfg_Cfg)
+                {
+                    Select(f, "Instrument");
+                    Key(f, DGlobal.Instrument.m_Name == "Kiln" ? 7 : 6);
+                }
+                else if (!Select(f, "Name").Text.EndsWith("Kiln"))
+                    Key(f, 6);
+                else
+                    Key(f, 7);
+            });
+            Assert.Equal("Kiln", DGlobal.Instrument.m_Name);
+            Assert.Equal("Kiln", Title());
+
+            PR48RecorderTests.Pump(1500);
+            DGlobal.Instrument.m_Name = "";
+            PR_Control.LoadConfig(PR20_Global.GetCurDir());
+            Assert.Equal("Kiln", DGlobal.Instrument.m_Name);
+            Assert.Equal("Kiln", Title());
+        }
+
+        // Save writes the configuration to the storage (the recorder's USB storage), Load takes it
+        // back and the recorder runs on it.
+        [Fact]
+        public void CfgSaveAndLoad_WriteAndReadTheStorage()
+        {
+            string Usb = DGlobal.ExternalStorage, Name = DGlobal.Instrument.m_Name;
+            Configure(f => Key(f, File.Exists(Path.Combine(Usb, "TagCfg.bin")) ? 7 : 0));
+            Assert.True(File.Exists(Path.Combine(Usb, "PanelCfg.bin")));
+
+            DGlobal.Instrument.m_Name = "Changed";
+            TagData AI1 = DGlobal.Tags[PR20_Global.m_StAI];
+            Configure(f => Key(f, DGlobal.Instrument.m_Name == Name ? 7 : 1));
+            Assert.Equal(Name, Title());
+            Assert.NotSame(AI1, PR20_Global.TagCfg[0].m_Tag);
+            double Value = PR20_Global.TagCfg[0].m_Tag.ValueDouble;
+            PR48RecorderTests.Pump(500);
+            Assert.NotEqual(Value, PR20_Global.TagCfg[0].m_Tag.ValueDouble);
+        }
+    }
+}
