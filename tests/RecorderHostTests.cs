@@ -27,6 +27,7 @@ namespace Tests
         {
             public RecorderForm Form;
             public string Dir = Path.Combine(Path.GetTempPath(), "rec" + Guid.NewGuid().ToString("N"));
+            string DataStorePath = DGlobal.DataStorePath, ExternalStorage = DGlobal.ExternalStorage;
 
             public Host()
             {
@@ -56,6 +57,8 @@ namespace Tests
                 PR48RecorderTests.Pump(1500);
                 DeleteSaved();
                 Directory.Delete(Dir, true);
+                DGlobal.DataStorePath = DataStorePath;
+                DGlobal.ExternalStorage = ExternalStorage;
             }
         }
 
@@ -103,12 +106,14 @@ namespace Tests
             {
                 Form Top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (Top == null) return;
-                List<Control> All = new List<Control>();
-                PR48RecorderTests.Collect(Top, All);
                 if (Top.GetType().Name != "MessageBoxForm")
+                {
                     Top.BeginInvoke(new Action(() => { if (Top.Visible) Answer(Top); }));
-                else
-                    ((System.Windows.Forms.Button)All.Find(c => c.Text.Replace("&", "") == "Yes")).PerformClick();
+                    return;
+                }
+                List<Control> Ctrls = new List<Control>();
+                PR48RecorderTests.Collect(Top, Ctrls);
+                ((System.Windows.Forms.Button)Ctrls.Find(c => c.Text.Replace("&", "") == "Yes")).PerformClick();
             };
             T.Start();
             Act();

@@ -38,6 +38,10 @@ namespace Recorder
             ScreenFm[] Pages = { m_Realtime, m_Alarm, m_History, m_Event };
             for (int i = 0; i < Pages.Length; i++)
             {
+                // A touch on a page is user activity (PR20Lib's idle timers start again and the
+                // side bar comes back).
+                ScreenFm Pg = Pages[i];
+                Pg.MouseDown += delegate { Pg.Reset(); };
                 Pages[i].Name = Names[i];
                 Pages[i].Location = new Point(0, RealtimePageCtrl.Title_Height);
                 Pages[i].BackColor = Color.White;
