@@ -111,6 +111,11 @@ namespace PR48Recorder
             Box.SelectedIndex = (Value < Box.Items.Count) ? Value : -1;
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { BatchName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             m_Shown = -1;

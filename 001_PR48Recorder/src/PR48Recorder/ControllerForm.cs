@@ -85,6 +85,11 @@ namespace PR48Recorder
             SelectTab(Idx);
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { CtrlName, ChName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             PRTagCfg Cfg = RecorderGlobal.m_ControllerTagCfg[Idx];

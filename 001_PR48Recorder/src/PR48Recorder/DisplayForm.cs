@@ -218,6 +218,11 @@ namespace PR48Recorder
             return Items;
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { PageName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             m_Shown = -1;

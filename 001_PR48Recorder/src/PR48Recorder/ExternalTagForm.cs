@@ -79,6 +79,11 @@ namespace PR48Recorder
             SelectTab(Idx);
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { ExtName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             PRTagCfg Cfg = RecorderGlobal.m_ExtTagCfg[Idx];

@@ -719,12 +719,20 @@ namespace PR48Recorder
 
         private void CopyMenuItem_Click(object sender, System.EventArgs e)
         {
-
+            // The settings of the entry shown, kept with the kind of page they came from.
+            PageForm Page = EntryPage();
+            if (Page == null)
+                return;
+            RecorderGlobal.m_CopyForm = RecorderGlobal.m_PRDisplayForm;
+            RecorderGlobal.m_CopyValues = Page.CopyEntry();
         }
 
         private void PasteMenuItem_Click(object sender, System.EventArgs e)
         {
-
+            // Only onto the same kind of page; with nothing copied nothing changes.
+            PageForm Page = EntryPage();
+            if (Page != null && RecorderGlobal.m_CopyForm == RecorderGlobal.m_PRDisplayForm)
+                Page.PasteEntry(RecorderGlobal.m_CopyValues);
         }
 
         private void AutoLoadConfigure()

@@ -372,6 +372,40 @@ namespace PR48Recorder
         }
 
         /// <summary>
+        /// The page shown when it has one tab per entry (Edit > Copy and Paste); null otherwise.
+        /// </summary>
+        private PageForm EntryPage()
+        {
+            switch (RecorderGlobal.m_PRDisplayForm)
+            {
+                case RecorderGlobal.PRConfigureDisplayForm.DispAIForm:
+                case RecorderGlobal.PRConfigureDisplayForm.DispMathForm:
+                    return RecorderGlobal.m_ChannelForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispDIForm:
+                    return RecorderGlobal.m_DIForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispAOForm:
+                    return RecorderGlobal.m_AOForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispDOForm:
+                    return RecorderGlobal.m_DOForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispExternalForm:
+                    return RecorderGlobal.m_ExternalTagForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispControllerForm:
+                    return RecorderGlobal.m_ControllerForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispProfileForm:
+                    return RecorderGlobal.m_ProfileForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispDisplayForm:
+                    if (GlobalFunctions.Instrument.m_Batch_Runtime <= 1)
+                        return RecorderGlobal.m_DisplayForm;
+                    return RecorderGlobal.m_MultiBatchForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispTimerForm:
+                    return RecorderGlobal.m_TimerForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispBatchForm:
+                    return RecorderGlobal.m_BatchForm;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// File > Print: the page form shown in panel6, as it is on screen, scaled down to the
         /// printable area when it is larger. Mono's DrawToBitmap draws a control without its
         /// children, so each visible child is drawn over it in turn (on .NET the same again).

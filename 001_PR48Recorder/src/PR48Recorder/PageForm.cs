@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -109,6 +110,72 @@ namespace PR48Recorder
             for (int i = 0; i < Names.Length; i++)
                 Names[i] = Cfgs[i].m_Tag.m_Name;
             return Names;
+        }
+
+        /// <summary>
+        /// The editors that make an entry itself (its name): Edit > Paste leaves them as they are.
+        /// </summary>
+        protected virtual Control[] PasteKeeps()
+        {
+            return new Control[0];
+        }
+
+        /// <summary>
+        /// Edit > Copy: the values of the editors of the entry shown, in their order in m_Editor;
+        /// null on a page without entry editors.
+        /// </summary>
+        public List<object> CopyEntry()
+        {
+            if (m_Editor == null || tabControl1.TabCount == 0)
+                return null;
+            List<object> Values = new List<object>();
+            foreach (Control Ctrl in Editors(m_Editor, new List<Control>()))
+            {
+                if (Ctrl is ComboBox) Values.Add(((ComboBox)Ctrl).SelectedIndex);
+                else if (Ctrl is NumericUpDown) Values.Add(((NumericUpDown)Ctrl).Value);
+                else if (Ctrl is CheckBox) Values.Add(((CheckBox)Ctrl).Checked);
+                else Values.Add(Ctrl.Text);
+            }
+            return Values;
+        }
+
+        /// <summary>
+        /// Edit > Paste: Values (CopyEntry of the same page) go into the editors of the entry shown,
+        /// but for PasteKeeps, and the page's own Apply writes them, as for a hand edit. False when
+        /// nothing fits or the page refuses.
+        /// </summary>
+        public bool PasteEntry(List<object> Values)
+        {
+            List<Control> Ctrls = (m_Editor == null) ? new List<Control>() : Editors(m_Editor, new List<Control>());
+            if (Values == null || tabControl1.TabCount == 0 || Values.Count != Ctrls.Count)
+                return false;
+            List<Control> Keeps = new List<Control>(PasteKeeps());
+            // twice: a list whose items follow an editor before it is filled by the first pass
+            for (int Pass = 0; Pass < 2; Pass++)
+                for (int i = 0; i < Ctrls.Count; i++)
+                {
+                    if (Keeps.Contains(Ctrls[i])) continue;
+                    if (Ctrls[i] is ComboBox) ((ComboBox)Ctrls[i]).SelectedIndex = Math.Min((int)Values[i], ((ComboBox)Ctrls[i]).Items.Count - 1);
+                    else if (Ctrls[i] is NumericUpDown) ((NumericUpDown)Ctrls[i]).Value = (decimal)Values[i];
+                    else if (Ctrls[i] is CheckBox) ((CheckBox)Ctrls[i]).Checked = (bool)Values[i];
+                    else Ctrls[i].Text = (string)Values[i];
+                }
+            return ApplyEntry();
+        }
+
+        /// <summary>
+        /// The text boxes, lists, number boxes and check boxes in Parent, in order, into Found.
+        /// </summary>
+        private static List<Control> Editors(Control Parent, List<Control> Found)
+        {
+            foreach (Control Ctrl in Parent.Controls)
+            {
+                if (Ctrl is TextBox || Ctrl is ComboBox || Ctrl is NumericUpDown || Ctrl is CheckBox)
+                    Found.Add(Ctrl);
+                else
+                    Editors(Ctrl, Found);
+            }
+            return Found;
         }
 
         protected static string[] Numbered(string Text, int Count)

@@ -100,6 +100,11 @@ namespace PR48Recorder
             SelectTab(Idx);
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { ProName, ProSegment };
+        }
+
         protected override void GetEntry(int Idx)
         {
             TProCfg Pro = RecorderGlobal.m_ProCfg[Idx];

@@ -182,6 +182,9 @@ namespace PR48Recorder
         public static List<string> LastData = new List<string>();
         public static List<string> ChangeDetial = new List<string>();
         public static int m_ChangeDetialIdx;
+        // Edit > Copy: the kind of page and the values of its editors (PageForm.CopyEntry)
+        public static PRConfigureDisplayForm m_CopyForm;
+        public static List<object> m_CopyValues = null;
         public static PRConfigureDisplayForm m_PRDisplayForm;
         public static PRConfigureDisplayForm m_PRDeleteForm;
         // The tab each page shows.
@@ -456,7 +459,16 @@ namespace PR48Recorder
             MaxMinAveNameListforUI.Add(MaxMinAveNameList[MaxMinAveNameList.Count - 1]);
         }
 
-        public static void UpdateCopyPasteList() { }
+        /// <summary>
+        /// The copy source (Edit > Copy) belongs to the configuration it was taken from: a new
+        /// load leaves nothing to paste.
+        /// </summary>
+        public static void UpdateCopyPasteList()
+        {
+            m_CopyForm = PRConfigureDisplayForm.PRCfgDisplayDisable;
+            m_CopyValues = null;
+        }
+
         // The batch page's jobs take their parameter lists from JobPicker, which reads the lists
         // above when it shows a job: no list of the batch page's own to rebuild.
         public static void Batch_UpdateJobParamList() { }
