@@ -1,33 +1,590 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Windows.Forms;
+using DataStore;
 using LanguageTool;
+using CommonGlobal;
+using PR20_Lib;
 
 namespace PR48Recorder
 {
     /// <summary>
-    /// The communication page: Ethernet, serial, Modbus and e-mail, one tab each. Initial is set
-    /// by MainForm while the texts and lists load.
+    /// The communication page (audit group 15), one tab per section: Ethernet, serial port, Modbus
+    /// (server register type, sample rates, the master's connections and commands), e-mail and
+    /// the system event. The settings are GlobalFunctions.Instrument's, as on the recorder's own
+    /// page (007 Cfg_Instrument), and GlobalFunctions.PRConnections / PRCommands. Initial is set
+    /// while the texts and lists load; the change handlers ignore events then.
     /// </summary>
     public class CommunicationForm : PageForm
     {
         public bool Initial = false;
 
+        private EditorRows m_Rows = new EditorRows();
+        private TabPage[] m_Sections = new TabPage[5];
+        private string[] m_SectionKeys = new string[] { "S_TreeItemEthernet", "S_FormMessageSerial", "S_FormMessageModbus", "S_TreeItemEmail", "S_FormMessageSystemEvent" };
+        // Ethernet
+        private ComboBox EthWebServer = EditorRows.NewList(220);
+        private ComboBox EthIP = EditorRows.NewList(220);
+        private NumericUpDown EthPort = EditorRows.NewNumber(65535);
+        private TextBox EthDNS = EditorRows.NewText(220);
+        private TextBox EthAddress = EditorRows.NewText(220);
+        private TextBox EthMask = EditorRows.NewText(220);
+        private TextBox EthGateway = EditorRows.NewText(220);
+        // Serial port (COM1)
+        private ComboBox SerialProtocol = EditorRows.NewList(220);
+        private ComboBox SerialAddress = EditorRows.NewList(100);
+        private ComboBox SerialBaud = EditorRows.NewList(220);
+        private ComboBox SerialFormat = EditorRows.NewList(220);
+        // Modbus server and master
+        private ComboBox ModbusValueType = EditorRows.NewList(220);
+        private NumericUpDown RateEth = EditorRows.NewNumber(65535);
+        private NumericUpDown RateEthTimeout = EditorRows.NewNumber(65535);
+        private NumericUpDown RateSerial = EditorRows.NewNumber(65535);
+        private NumericUpDown RateSerialTimeout = EditorRows.NewNumber(65535);
+        private NumericUpDown RateSerialInterval = EditorRows.NewNumber(65535);
+        private ComboBox ConnectionNo = EditorRows.NewList(100);
+        private Button ConnectionAdd = new Button();
+        private Button ConnectionDelete = new Button();
+        private TextBox ConnectionName = EditorRows.NewText(220);
+        private ComboBox ConnectionType = EditorRows.NewList(220);
+        private NumericUpDown ConnectionSlaveID = EditorRows.NewNumber(247);
+        private TextBox ConnectionIP = EditorRows.NewText(220);
+        private NumericUpDown ConnectionPort = EditorRows.NewNumber(65535);
+        private ComboBox CommandNo = EditorRows.NewList(100);
+        private Button CommandAdd = new Button();
+        private Button CommandDelete = new Button();
+        private ComboBox CommandAction = EditorRows.NewList(220);
+        private ComboBox CommandConnection = EditorRows.NewList(220);
+        private ComboBox CommandFirst = EditorRows.NewList(220);
+        private ComboBox CommandLast = EditorRows.NewList(220);
+        private ComboBox CommandDeviceType = EditorRows.NewList(220);
+        private NumericUpDown CommandRegister = EditorRows.NewNumber(65535);
+        private ComboBox CommandDataType = EditorRows.NewList(220);
+        private ComboBox CommandType = EditorRows.NewList(220);
+        // the connection and command shown; -1 is none
+        private int m_ConnectionIdx = -1;
+        private int m_CommandIdx = -1;
+        // E-mail
+        private ComboBox EmailEnable = EditorRows.NewList(220);
+        private ComboBox EmailType = EditorRows.NewList(220);
+        private TextBox SMTPHost = EditorRows.NewText(300);
+        private ComboBox SMTPAuth = EditorRows.NewList(220);
+        private NumericUpDown SMTPPort = EditorRows.NewNumber(65535);
+        private TextBox SMTPUser = EditorRows.NewText(300);
+        private TextBox SMTPSender = EditorRows.NewText(300);
+        private TextBox SMTPPassword = EditorRows.NewText(300);
+        private NumericUpDown SendHour = EditorRows.NewNumber(23);
+        private NumericUpDown SendMin = EditorRows.NewNumber(59);
+        private NumericUpDown SendSec = EditorRows.NewNumber(59);
+        private ComboBox SMTPSSL = EditorRows.NewList(220);
+        private TextBox EmailFrom = EditorRows.NewText(300);
+        private TextBox[] EmailTo = new TextBox[10];
+        private Label[] EmailToCaption = new Label[10];
+        private Label[] EmailGroup = new Label[10];
+        private Button[] EmailSetGroup = new Button[10];
+        // the groups of each To address as shown (bit n: group n+1)
+        private ushort[] m_Groups = new ushort[10];
+
+        public CommunicationForm()
+        {
+            for (int i = 0; i < m_Sections.Length; i++)
+            {
+                m_Sections[i] = new TabPage();
+                m_Sections[i].AutoScroll = true;
+                tabControl1.TabPages.Add(m_Sections[i]);
+            }
+            EthPort.Minimum = SMTPPort.Minimum = ConnectionSlaveID.Minimum = 1;
+            ConnectionPort.Minimum = 1;
+            m_Rows.Add(m_Sections[0], "S_FormMessageWebServer", EthWebServer);
+            m_Rows.Add(m_Sections[0], "IP", EthIP);
+            m_Rows.Add(m_Sections[0], "S_TreeItemPort", EthPort);
+            m_Rows.Add(m_Sections[0], "S_TreeItemDNSServer", EthDNS);
+            m_Rows.Add(m_Sections[0], "S_FormMessageIPAddress", EthAddress);
+            m_Rows.Add(m_Sections[0], "S_TreeItemSubnetMask", EthMask);
+            m_Rows.Add(m_Sections[0], "S_FormMessageDefaultGateway", EthGateway);
+            m_Rows.Add(m_Sections[1], "Protocol", SerialProtocol);
+            m_Rows.Add(m_Sections[1], "Address", SerialAddress);
+            m_Rows.Add(m_Sections[1], "Baud Rate", SerialBaud);
+            m_Rows.Add(m_Sections[1], "S_TreeItemDataFormat", SerialFormat);
+            m_Rows.Add(m_Sections[2], "Type of Register Value", ModbusValueType);
+            m_Rows.Add(m_Sections[2], "S_FormMessageSampleRate", RateEth);
+            m_Rows.Add(m_Sections[2], "Timeout", RateEthTimeout);
+            m_Rows.Add(m_Sections[2], "S_FormMessageSerial", RateSerial);
+            m_Rows.Add(m_Sections[2], "Timeout", RateSerialTimeout);
+            m_Rows.Add(m_Sections[2], "S_FormMessageSerialInterval...", RateSerialInterval);
+            ConnectionAdd.Width = ConnectionDelete.Width = CommandAdd.Width = CommandDelete.Width = 100;
+            m_Rows.Add(m_Sections[2], "S_FormMessageConnections", ConnectionNo, ConnectionAdd, ConnectionDelete);
+            m_Rows.Add(m_Sections[2], "Name", ConnectionName);
+            m_Rows.Add(m_Sections[2], "Type", ConnectionType);
+            m_Rows.Add(m_Sections[2], "S_FormMessageSlaveID", ConnectionSlaveID);
+            m_Rows.Add(m_Sections[2], "IPAddress", ConnectionIP);
+            m_Rows.Add(m_Sections[2], "Port", ConnectionPort);
+            m_Rows.Add(m_Sections[2], "S_FormMessageCommands", CommandNo, CommandAdd, CommandDelete);
+            m_Rows.Add(m_Sections[2], "Action", CommandAction);
+            m_Rows.Add(m_Sections[2], "Connection", CommandConnection);
+            m_Rows.Add(m_Sections[2], "S_FormMessageFirst", CommandFirst);
+            m_Rows.Add(m_Sections[2], "S_FormMessageLast", CommandLast);
+            m_Rows.Add(m_Sections[2], "Device", CommandDeviceType);
+            m_Rows.Add(m_Sections[2], "S_FormMessageStartRegister", CommandRegister);
+            m_Rows.Add(m_Sections[2], "S_TreeItemDataType", CommandDataType);
+            m_Rows.Add(m_Sections[2], "Type", CommandType);
+            SendHour.Width = SendMin.Width = SendSec.Width = 60;
+            SMTPPassword.UseSystemPasswordChar = true;
+            m_Rows.Add(m_Sections[3], "S_TreeItemEmail", EmailEnable);
+            m_Rows.Add(m_Sections[3], "Type", EmailType);
+            m_Rows.Add(m_Sections[3], "S_TreeItemHost", SMTPHost);
+            m_Rows.Add(m_Sections[3], "S_FormMessageAuthentication", SMTPAuth);
+            m_Rows.Add(m_Sections[3], "Port", SMTPPort);
+            m_Rows.Add(m_Sections[3], "User Name", SMTPUser);
+            m_Rows.Add(m_Sections[3], "Sender", SMTPSender);
+            m_Rows.Add(m_Sections[3], "Password", SMTPPassword);
+            m_Rows.Add(m_Sections[3], "S_FormMessageSendAfter...", SendHour, SendMin, SendSec);
+            m_Rows.Add(m_Sections[3], "SSL", SMTPSSL);
+            m_Rows.Add(m_Sections[3], "From", EmailFrom);
+            for (int i = 0; i < EmailTo.Length; i++)
+            {
+                EmailTo[i] = EditorRows.NewText(300);
+                EmailGroup[i] = new Label();
+                EmailGroup[i].Width = 120;
+                EmailSetGroup[i] = new Button();
+                EmailSetGroup[i].Width = 140;
+                EmailSetGroup[i].Tag = i;
+                EmailSetGroup[i].Click += new EventHandler(EmailSetGroup_Click);
+                EmailToCaption[i] = m_Rows.Add(m_Sections[3], "To", EmailTo[i], EmailSetGroup[i], EmailGroup[i]);
+            }
+            EthIP.SelectedIndexChanged += new EventHandler(Section_Changed);
+            EmailEnable.SelectedIndexChanged += new EventHandler(Section_Changed);
+            ConnectionType.SelectedIndexChanged += new EventHandler(Section_Changed);
+            ConnectionNo.SelectedIndexChanged += new EventHandler(ConnectionNo_SelectedIndexChanged);
+            CommandNo.SelectedIndexChanged += new EventHandler(CommandNo_SelectedIndexChanged);
+            ConnectionAdd.Click += new EventHandler(ConnectionAdd_Click);
+            ConnectionDelete.Click += new EventHandler(ConnectionDelete_Click);
+            CommandAdd.Click += new EventHandler(CommandAdd_Click);
+            CommandDelete.Click += new EventHandler(CommandDelete_Click);
+        }
+
+        /// <summary>
+        /// Captions, and every list in the order of its stored values: the recorder's own lists
+        /// (007 Cfg_Base) where it has them.
+        /// </summary>
         public void GetMultiLanguage()
         {
             label1.Text = LangFuncs.GetString("Communication");
+            m_Rows.Translate();
+            for (int i = 0; i < EmailTo.Length; i++)
+            {
+                EmailToCaption[i].Text = LangFuncs.GetString("To") + ":" + (i + 1).ToString();
+                EmailSetGroup[i].Text = LangFuncs.GetString("S_FormMessageSetGroups");
+            }
+            ConnectionAdd.Text = CommandAdd.Text = LangFuncs.GetString("Add");
+            ConnectionDelete.Text = CommandDelete.Text = LangFuncs.GetString("Delete");
+            EditorRows.SetItems(EthWebServer, Cfg_Base.EnableTable);
+            EditorRows.SetItems(EthIP, Cfg_Base.IPTable);
+            EditorRows.SetItems(SerialProtocol, Cfg_Base.ComTable);
+            string[] Addresses = new string[247];
+            for (int i = 0; i < Addresses.Length; i++)
+                Addresses[i] = (i + 1).ToString();
+            EditorRows.SetItems(SerialAddress, Addresses);
+            EditorRows.SetItems(SerialBaud, Array.ConvertAll(Cfg_Base.BaudRateTable, Rate => Rate.ToString()));
+            EditorRows.SetItems(SerialFormat, Cfg_Base.FormatTable);
+            EditorRows.SetItems(ModbusValueType, "Integer", "Floating Point");
+            EditorRows.SetItems(CommandType, "Integer", "Floating Point");
+            EditorRows.SetItems(ConnectionType, "PR_Ethernet", "Serial");
+            EditorRows.SetItems(CommandAction, "Read", "Write");
+            EditorRows.SetItems(CommandDeviceType, "Coil", "Discrete Input", "Input Register", "Holding Register");
+            EditorRows.SetItems(CommandDataType, Cfg_Base.DataTypeTable);
+            EditorRows.SetItems(EmailEnable, Cfg_Base.EnableTable);
+            EditorRows.SetItems(EmailType, "Individual", "PR_Group");
+            EditorRows.SetItems(SMTPAuth, Cfg_Base.EnableTable);
+            EditorRows.SetItems(SMTPSSL, Cfg_Base.EnableTable);
         }
 
+        /// <summary>
+        /// The section tabs' captions; the tab shown stays.
+        /// </summary>
         public void CreateTagList()
         {
-            SetTabs(new string[] { LangFuncs.GetString("S_TreeItemEthernet"), LangFuncs.GetString("S_FormMessageSerial"), LangFuncs.GetString("S_FormMessageModbus"), LangFuncs.GetString("S_TreeItemEmail") }, 0);
+            for (int i = 0; i < m_Sections.Length; i++)
+                m_Sections[i].Text = LangFuncs.GetString(m_SectionKeys[i]);
         }
 
+        /// <summary>
+        /// Fills every section from the configuration.
+        /// </summary>
         public void GetCommData()
         {
+            TInstrumentCfg Cfg = GlobalFunctions.Instrument;
+            bool WasInitial = Initial;
+            Initial = true;
+            try
+            {
+                EditorRows.GetList(EthWebServer, Cfg.m_WebServer);
+                EditorRows.GetList(EthIP, Cfg.m_IP);
+                EditorRows.GetNumber(EthPort, Cfg.m_TcpPort);
+                EthDNS.Text = Cfg.m_IPDNSServer;
+                EthAddress.Text = Cfg.m_IPAddress;
+                EthMask.Text = Cfg.m_IPMask;
+                EthGateway.Text = Cfg.m_IPGatway;
+                EditorRows.GetList(SerialProtocol, Cfg.m_Com1_Type);
+                EditorRows.GetList(SerialAddress, Cfg.m_Com1_Address);
+                EditorRows.GetList(SerialBaud, Cfg.m_Com1_BaudRate);
+                EditorRows.GetList(SerialFormat, Cfg.m_Com1_DataFormat);
+                EditorRows.GetList(ModbusValueType, Cfg.m_ModbusValueType);
+                EditorRows.GetNumber(RateEth, Cfg.m_EthSampleRate);
+                EditorRows.GetNumber(RateEthTimeout, Cfg.m_EthTimeout);
+                EditorRows.GetNumber(RateSerial, Cfg.m_SerialSampleRate);
+                EditorRows.GetNumber(RateSerialTimeout, Cfg.m_SerialTimeout);
+                EditorRows.GetNumber(RateSerialInterval, Cfg.m_SerialInterval);
+                FillConnectionLists();
+                GetConnection(ConnectionNo.Items.Count > 0 ? 0 : -1);
+                GetCommand(CommandNo.Items.Count > 0 ? 0 : -1);
+                EditorRows.GetList(EmailEnable, Cfg.m_EmailEnable);
+                EditorRows.GetList(EmailType, Cfg.m_EmailType);
+                SMTPHost.Text = Cfg.m_SMTPHost;
+                EditorRows.GetList(SMTPAuth, Cfg.m_SMTPAuth);
+                EditorRows.GetNumber(SMTPPort, Cfg.m_SMTPPort);
+                SMTPUser.Text = Cfg.m_SMTPUser;
+                SMTPSender.Text = Cfg.m_SMTPSender;
+                SMTPPassword.Text = Cfg.m_SMTPPassword;
+                EditorRows.GetNumber(SendHour, Cfg.m_EmailSendHour);
+                EditorRows.GetNumber(SendMin, Cfg.m_EmailSendMin);
+                EditorRows.GetNumber(SendSec, Cfg.m_EmailSendSec);
+                EditorRows.GetList(SMTPSSL, Cfg.m_SMTPSSL);
+                EmailFrom.Text = Cfg.m_EmailAddr;
+                for (int i = 0; i < EmailTo.Length; i++)
+                {
+                    EmailTo[i].Text = Cfg.m_EmailAddrList[i] ?? "";
+                    m_Groups[i] = Cfg.m_EmailGroups[i];
+                    EmailGroup[i].Text = GroupText(m_Groups[i]);
+                }
+            }
+            catch (Exception x)
+            {
+                MessageBox.Show(x.ToString());
+            }
+            Initial = WasInitial;
+            Section_Changed(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Writes every changed setting back. A changed IP address that is not four dotted numbers
+        /// is refused (as the recorder's own page refuses it), and nothing is written then.
+        /// </summary>
         public bool ApplyCommData()
         {
+            TInstrumentCfg Cfg = GlobalFunctions.Instrument;
+
+            if (!CheckIP(EthDNS, Cfg.m_IPDNSServer) || !CheckIP(EthAddress, Cfg.m_IPAddress)
+                || !CheckIP(EthMask, Cfg.m_IPMask) || !CheckIP(EthGateway, Cfg.m_IPGatway) || !ApplyConnection())
+                return false;
+            EditorRows.ApplyList("15.1", EthWebServer, ref Cfg.m_WebServer);
+            EditorRows.ApplyList("15.2", EthIP, ref Cfg.m_IP);
+            EditorRows.ApplyNumber("15.3", EthPort, ref Cfg.m_TcpPort);
+            EditorRows.ApplyText("15.4", EthDNS, ref Cfg.m_IPDNSServer);
+            EditorRows.ApplyText("15.5", EthAddress, ref Cfg.m_IPAddress);
+            EditorRows.ApplyText("15.6", EthMask, ref Cfg.m_IPMask);
+            EditorRows.ApplyText("15.7", EthGateway, ref Cfg.m_IPGatway);
+            EditorRows.ApplyList("15.8", SerialProtocol, ref Cfg.m_Com1_Type);
+            EditorRows.ApplyList("15.9", SerialAddress, ref Cfg.m_Com1_Address);
+            EditorRows.ApplyList("15.10", SerialBaud, ref Cfg.m_Com1_BaudRate);
+            EditorRows.ApplyList("15.11", SerialFormat, ref Cfg.m_Com1_DataFormat);
+            EditorRows.ApplyList("15.12", ModbusValueType, ref Cfg.m_ModbusValueType);
+            EditorRows.ApplyNumber("15.15", RateEth, ref Cfg.m_EthSampleRate);
+            EditorRows.ApplyNumber("15.16", RateEthTimeout, ref Cfg.m_EthTimeout);
+            EditorRows.ApplyNumber("15.17", RateSerial, ref Cfg.m_SerialSampleRate);
+            EditorRows.ApplyNumber("15.18", RateSerialTimeout, ref Cfg.m_SerialTimeout);
+            EditorRows.ApplyNumber("15.19", RateSerialInterval, ref Cfg.m_SerialInterval);
+            ApplyCommand();
+            EditorRows.ApplyList("15.20", EmailEnable, ref Cfg.m_EmailEnable);
+            EditorRows.ApplyList("15.21", EmailType, ref Cfg.m_EmailType);
+            EditorRows.ApplyText("15.22", SMTPHost, ref Cfg.m_SMTPHost);
+            EditorRows.ApplyList("15.23", SMTPAuth, ref Cfg.m_SMTPAuth);
+            EditorRows.ApplyNumber("15.24", SMTPPort, ref Cfg.m_SMTPPort);
+            EditorRows.ApplyText("15.25", SMTPUser, ref Cfg.m_SMTPUser);
+            EditorRows.ApplyText("15.26", SMTPSender, ref Cfg.m_SMTPSender);
+            EditorRows.ApplyText("15.27", SMTPPassword, ref Cfg.m_SMTPPassword);
+            EditorRows.ApplyNumber("15.28", SendHour, ref Cfg.m_EmailSendHour);
+            EditorRows.ApplyNumber("15.29", SendMin, ref Cfg.m_EmailSendMin);
+            EditorRows.ApplyNumber("15.30", SendSec, ref Cfg.m_EmailSendSec);
+            EditorRows.ApplyList("15.31", SMTPSSL, ref Cfg.m_SMTPSSL);
+            EditorRows.ApplyText("15.32", EmailFrom, ref Cfg.m_EmailAddr);
+            for (int i = 0; i < EmailTo.Length; i++)
+            {
+                EditorRows.ApplyText("15." + (33 + i).ToString(), EmailTo[i], ref Cfg.m_EmailAddrList[i]);
+                if (Cfg.m_EmailGroups[i] != m_Groups[i])
+                {
+                    RecorderGlobal.WriteSecurityInfo("15." + (43 + i).ToString(), GroupText(Cfg.m_EmailGroups[i]));
+                    Cfg.m_EmailGroups[i] = m_Groups[i];
+                    RecorderGlobal.m_Modified = true;
+                }
+            }
             return true;
         }
+
+        /// <summary>
+        /// Text, when it differs from the stored Value, must be an IP address: four dotted numbers.
+        /// </summary>
+        private bool CheckIP(TextBox Text, string Value)
+        {
+            IPAddress Addr;
+            if (Text.Text == (Value ?? "") || (Text.Text.Split('.').Length == 4 && IPAddress.TryParse(Text.Text, out Addr)))
+                return true;
+            string Caption = Text.Parent.Controls[Text.Parent.Controls.IndexOf(Text) - 1].Text;
+            CCommonGlobal.MessageDialog(Caption + ": " + LangFuncs.GetString("Invalid value!"), LangFuncs.GetString("Error"), CCommonGlobal.MessageIcon.Error);
+            Text.Focus();
+            return false;
+        }
+
+        /// <summary>
+        /// The groups of bit set Groups, e.g. "1,3".
+        /// </summary>
+        private static string GroupText(ushort Groups)
+        {
+            List<string> Numbers = new List<string>();
+            for (int i = 0; i < 10; i++)
+                if ((Groups & (1 << i)) != 0)
+                    Numbers.Add((i + 1).ToString());
+            return string.Join(",", Numbers.ToArray());
+        }
+
+        private void EmailSetGroup_Click(object sender, EventArgs e)
+        {
+            int Idx = (int)((Button)sender).Tag;
+            SetEmailGroup Dlg = new SetEmailGroup();
+            for (int i = 0; i < Dlg.m_SetGroup.Count; i++)
+                Dlg.m_SetGroup[i].Checked = (m_Groups[Idx] & (1 << i)) != 0;
+            if (Dlg.ShowDialog() != DialogResult.OK)
+                return;
+            m_Groups[Idx] = 0;
+            for (int i = 0; i < Dlg.m_SetGroup.Count; i++)
+                if (Dlg.m_SetGroup[i].Checked)
+                    m_Groups[Idx] |= (ushort)(1 << i);
+            EmailGroup[Idx].Text = GroupText(m_Groups[Idx]);
+        }
+
+        /// <summary>
+        /// The static address fields are for a user-defined IP (as on the recorder), the SMTP and
+        /// address fields for e-mail enabled, a connection's IP and port for Ethernet.
+        /// </summary>
+        private void Section_Changed(object sender, EventArgs e)
+        {
+            if (Initial)
+                return;
+            EthAddress.Enabled = EthMask.Enabled = EthGateway.Enabled = (EthIP.SelectedIndex == 1);
+            foreach (Control Editor in m_Sections[3].Controls)
+                if (Editor != EmailEnable && !(Editor is Label))
+                    Editor.Enabled = (EmailEnable.SelectedIndex > 0);
+            ConnectionIP.Enabled = ConnectionPort.Enabled = (ConnectionType.SelectedIndex == 0);
+        }
+
+        #region "====== Modbus master connections and commands ======"
+        private static int Count(Array Entries)
+        {
+            return (Entries == null) ? 0 : Entries.Length;
+        }
+
+        /// <summary>
+        /// The numbers of the connections and commands, the connections a command can use and the
+        /// external channels a command can fill.
+        /// </summary>
+        private void FillConnectionLists()
+        {
+            bool WasInitial = Initial;
+            Initial = true;
+            ConnectionNo.Items.Clear();
+            CommandConnection.Items.Clear();
+            for (int i = 0; i < Count(GlobalFunctions.PRConnections); i++)
+            {
+                ConnectionNo.Items.Add((i + 1).ToString());
+                CommandConnection.Items.Add((i + 1).ToString() + " " + GlobalFunctions.PRConnections[i].m_Name);
+            }
+            CommandNo.Items.Clear();
+            for (int i = 0; i < Count(GlobalFunctions.PRCommands); i++)
+                CommandNo.Items.Add((i + 1).ToString());
+            CommandFirst.Items.Clear();
+            CommandLast.Items.Clear();
+            foreach (PRTagCfg Ext in RecorderGlobal.m_ExtTagCfg ?? new PRTagCfg[0])
+            {
+                CommandFirst.Items.Add(Ext.m_Tag.m_Name);
+                CommandLast.Items.Add(Ext.m_Tag.m_Name);
+            }
+            Initial = WasInitial;
+        }
+
+        /// <summary>
+        /// Shows connection Idx (-1: none).
+        /// </summary>
+        private void GetConnection(int Idx)
+        {
+            bool WasInitial = Initial;
+            Initial = true;
+            m_ConnectionIdx = Idx;
+            ConnectionNo.SelectedIndex = Idx;
+            ConnectionName.Enabled = ConnectionType.Enabled = ConnectionSlaveID.Enabled = ConnectionDelete.Enabled = (Idx >= 0);
+            if (Idx >= 0)
+            {
+                PRConnectionData Connection = GlobalFunctions.PRConnections[Idx];
+                ConnectionName.Text = Connection.m_Name;
+                EditorRows.GetList(ConnectionType, Connection.m_Type);
+                EditorRows.GetNumber(ConnectionSlaveID, Connection.m_SlaveID);
+                ConnectionIP.Text = Connection.m_IP;
+                EditorRows.GetNumber(ConnectionPort, Connection.m_Port);
+            }
+            Initial = WasInitial;
+            Section_Changed(this, EventArgs.Empty);
+            if (Idx < 0)
+                ConnectionIP.Enabled = ConnectionPort.Enabled = false;
+        }
+
+        /// <summary>
+        /// Writes the connection shown back; a changed IP address that is malformed is refused.
+        /// </summary>
+        private bool ApplyConnection()
+        {
+            if (m_ConnectionIdx < 0)
+                return true;
+            PRConnectionData Connection = GlobalFunctions.PRConnections[m_ConnectionIdx];
+            if (!CheckIP(ConnectionIP, Connection.m_IP))
+                return false;
+            string Idx = "." + m_ConnectionIdx.ToString();
+            EditorRows.ApplyText("15.54" + Idx, ConnectionName, ref Connection.m_Name);
+            EditorRows.ApplyList("15.55" + Idx, ConnectionType, ref Connection.m_Type);
+            EditorRows.ApplyNumber("15.56" + Idx, ConnectionSlaveID, ref Connection.m_SlaveID);
+            EditorRows.ApplyText("15.57" + Idx, ConnectionIP, ref Connection.m_IP);
+            EditorRows.ApplyNumber("15.58" + Idx, ConnectionPort, ref Connection.m_Port);
+            return true;
+        }
+
+        private void GetCommand(int Idx)
+        {
+            bool WasInitial = Initial;
+            Initial = true;
+            m_CommandIdx = Idx;
+            CommandNo.SelectedIndex = Idx;
+            foreach (Control Editor in new Control[] { CommandAction, CommandConnection, CommandFirst, CommandLast, CommandDeviceType, CommandRegister, CommandDataType, CommandType, CommandDelete })
+                Editor.Enabled = (Idx >= 0);
+            if (Idx >= 0)
+            {
+                PRCommandData Command = GlobalFunctions.PRCommands[Idx];
+                EditorRows.GetList(CommandAction, Command.m_Action);
+                EditorRows.GetList(CommandConnection, Command.m_Connection);
+                EditorRows.GetList(CommandFirst, Command.m_FirstCh);
+                EditorRows.GetList(CommandLast, Command.m_LastCh);
+                EditorRows.GetList(CommandDeviceType, Command.m_DeviceType);
+                EditorRows.GetNumber(CommandRegister, Command.m_StartRegister);
+                EditorRows.GetList(CommandDataType, Command.m_DataType);
+                EditorRows.GetList(CommandType, Command.m_Type);
+            }
+            Initial = WasInitial;
+        }
+
+        private void ApplyCommand()
+        {
+            if (m_CommandIdx < 0)
+                return;
+            PRCommandData Command = GlobalFunctions.PRCommands[m_CommandIdx];
+            string Idx = "." + m_CommandIdx.ToString();
+            EditorRows.ApplyList("15.59" + Idx, CommandAction, ref Command.m_Action);
+            EditorRows.ApplyList("15.60" + Idx, CommandConnection, ref Command.m_Connection);
+            EditorRows.ApplyList("15.61" + Idx, CommandFirst, ref Command.m_FirstCh);
+            EditorRows.ApplyList("15.62" + Idx, CommandLast, ref Command.m_LastCh);
+            EditorRows.ApplyList("15.63" + Idx, CommandDeviceType, ref Command.m_DeviceType);
+            EditorRows.ApplyNumber("15.64" + Idx, CommandRegister, ref Command.m_StartRegister);
+            EditorRows.ApplyList("15.65" + Idx, CommandDataType, ref Command.m_DataType);
+            EditorRows.ApplyList("15.66" + Idx, CommandType, ref Command.m_Type);
+        }
+
+        private void ConnectionNo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (Initial || ConnectionNo.SelectedIndex == m_ConnectionIdx)
+                return;
+            int Idx = ConnectionNo.SelectedIndex;
+            if (!ApplyConnection())
+            {
+                Initial = true;
+                ConnectionNo.SelectedIndex = m_ConnectionIdx;
+                Initial = false;
+                return;
+            }
+            ApplyCommand();
+            FillConnectionLists();
+            GetConnection(Idx);
+            GetCommand(m_CommandIdx);
+        }
+
+        private void CommandNo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (Initial || CommandNo.SelectedIndex == m_CommandIdx)
+                return;
+            ApplyCommand();
+            GetCommand(CommandNo.SelectedIndex);
+        }
+
+        /// <summary>
+        /// Connections and commands are added and deleted at once; the audit log gets the count
+        /// before (15.13 connections, 15.14 commands).
+        /// </summary>
+        private void ConnectionAdd_Click(object sender, EventArgs e)
+        {
+            if (!ApplyConnection())
+                return;
+            ApplyCommand();
+            List<PRConnectionData> Connections = new List<PRConnectionData>(GlobalFunctions.PRConnections ?? new PRConnectionData[0]);
+            RecorderGlobal.WriteSecurityInfo("15.13", Connections.Count.ToString());
+            Connections.Add(new PRConnectionData());
+            GlobalFunctions.PRConnections = Connections.ToArray();
+            RecorderGlobal.m_Modified = true;
+            FillConnectionLists();
+            GetConnection(Connections.Count - 1);
+            GetCommand(m_CommandIdx);
+        }
+
+        /// <summary>
+        /// The commands keep their connections; those of the deleted one take the first.
+        /// </summary>
+        private void ConnectionDelete_Click(object sender, EventArgs e)
+        {
+            ApplyCommand();
+            List<PRConnectionData> Connections = new List<PRConnectionData>(GlobalFunctions.PRConnections);
+            RecorderGlobal.WriteSecurityInfo("15.13", Connections.Count.ToString());
+            Connections.RemoveAt(m_ConnectionIdx);
+            GlobalFunctions.PRConnections = Connections.ToArray();
+            for (int i = 0; i < Count(GlobalFunctions.PRCommands); i++)
+            {
+                if (GlobalFunctions.PRCommands[i].m_Connection == m_ConnectionIdx)
+                    GlobalFunctions.PRCommands[i].m_Connection = 0;
+                else if (GlobalFunctions.PRCommands[i].m_Connection > m_ConnectionIdx)
+                    GlobalFunctions.PRCommands[i].m_Connection--;
+            }
+            RecorderGlobal.m_Modified = true;
+            FillConnectionLists();
+            GetConnection(Math.Min(m_ConnectionIdx, Connections.Count - 1));
+            GetCommand(m_CommandIdx);
+        }
+
+        private void CommandAdd_Click(object sender, EventArgs e)
+        {
+            ApplyCommand();
+            List<PRCommandData> Commands = new List<PRCommandData>(GlobalFunctions.PRCommands ?? new PRCommandData[0]);
+            RecorderGlobal.WriteSecurityInfo("15.14", Commands.Count.ToString());
+            Commands.Add(new PRCommandData());
+            GlobalFunctions.PRCommands = Commands.ToArray();
+            RecorderGlobal.m_Modified = true;
+            FillConnectionLists();
+            GetCommand(Commands.Count - 1);
+        }
+
+        private void CommandDelete_Click(object sender, EventArgs e)
+        {
+            List<PRCommandData> Commands = new List<PRCommandData>(GlobalFunctions.PRCommands);
+            RecorderGlobal.WriteSecurityInfo("15.14", Commands.Count.ToString());
+            Commands.RemoveAt(m_CommandIdx);
+            GlobalFunctions.PRCommands = Commands.ToArray();
+            RecorderGlobal.m_Modified = true;
+            FillConnectionLists();
+            GetCommand(Math.Min(m_CommandIdx, Commands.Count - 1));
+        }
+        #endregion
     }
 }

@@ -216,8 +216,8 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// Security mode 1: asks for a user of the configuration and that user's password, at most
-        /// three times. The user becomes m_LoginIndex; m_SecutityLevel is "Administrator" for the
+        /// Security mode 1: asks for an active user of the configuration and that user's password,
+        /// at most three times. The user becomes m_LoginIndex; m_SecutityLevel is "Administrator" for the
         /// highest level (9) and "User" otherwise.
         /// </summary>
         private bool SignatureLogin(bool Is_Delete, bool ConfirmPassword)
@@ -229,7 +229,7 @@ namespace PR48Recorder
                     return false;
                 for (int i = 0; i < GlobalFunctions.Users.Length; i++)
                 {
-                    if (GlobalFunctions.Users[i] != null && GlobalFunctions.Users[i].m_User == Dlg.UserName.Text && GlobalFunctions.Users[i].m_Password == Dlg.Password.Text)
+                    if (GlobalFunctions.Users[i] != null && GlobalFunctions.Users[i].m_User == Dlg.UserName.Text && GlobalFunctions.Users[i].m_Password == Dlg.Password.Text && GlobalFunctions.Users[i].m_Active != 0)
                     {
                         RecorderGlobal.m_LoginIndex = i;
                         RecorderGlobal.m_SecutityLevel = (GlobalFunctions.Users[i].m_SecurityLevel >= 9) ? "Administrator" : "User";

@@ -97,7 +97,7 @@ namespace PR48Recorder
         private bool SaveProject = true;
         private bool ReloadConfig = false;
         private string DeviceInstrument ="";
-        private string CurrentDemo = "";
+        internal string CurrentDemo = "";
         public System.Threading.Timer ConnectCheck = null;
         public int DeviceVersion = 0;
         public Boolean Cancel = false;

@@ -245,7 +245,8 @@ namespace PR48Recorder
         /// Writes the configuration in memory into Folder (PanelCfg.bin, TagCfg.bin). FileList.ini
         /// and the custom pages C0..C7.dat are not held in memory: they are copied from the folder
         /// the configuration was read from (m_CfgFolder: the project's _Data, or _Temp after New or
-        /// Import), so that Folder can be read back like a project.
+        /// Import), so that Folder can be read back like a project. From firmware 123 on, the demo
+        /// flag (MainForm's CurrentDemo) is written into FileList.ini's Demo value.
         /// </summary>
         public static void WritePRConfigure(string Folder)
         {
@@ -253,14 +254,19 @@ namespace PR48Recorder
 
             GlobalFunctions.SaveCfgFile(Folder);
             GlobalFunctions.SaveTagFile(Folder);
-            if (Folder == DataFolder)
-                return;
-            if (File.Exists(DataFolder + "\\FileList.ini"))
+            if (Folder != DataFolder && File.Exists(DataFolder + "\\FileList.ini"))
                 File.Copy(DataFolder + "\\FileList.ini", Folder + "\\FileList.ini", true);
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; Folder != DataFolder && i < 8; i++)
             {
                 if (File.Exists(DataFolder + "\\C" + i.ToString() + ".dat"))
                     File.Copy(DataFolder + "\\C" + i.ToString() + ".dat", Folder + "\\C" + i.ToString() + ".dat", true);
+            }
+            if (GlobalFunctions.Instrument.m_Ver >= 123 && File.Exists(Folder + "\\FileList.ini"))
+            {
+                IniFile List = new IniFile(Folder + "\\FileList.ini");
+                List.WriteString("General", "Demo", m_MainForm.CurrentDemo);
+                List.UpdateFile();
+                List.CloseFile();
             }
         }
         #endregion
@@ -276,8 +282,9 @@ namespace PR48Recorder
         /// Whether the user at LoginIndex may use function Func, an index into
         /// TInstrumentCfg.m_SecurityLevels (2 clear/delete, 6 batch, 8 channel, 9 clock,
         /// 10 instrument, 11 user accounts): without user accounts (security 0), or with no
-        /// configuration loaded, everything is allowed; otherwise the user's level must reach
-        /// the level set for the function.
+        /// configuration loaded, everything is allowed; an inactive user nothing. A user whose
+        /// permission follows the security level must reach the level set for the function;
+        /// otherwise the user's own permission for the function decides.
         /// </summary>
         public static bool IsFuncAllowed(int LoginIndex, int Func)
         {
@@ -285,7 +292,12 @@ namespace PR48Recorder
                 return true;
             if (GlobalFunctions.Users == null || LoginIndex < 0 || LoginIndex >= GlobalFunctions.Users.Length)
                 return false;
-            return GlobalFunctions.Users[LoginIndex].m_SecurityLevel >= GlobalFunctions.Instrument.m_SecurityLevels[Func];
+            SecurityData User = GlobalFunctions.Users[LoginIndex];
+            if (User.m_Active == 0)
+                return false;
+            if (User.m_Permission != 0)
+                return User.m_Permissions[Func] != 0;
+            return User.m_SecurityLevel >= GlobalFunctions.Instrument.m_SecurityLevels[Func];
         }
 
         /// <summary>

@@ -51,6 +51,8 @@ namespace DataStore
         public static DataLogData[] DataLogs = null;
         public static object[] Profiles = null;
         public static SegmentData[] Segments = null;
+        public static PRConnectionData[] PRConnections = null;
+        public static PRCommandData[] PRCommands = null;
         // Tag configuration (TagCfg.bin)
         public static TagCfgHeader TagHeader = null;
         public static TagData[] Tags = null;
@@ -60,8 +62,6 @@ namespace DataStore
         public static object[] Connects = null;
         public static object[] UserScrips = null;
         public static object[] Converts = null;
-        public static object[] PRConnections = null;
-        public static object[] PRCommands = null;
         public static object[] Ctrls = null;
         public static object[] MarkerDatas = null;
         /// <summary>
@@ -101,6 +101,8 @@ namespace DataStore
             DataLogs = Cfg.DataLogs;
             Profiles = Cfg.Profiles;
             Segments = Cfg.Segments;
+            PRConnections = Cfg.PRConnections;
+            PRCommands = Cfg.PRCommands;
             return true;
         }
 
@@ -132,6 +134,8 @@ namespace DataStore
             Cfg.DataLogs = DataLogs;
             Cfg.Profiles = Profiles;
             Cfg.Segments = Segments;
+            Cfg.PRConnections = PRConnections;
+            Cfg.PRCommands = PRCommands;
             using (FileStream fs = new FileStream(Folder + "\\PanelCfg.bin", FileMode.Create))
                 new XmlSerializer(typeof(PanelCfgFile)).Serialize(fs, Cfg);
         }
@@ -244,6 +248,8 @@ namespace DataStore
         public DataLogData[] DataLogs;
         public object[] Profiles;
         public SegmentData[] Segments;
+        public PRConnectionData[] PRConnections;
+        public PRCommandData[] PRCommands;
     }
 
     /// <summary>

@@ -80,5 +80,28 @@ namespace DataStore
         public ushort m_SMTPPort;
         public string m_SMTPUser = "";
         public string m_EmailAddr = "";
+        // Communication settings that only 001's Communication page shows (audit group 15): the
+        // web server and the Modbus server's register value type (0 integer, 1 floating point),
+        // the Modbus master's sample rates, and the e-mail settings beside SMTP host, port, user
+        // and From address. m_EmailAddrList holds the 10 To addresses (the recorder keeps them in
+        // PR20_Global.m_EmailAddrList) and m_EmailGroups, per address, the e-mail groups it
+        // belongs to (bit n set: group n+1).
+        public byte m_WebServer;
+        public byte m_ModbusValueType;
+        public ushort m_EthSampleRate;
+        public ushort m_EthTimeout;
+        public ushort m_SerialSampleRate;
+        public ushort m_SerialTimeout;
+        public ushort m_SerialInterval;
+        public byte m_EmailType;
+        public byte m_SMTPAuth;
+        public byte m_SMTPSSL;
+        public string m_SMTPPassword = "";
+        public string m_SMTPSender = "";
+        public byte m_EmailSendHour;
+        public byte m_EmailSendMin;
+        public byte m_EmailSendSec;
+        public string[] m_EmailAddrList = new string[10];
+        public ushort[] m_EmailGroups = new ushort[10];
     }
 }
