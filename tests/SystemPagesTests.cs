@@ -219,6 +219,32 @@ namespace Tests
             Close(form);
         }
 
+        // No tree node shows the message page; MainForm shows it when m_PRDisplayForm asks for it.
+        [Fact]
+        public void TheMessagePageEditsTheMessagesEventsUse()
+        {
+            string daq = MakeProject("MsgJob", "PR48Recorder");
+            GlobalFunctions.Alarms = new AlarmData[] { new AlarmData(), new AlarmData() };
+            GlobalFunctions.Alarms[0].m_Tag = GlobalFunctions.Alarms[1].m_Tag = 42;
+            GlobalFunctions.Header.AlarmDataCnt = 2;
+            GlobalFunctions.SaveCfgFile(Path.Combine(Hist, "MsgJob", "_Data"));
+            MainForm form = OpenProject(daq);
+            MethodInfo show = form.GetType().GetMethod("SetDisplayForm", BindingFlags.Instance | BindingFlags.NonPublic);
+            RecorderGlobal.m_PRDisplayForm = RecorderGlobal.PRConfigureDisplayForm.DispMessageForm;
+            show.Invoke(form, null);
+            DataGridView grid = Get<DataGridView>(RecorderGlobal.m_PRMessageForm, "Messages");
+            Assert.Equal(2, grid.RowCount);
+            Assert.StartsWith("AI2", grid.Rows[1].Cells[0].Value.ToString());
+            grid.Rows[1].Cells[1].Value = "Tank high";
+            Save(form);
+            Open(form, daq, "", "");
+            RecorderGlobal.m_PRDisplayForm = RecorderGlobal.PRConfigureDisplayForm.DispMessageForm;
+            show.Invoke(form, null);
+            Assert.Equal("Tank high", Get<DataGridView>(RecorderGlobal.m_PRMessageForm, "Messages").Rows[1].Cells[1].Value);
+            Assert.Equal("Tank high", RecorderGlobal.m_TagCfg[1].m_Alm[1].m_Msg);
+            Close(form);
+        }
+
         [Fact]
         public void SystemInfoShowsTheRecorder()
         {

@@ -4,7 +4,6 @@ using System.Net;
 using System.Windows.Forms;
 using DataStore;
 using LanguageTool;
-using CommonGlobal;
 using PR20_Lib;
 
 namespace PR48Recorder
@@ -12,7 +11,7 @@ namespace PR48Recorder
     /// <summary>
     /// The communication page (audit group 15), one tab per section: Ethernet, serial port, Modbus
     /// (server register type, sample rates, the master's connections and commands), e-mail and
-    /// the system event. The settings are GlobalFunctions.Instrument's, as on the recorder's own
+    /// the system event (the job of the memory event, RecorderGlobal.m_MemoryEvent). The settings are GlobalFunctions.Instrument's, as on the recorder's own
     /// page (007 Cfg_Instrument), and GlobalFunctions.PRConnections / PRCommands. Initial is set
     /// while the texts and lists load; the change handlers ignore events then.
     /// </summary>
@@ -85,6 +84,10 @@ namespace PR48Recorder
         private Button[] EmailSetGroup = new Button[10];
         // the groups of each To address as shown (bit n: group n+1)
         private ushort[] m_Groups = new ushort[10];
+        // System event: the job of the memory event (RecorderGlobal.m_MemoryEvent)
+        private ComboBox SystemJob = EditorRows.NewList(300);
+        private ComboBox SystemJobParam = EditorRows.NewList(220);
+        private JobPicker m_SystemJob;
 
         public CommunicationForm()
         {
@@ -153,6 +156,8 @@ namespace PR48Recorder
                 EmailSetGroup[i].Click += new EventHandler(EmailSetGroup_Click);
                 EmailToCaption[i] = m_Rows.Add(m_Sections[3], "To", EmailTo[i], EmailSetGroup[i], EmailGroup[i]);
             }
+            m_SystemJob = new JobPicker(SystemJob, SystemJobParam);
+            m_Rows.Add(m_Sections[4], "S_TreeItemJob", SystemJob, SystemJobParam);
             EthIP.SelectedIndexChanged += new EventHandler(Section_Changed);
             EmailEnable.SelectedIndexChanged += new EventHandler(Section_Changed);
             ConnectionType.SelectedIndexChanged += new EventHandler(Section_Changed);
@@ -198,6 +203,7 @@ namespace PR48Recorder
             EditorRows.SetItems(EmailType, "Individual", "PR_Group");
             EditorRows.SetItems(SMTPAuth, Cfg_Base.EnableTable);
             EditorRows.SetItems(SMTPSSL, Cfg_Base.EnableTable);
+            m_SystemJob.GetMultiLanguage();
         }
 
         /// <summary>
@@ -254,10 +260,13 @@ namespace PR48Recorder
                 EmailFrom.Text = Cfg.m_EmailAddr;
                 for (int i = 0; i < EmailTo.Length; i++)
                 {
-                    EmailTo[i].Text = Cfg.m_EmailAddrList[i] ?? "";
+                    EmailTo[i].Text = Cfg.m_EmailAddrList[i];
                     m_Groups[i] = Cfg.m_EmailGroups[i];
                     EmailGroup[i].Text = GroupText(m_Groups[i]);
                 }
+                SystemJob.Enabled = SystemJobParam.Enabled = (RecorderGlobal.m_MemoryEvent != null);
+                if (RecorderGlobal.m_MemoryEvent != null)
+                    m_SystemJob.SetJob(RecorderGlobal.m_MemoryEvent.m_Job1, RecorderGlobal.m_MemoryEvent.m_Job1Parm1);
             }
             catch (Exception x)
             {
@@ -278,40 +287,40 @@ namespace PR48Recorder
             if (!CheckIP(EthDNS, Cfg.m_IPDNSServer) || !CheckIP(EthAddress, Cfg.m_IPAddress)
                 || !CheckIP(EthMask, Cfg.m_IPMask) || !CheckIP(EthGateway, Cfg.m_IPGatway) || !ApplyConnection())
                 return false;
-            EditorRows.ApplyList("15.1", EthWebServer, ref Cfg.m_WebServer);
-            EditorRows.ApplyList("15.2", EthIP, ref Cfg.m_IP);
+            PageEdit.Combo(ref Cfg.m_WebServer, EthWebServer, "15.1");
+            PageEdit.Combo(ref Cfg.m_IP, EthIP, "15.2");
             EditorRows.ApplyNumber("15.3", EthPort, ref Cfg.m_TcpPort);
-            EditorRows.ApplyText("15.4", EthDNS, ref Cfg.m_IPDNSServer);
-            EditorRows.ApplyText("15.5", EthAddress, ref Cfg.m_IPAddress);
-            EditorRows.ApplyText("15.6", EthMask, ref Cfg.m_IPMask);
-            EditorRows.ApplyText("15.7", EthGateway, ref Cfg.m_IPGatway);
-            EditorRows.ApplyList("15.8", SerialProtocol, ref Cfg.m_Com1_Type);
-            EditorRows.ApplyList("15.9", SerialAddress, ref Cfg.m_Com1_Address);
-            EditorRows.ApplyList("15.10", SerialBaud, ref Cfg.m_Com1_BaudRate);
-            EditorRows.ApplyList("15.11", SerialFormat, ref Cfg.m_Com1_DataFormat);
-            EditorRows.ApplyList("15.12", ModbusValueType, ref Cfg.m_ModbusValueType);
+            PageEdit.Text(ref Cfg.m_IPDNSServer, EthDNS, "15.4");
+            PageEdit.Text(ref Cfg.m_IPAddress, EthAddress, "15.5");
+            PageEdit.Text(ref Cfg.m_IPMask, EthMask, "15.6");
+            PageEdit.Text(ref Cfg.m_IPGatway, EthGateway, "15.7");
+            PageEdit.Combo(ref Cfg.m_Com1_Type, SerialProtocol, "15.8");
+            PageEdit.Combo(ref Cfg.m_Com1_Address, SerialAddress, "15.9");
+            PageEdit.Combo(ref Cfg.m_Com1_BaudRate, SerialBaud, "15.10");
+            PageEdit.Combo(ref Cfg.m_Com1_DataFormat, SerialFormat, "15.11");
+            PageEdit.Combo(ref Cfg.m_ModbusValueType, ModbusValueType, "15.12");
             EditorRows.ApplyNumber("15.15", RateEth, ref Cfg.m_EthSampleRate);
             EditorRows.ApplyNumber("15.16", RateEthTimeout, ref Cfg.m_EthTimeout);
             EditorRows.ApplyNumber("15.17", RateSerial, ref Cfg.m_SerialSampleRate);
             EditorRows.ApplyNumber("15.18", RateSerialTimeout, ref Cfg.m_SerialTimeout);
             EditorRows.ApplyNumber("15.19", RateSerialInterval, ref Cfg.m_SerialInterval);
             ApplyCommand();
-            EditorRows.ApplyList("15.20", EmailEnable, ref Cfg.m_EmailEnable);
-            EditorRows.ApplyList("15.21", EmailType, ref Cfg.m_EmailType);
-            EditorRows.ApplyText("15.22", SMTPHost, ref Cfg.m_SMTPHost);
-            EditorRows.ApplyList("15.23", SMTPAuth, ref Cfg.m_SMTPAuth);
+            PageEdit.Combo(ref Cfg.m_EmailEnable, EmailEnable, "15.20");
+            PageEdit.Combo(ref Cfg.m_EmailType, EmailType, "15.21");
+            PageEdit.Text(ref Cfg.m_SMTPHost, SMTPHost, "15.22");
+            PageEdit.Combo(ref Cfg.m_SMTPAuth, SMTPAuth, "15.23");
             EditorRows.ApplyNumber("15.24", SMTPPort, ref Cfg.m_SMTPPort);
-            EditorRows.ApplyText("15.25", SMTPUser, ref Cfg.m_SMTPUser);
-            EditorRows.ApplyText("15.26", SMTPSender, ref Cfg.m_SMTPSender);
-            EditorRows.ApplyText("15.27", SMTPPassword, ref Cfg.m_SMTPPassword);
+            PageEdit.Text(ref Cfg.m_SMTPUser, SMTPUser, "15.25");
+            PageEdit.Text(ref Cfg.m_SMTPSender, SMTPSender, "15.26");
+            PageEdit.Text(ref Cfg.m_SMTPPassword, SMTPPassword, "15.27");
             EditorRows.ApplyNumber("15.28", SendHour, ref Cfg.m_EmailSendHour);
             EditorRows.ApplyNumber("15.29", SendMin, ref Cfg.m_EmailSendMin);
             EditorRows.ApplyNumber("15.30", SendSec, ref Cfg.m_EmailSendSec);
-            EditorRows.ApplyList("15.31", SMTPSSL, ref Cfg.m_SMTPSSL);
-            EditorRows.ApplyText("15.32", EmailFrom, ref Cfg.m_EmailAddr);
+            PageEdit.Combo(ref Cfg.m_SMTPSSL, SMTPSSL, "15.31");
+            PageEdit.Text(ref Cfg.m_EmailAddr, EmailFrom, "15.32");
             for (int i = 0; i < EmailTo.Length; i++)
             {
-                EditorRows.ApplyText("15." + (33 + i).ToString(), EmailTo[i], ref Cfg.m_EmailAddrList[i]);
+                PageEdit.Text(ref Cfg.m_EmailAddrList[i], EmailTo[i], "15." + (33 + i).ToString());
                 if (Cfg.m_EmailGroups[i] != m_Groups[i])
                 {
                     RecorderGlobal.WriteSecurityInfo("15." + (43 + i).ToString(), GroupText(Cfg.m_EmailGroups[i]));
@@ -319,6 +328,8 @@ namespace PR48Recorder
                     RecorderGlobal.m_Modified = true;
                 }
             }
+            if (RecorderGlobal.m_MemoryEvent != null)
+                m_SystemJob.ApplyJob(ref RecorderGlobal.m_MemoryEvent.m_Job1, ref RecorderGlobal.m_MemoryEvent.m_Job1Parm1, "15.53");
             return true;
         }
 
@@ -328,11 +339,10 @@ namespace PR48Recorder
         private bool CheckIP(TextBox Text, string Value)
         {
             IPAddress Addr;
-            if (Text.Text == (Value ?? "") || (Text.Text.Split('.').Length == 4 && IPAddress.TryParse(Text.Text, out Addr)))
+            if (Text.Text == Value || (Text.Text.Split('.').Length == 4 && IPAddress.TryParse(Text.Text, out Addr)))
                 return true;
             string Caption = Text.Parent.Controls[Text.Parent.Controls.IndexOf(Text) - 1].Text;
-            CCommonGlobal.MessageDialog(Caption + ": " + LangFuncs.GetString("Invalid value!"), LangFuncs.GetString("Error"), CCommonGlobal.MessageIcon.Error);
-            Text.Focus();
+            PageEdit.Refuse(Caption + ": " + LangFuncs.GetString("Invalid value!"), Text);
             return false;
         }
 
@@ -448,10 +458,10 @@ namespace PR48Recorder
             if (!CheckIP(ConnectionIP, Connection.m_IP))
                 return false;
             string Idx = "." + m_ConnectionIdx.ToString();
-            EditorRows.ApplyText("15.54" + Idx, ConnectionName, ref Connection.m_Name);
-            EditorRows.ApplyList("15.55" + Idx, ConnectionType, ref Connection.m_Type);
+            PageEdit.Text(ref Connection.m_Name, ConnectionName, "15.54" + Idx);
+            PageEdit.Combo(ref Connection.m_Type, ConnectionType, "15.55" + Idx);
             EditorRows.ApplyNumber("15.56" + Idx, ConnectionSlaveID, ref Connection.m_SlaveID);
-            EditorRows.ApplyText("15.57" + Idx, ConnectionIP, ref Connection.m_IP);
+            PageEdit.Text(ref Connection.m_IP, ConnectionIP, "15.57" + Idx);
             EditorRows.ApplyNumber("15.58" + Idx, ConnectionPort, ref Connection.m_Port);
             return true;
         }
@@ -485,14 +495,14 @@ namespace PR48Recorder
                 return;
             PRCommandData Command = GlobalFunctions.PRCommands[m_CommandIdx];
             string Idx = "." + m_CommandIdx.ToString();
-            EditorRows.ApplyList("15.59" + Idx, CommandAction, ref Command.m_Action);
-            EditorRows.ApplyList("15.60" + Idx, CommandConnection, ref Command.m_Connection);
-            EditorRows.ApplyList("15.61" + Idx, CommandFirst, ref Command.m_FirstCh);
-            EditorRows.ApplyList("15.62" + Idx, CommandLast, ref Command.m_LastCh);
-            EditorRows.ApplyList("15.63" + Idx, CommandDeviceType, ref Command.m_DeviceType);
+            PageEdit.Combo(ref Command.m_Action, CommandAction, "15.59" + Idx);
+            PageEdit.Combo(ref Command.m_Connection, CommandConnection, "15.60" + Idx);
+            PageEdit.Combo(ref Command.m_FirstCh, CommandFirst, "15.61" + Idx);
+            PageEdit.Combo(ref Command.m_LastCh, CommandLast, "15.62" + Idx);
+            PageEdit.Combo(ref Command.m_DeviceType, CommandDeviceType, "15.63" + Idx);
             EditorRows.ApplyNumber("15.64" + Idx, CommandRegister, ref Command.m_StartRegister);
-            EditorRows.ApplyList("15.65" + Idx, CommandDataType, ref Command.m_DataType);
-            EditorRows.ApplyList("15.66" + Idx, CommandType, ref Command.m_Type);
+            PageEdit.Combo(ref Command.m_DataType, CommandDataType, "15.65" + Idx);
+            PageEdit.Combo(ref Command.m_Type, CommandType, "15.66" + Idx);
         }
 
         private void ConnectionNo_SelectedIndexChanged(object sender, EventArgs e)

@@ -41,11 +41,11 @@ namespace PR48Recorder
         public bool ApplyDemoData()
         {
             if (GlobalFunctions.Instrument.m_Ver < 123)
-                EditorRows.ApplyList("18.1", Demo, ref GlobalFunctions.Instrument.m_Demo);
+                PageEdit.Combo(ref GlobalFunctions.Instrument.m_Demo, Demo, "18.1");
             else
             {
                 int Value = Convert.ToByte(RecorderGlobal.m_MainForm.CurrentDemo);
-                EditorRows.ApplyList("18.1", Demo, ref Value);
+                PageEdit.Combo(ref Value, Demo, "18.1");
                 RecorderGlobal.m_MainForm.CurrentDemo = Value.ToString();
             }
             return true;

@@ -10,8 +10,8 @@ namespace PR48Recorder
     /// The editor rows of a page built in code: each row is a caption, whose text comes from a
     /// language key, and its editors beside it, below the rows already in the same parent.
     /// Translate (from the page's GetMultiLanguage) sets every caption again. The static members
-    /// make editors, fill them from a stored value, and write a changed value back as the pages
-    /// do: the old text goes to the audit log under its code first, then m_Modified is set.
+    /// make editors and fill them from a stored value; ApplyNumber writes a changed number back
+    /// as PageEdit does for text boxes.
     /// </summary>
     internal class EditorRows
     {
@@ -101,36 +101,9 @@ namespace PR48Recorder
             Number.Value = Math.Max(Number.Minimum, Math.Min(Number.Maximum, Value));
         }
 
-        public static void ApplyList(string Code, ComboBox List, ref byte Value)
-        {
-            int Stored = Value;
-            ApplyList(Code, List, ref Stored);
-            Value = (byte)Stored;
-        }
-
         /// <summary>
-        /// The selection of List, when there is one and it is not Value, becomes Value; the old
-        /// item's text is logged when Value is an item.
+        /// A changed number becomes Value; its old value is logged under Code first.
         /// </summary>
-        public static void ApplyList(string Code, ComboBox List, ref int Value)
-        {
-            if (List.SelectedIndex == -1 || List.SelectedIndex == Value)
-                return;
-            if (Value >= 0 && Value < List.Items.Count)
-                RecorderGlobal.WriteSecurityInfo(Code, List.Items[Value].ToString());
-            Value = List.SelectedIndex;
-            RecorderGlobal.m_Modified = true;
-        }
-
-        public static void ApplyText(string Code, TextBox Text, ref string Value)
-        {
-            if ((Value ?? "") == Text.Text)
-                return;
-            RecorderGlobal.WriteSecurityInfo(Code, Value ?? "");
-            Value = Text.Text;
-            RecorderGlobal.m_Modified = true;
-        }
-
         public static void ApplyNumber(string Code, NumericUpDown Number, ref ushort Value)
         {
             if (Value == (ushort)Number.Value)

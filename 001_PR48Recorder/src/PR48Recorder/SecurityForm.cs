@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DataStore;
 using LanguageTool;
-using CommonGlobal;
 using PR20_Lib;
 
 namespace PR48Recorder
@@ -128,17 +127,16 @@ namespace PR48Recorder
                         Error = "DuplicatedMsg";
                 if (Error != null)
                 {
-                    CCommonGlobal.MessageDialog(LangFuncs.GetString(Error).Replace("__", LangFuncs.GetString("User Name")), LangFuncs.GetString("Error"), CCommonGlobal.MessageIcon.Error);
-                    UserName.Focus();
+                    PageEdit.Refuse(LangFuncs.GetString(Error).Replace("__", LangFuncs.GetString("User Name")), UserName);
                     return false;
                 }
             }
-            EditorRows.ApplyText("17.1" + Code, UserName, ref User.m_User);
+            PageEdit.Text(ref User.m_User, UserName, "17.1" + Code);
             ApplyCheck("17.2" + Code, UserActive, ref User.m_Active);
             int Level = User.m_SecurityLevel - 1;
-            EditorRows.ApplyList("17.15" + Code, UserLevel, ref Level);
+            PageEdit.Combo(ref Level, UserLevel, "17.15" + Code);
             User.m_SecurityLevel = (short)(Level + 1);
-            EditorRows.ApplyList("17.16" + Code, UserPermission, ref User.m_Permission);
+            PageEdit.Combo(ref User.m_Permission, UserPermission, "17.16" + Code);
             if (User.m_Permission != 0)
                 for (int i = 0; i < UserPermissions.Length; i++)
                     ApplyCheck("17." + (3 + i).ToString() + Code, UserPermissions[i], ref User.m_Permissions[s_PermissionFuncs[i]]);

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DataStore;
 using LanguageTool;
-using CommonGlobal;
 
 namespace PR48Recorder
 {
@@ -44,8 +43,7 @@ namespace PR48Recorder
         {
             if (NewPassword.Text != ConfirmPassword.Text)
             {
-                CCommonGlobal.MessageDialog(LangFuncs.GetString("PasswordConfirmMsg"), LangFuncs.GetString("Error"), CCommonGlobal.MessageIcon.Error);
-                ConfirmPassword.Focus();
+                PageEdit.Refuse(LangFuncs.GetString("PasswordConfirmMsg"), ConfirmPassword);
                 return false;
             }
             if (GlobalFunctions.Instrument.m_Password != NewPassword.Text)

@@ -101,7 +101,7 @@ namespace DataStore
         public byte m_EmailSendHour;
         public byte m_EmailSendMin;
         public byte m_EmailSendSec;
-        public string[] m_EmailAddrList = new string[10];
+        public string[] m_EmailAddrList = new string[] { "", "", "", "", "", "", "", "", "", "" };
         public ushort[] m_EmailGroups = new ushort[10];
     }
 }
