@@ -160,13 +160,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ARepeatedUserNameIsRefused()
+        public void AnEmptyOrRepeatedUserNameIsRefused()
         {
             string daq = MakeSecureProject("SameUser", 1);
             MainForm form = Start();
             Open(form, daq, "Admin", "pw");
             form.treeView1.SelectedNode = Node(form, "Security");
             RecorderGlobal.m_SecurityForm.tabControl1.SelectedIndex = 1;
+            Get<TextBox>(RecorderGlobal.m_SecurityForm, "UserName").Text = "";
+            Assert.Contains("cannot be empty", string.Join("|", ApplyPage(form)));
             Get<TextBox>(RecorderGlobal.m_SecurityForm, "UserName").Text = "Admin";
             Assert.Contains("duplicated", string.Join("|", ApplyPage(form)));
             Assert.True(form.Cancel);

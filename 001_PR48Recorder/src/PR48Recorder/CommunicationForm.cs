@@ -111,10 +111,10 @@ namespace PR48Recorder
             m_Rows.Add(m_Sections[1], "Baud Rate", SerialBaud);
             m_Rows.Add(m_Sections[1], "S_TreeItemDataFormat", SerialFormat);
             m_Rows.Add(m_Sections[2], "Type of Register Value", ModbusValueType);
-            m_Rows.Add(m_Sections[2], "S_FormMessageSampleRate", RateEth);
-            m_Rows.Add(m_Sections[2], "Timeout", RateEthTimeout);
-            m_Rows.Add(m_Sections[2], "S_FormMessageSerial", RateSerial);
-            m_Rows.Add(m_Sections[2], "Timeout", RateSerialTimeout);
+            m_Rows.Add(m_Sections[2], "S_TreeItemEthernet|S_FormMessageSampleRate", RateEth);
+            m_Rows.Add(m_Sections[2], "S_TreeItemEthernet|Timeout", RateEthTimeout);
+            m_Rows.Add(m_Sections[2], "S_FormMessageSerial|S_FormMessageSampleRate", RateSerial);
+            m_Rows.Add(m_Sections[2], "S_FormMessageSerial|Timeout", RateSerialTimeout);
             m_Rows.Add(m_Sections[2], "S_FormMessageSerialInterval...", RateSerialInterval);
             ConnectionAdd.Width = ConnectionDelete.Width = CommandAdd.Width = CommandDelete.Width = 100;
             m_Rows.Add(m_Sections[2], "S_FormMessageConnections", ConnectionNo, ConnectionAdd, ConnectionDelete);
@@ -128,7 +128,7 @@ namespace PR48Recorder
             m_Rows.Add(m_Sections[2], "Connection", CommandConnection);
             m_Rows.Add(m_Sections[2], "S_FormMessageFirst", CommandFirst);
             m_Rows.Add(m_Sections[2], "S_FormMessageLast", CommandLast);
-            m_Rows.Add(m_Sections[2], "Device", CommandDeviceType);
+            m_Rows.Add(m_Sections[2], "Device|Type", CommandDeviceType);
             m_Rows.Add(m_Sections[2], "S_FormMessageStartRegister", CommandRegister);
             m_Rows.Add(m_Sections[2], "S_TreeItemDataType", CommandDataType);
             m_Rows.Add(m_Sections[2], "Type", CommandType);
@@ -158,6 +158,8 @@ namespace PR48Recorder
             }
             m_SystemJob = new JobPicker(SystemJob, SystemJobParam);
             m_Rows.Add(m_Sections[4], "S_TreeItemJob", SystemJob, SystemJobParam);
+            // the page grows to its longest section; panel6 scrolls it
+            ClientSize = new System.Drawing.Size(ClientSize.Width, Math.Max(ClientSize.Height, m_Rows.Bottom + 100));
             EthIP.SelectedIndexChanged += new EventHandler(Section_Changed);
             EmailEnable.SelectedIndexChanged += new EventHandler(Section_Changed);
             ConnectionType.SelectedIndexChanged += new EventHandler(Section_Changed);
@@ -180,7 +182,7 @@ namespace PR48Recorder
             for (int i = 0; i < EmailTo.Length; i++)
             {
                 EmailToCaption[i].Text = LangFuncs.GetString("To") + ":" + (i + 1).ToString();
-                EmailSetGroup[i].Text = LangFuncs.GetString("S_FormMessageSetGroups");
+                EmailSetGroup[i].Text = LangFuncs.GetString("Set Groups");
             }
             ConnectionAdd.Text = CommandAdd.Text = LangFuncs.GetString("Add");
             ConnectionDelete.Text = CommandDelete.Text = LangFuncs.GetString("Delete");

@@ -8,7 +8,8 @@ namespace PR48Recorder
 {
     /// <summary>
     /// The editor rows of a page built in code: each row is a caption, whose text comes from a
-    /// language key, and its editors beside it, below the rows already in the same parent.
+    /// language key (or from several, joined by '|', the texts joined by spaces), and its editors
+    /// beside it, below the rows already in the same parent. Bottom is below the lowest row.
     /// Translate (from the page's GetMultiLanguage) sets every caption again. The static members
     /// make editors and fill them from a stored value; ApplyNumber writes a changed number back
     /// as PageEdit does for text boxes.
@@ -18,6 +19,7 @@ namespace PR48Recorder
         private List<Label> m_Labels = new List<Label>();
         private List<string> m_Keys = new List<string>();
         private Dictionary<Control, int> m_NextTop = new Dictionary<Control, int>();
+        public int Bottom = 0;
 
         /// <summary>
         /// Adds the row Key: Editors to Parent and returns its caption.
@@ -29,6 +31,7 @@ namespace PR48Recorder
             Top = Math.Max(Top, 10);
             Label Caption = new Label();
             Caption.SetBounds(10, Top + 3, 250, 24);
+            Caption.AutoEllipsis = true;
             Parent.Controls.Add(Caption);
             int Left = 265;
             foreach (Control Editor in Editors)
@@ -38,6 +41,7 @@ namespace PR48Recorder
                 Left += Editor.Width + 8;
             }
             m_NextTop[Parent] = Top + 34;
+            Bottom = Math.Max(Bottom, Top + 34);
             m_Labels.Add(Caption);
             m_Keys.Add(Key);
             return Caption;
@@ -46,7 +50,7 @@ namespace PR48Recorder
         public void Translate()
         {
             for (int i = 0; i < m_Labels.Count; i++)
-                m_Labels[i].Text = LangFuncs.GetString(m_Keys[i]);
+                m_Labels[i].Text = string.Join(" ", Array.ConvertAll(m_Keys[i].Split('|'), Key => LangFuncs.GetString(Key)));
         }
 
         /// <summary>
