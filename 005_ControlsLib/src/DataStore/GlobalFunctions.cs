@@ -54,6 +54,8 @@ namespace DataStore
         public static BatchCfgData[] Batches = null;
         public static MarkerData[] MarkerDatas = null;
         public static CtrlData[] Ctrls = null;
+        public static PRConnectionData[] PRConnections = null;
+        public static PRCommandData[] PRCommands = null;
         // Tag configuration (TagCfg.bin)
         public static TagCfgHeader TagHeader = null;
         public static TagData[] Tags = null;
@@ -62,8 +64,6 @@ namespace DataStore
         public static object[] Connects = null;
         public static object[] UserScrips = null;
         public static object[] Converts = null;
-        public static object[] PRConnections = null;
-        public static object[] PRCommands = null;
         /// <summary>
         /// Tag names and aliases in Tags order, so an index into either list is an index into Tags.
         /// </summary>
@@ -104,6 +104,8 @@ namespace DataStore
             Batches = Cfg.Batches;
             MarkerDatas = Cfg.MarkerDatas;
             Ctrls = Cfg.Ctrls;
+            PRConnections = Cfg.PRConnections;
+            PRCommands = Cfg.PRCommands;
             return true;
         }
 
@@ -138,6 +140,8 @@ namespace DataStore
             Cfg.Batches = Batches;
             Cfg.MarkerDatas = MarkerDatas;
             Cfg.Ctrls = Ctrls;
+            Cfg.PRConnections = PRConnections;
+            Cfg.PRCommands = PRCommands;
             using (FileStream fs = new FileStream(Folder + "\\PanelCfg.bin", FileMode.Create))
                 new XmlSerializer(typeof(PanelCfgFile)).Serialize(fs, Cfg);
         }
@@ -253,6 +257,8 @@ namespace DataStore
         public BatchCfgData[] Batches;
         public MarkerData[] MarkerDatas;
         public CtrlData[] Ctrls;
+        public PRConnectionData[] PRConnections;
+        public PRCommandData[] PRCommands;
     }
 
     /// <summary>
