@@ -45,6 +45,8 @@ namespace Tests
                 for (int e = 0; e < (tag < 149 ? 5 : 2); e++)
                     alarms.Add(new AlarmData { m_Tag = tag, m_Type = e, m_Active = 1, m_SetpointValue = 10 * e });
             }
+            tags[40].m_Name = "MemoryAvailablePresent";
+            alarms.Add(new AlarmData { m_Tag = 40 });
             tags[89].m_MathExpr = "AI1+AI2";
             tags[90].m_MathExpr = "AI3*2";
             GlobalFunctions.Tags = tags;
@@ -73,8 +75,18 @@ namespace Tests
             form.GetType().GetMethod("treeView1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form.treeView1, EventArgs.Empty });
         }
 
+        internal static void Save(MainForm form)
+        {
+            Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
+        }
+
+        internal static void Reopen(MainForm form, string daq)
+        {
+            Answer("Yes", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
+        }
+
         [Fact]
-        public void AIPageEditsNameAndEventsAndSavesThem()
+        public void AIPageEditsTheChannelAndItsEventsAndSavesThem()
         {
             string daq = MakeChannelProject("AIJob");
             MainForm form = OpenProject(daq);
@@ -83,20 +95,186 @@ namespace Tests
             Assert.Equal(3, page.tabControl1.TabCount);
             Assert.Equal("AI1", Field<TextBox>(page, "ChName").Text);
             Assert.Equal("20.0", Event<TextBox>(page, "m_Setpoint", 2).Text);
-            page.tabControl1.SelectedIndex = 1;
+            Get<ToolStripButton>(form, "ForwardButton").PerformClick();
             Field<TextBox>(page, "ChName").Text = "Flow";
+            Field<ComboBox>(page, "LogSpeed").SelectedIndex = 3;
+            Field<TextBox>(page, "ChScaleHigh").Text = "250";
             Event<TextBox>(page, "m_Setpoint", 2).Text = "42.5";
+            Event<TextBox>(page, "m_Msg", 1).Text = "Too hot";
             Event<JobPicker>(page, "m_Job1", 0).m_Job.SelectedIndex = 20;
             Event<JobPicker>(page, "m_Job1", 0).m_Param.SelectedIndex = 1;
-            ClickTree(form);
-            Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
-            Answer("Yes", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
+            // the step buttons apply the channel shown and load the next one
+            Get<ToolStripButton>(form, "FastForwardButton").PerformClick();
+            Assert.Equal("AI3", Field<TextBox>(page, "ChName").Text);
+            Get<ToolStripButton>(form, "BackwardButton").PerformClick();
+            Assert.Equal("Flow", Field<TextBox>(page, "ChName").Text);
+            Save(form);
+            Reopen(form, daq);
             form.treeView1.SelectedNode = Node(form, "AI");
             page.tabControl1.SelectedIndex = 1;
             Assert.Equal("Flow", page.tabControl1.TabPages[1].Text);
+            Assert.Equal(3, Field<ComboBox>(page, "LogSpeed").SelectedIndex);
+            Assert.Equal("250.0", Field<TextBox>(page, "ChScaleHigh").Text);
             Assert.Equal("42.5", Event<TextBox>(page, "m_Setpoint", 2).Text);
+            Assert.Equal("Too hot", Event<TextBox>(page, "m_Msg", 1).Text);
             Assert.Equal(20, Event<JobPicker>(page, "m_Job1", 0).m_Job.SelectedIndex);
             Assert.Equal("Flow MaxMinAve", Event<JobPicker>(page, "m_Job1", 0).m_Param.Text);
+            Close(form);
+        }
+
+        [Fact]
+        public void MathPageEditsTheChannelAndSavesIt()
+        {
+            string daq = MakeChannelProject("MathJob");
+            MainForm form = OpenProject(daq);
+            form.treeView1.SelectedNode = Node(form, "Math");
+            ChannelForm page = RecorderGlobal.m_ChannelForm;
+            Assert.Equal(2, page.tabControl1.TabCount);
+            Assert.Equal("AI1+AI2", Field<TextBox>(page, "ChExpression").Text);
+            Field<TextBox>(page, "ChName").Text = "Sum";
+            Field<TextBox>(page, "ChExpression").Text = "AI1+AI3";
+            Field<ComboBox>(page, "LogTrigger").SelectedIndex = 2;
+            Field<TextBox>(page, "LogTolerance").Text = "0.25";
+            Event<TextBox>(page, "m_Setpoint", 0).Text = "5.5";
+            Event<JobPicker>(page, "m_Job2", 1).m_Job.SelectedIndex = 1;
+            Event<JobPicker>(page, "m_Job2", 1).m_Param.SelectedIndex = 2;
+            ClickTree(form);
+            Save(form);
+            Reopen(form, daq);
+            form.treeView1.SelectedNode = Node(form, "Math");
+            Assert.Equal("Sum", Field<TextBox>(page, "ChName").Text);
+            Assert.Equal("AI1+AI3", Field<TextBox>(page, "ChExpression").Text);
+            Assert.Equal(2, Field<ComboBox>(page, "LogTrigger").SelectedIndex);
+            Assert.Equal("0.25", Field<TextBox>(page, "LogTolerance").Text);
+            Assert.Equal("5.5", Event<TextBox>(page, "m_Setpoint", 0).Text);
+            Assert.Equal(1, Event<JobPicker>(page, "m_Job2", 1).m_Job.SelectedIndex);
+            Assert.Equal(2, Event<JobPicker>(page, "m_Job2", 1).m_Param.SelectedIndex);
+            Close(form);
+        }
+
+        [Fact]
+        public void MathPageRefusesAnInvalidExpression()
+        {
+            MainForm form = OpenProject(MakeChannelProject("ExprJob"));
+            form.treeView1.SelectedNode = Node(form, "Math");
+            Field<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "AI1+";
+            List<string> seen = Answer("OK", () => { ClickTree(form); form.treeView1.SelectedNode = Node(form, "DI"); });
+            Assert.Contains("Expression", string.Join("|", seen));
+            Assert.Equal(RecorderGlobal.PRConfigureDisplayForm.DispMathForm, RecorderGlobal.m_PRDisplayForm);
+            Assert.Equal("AI1+AI2", RecorderGlobal.m_TagCfg[3].m_Tag.m_MathExpr);
+            Field<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "AI1";
+            Close(form);
+        }
+
+        // 007 Cfg_Math asks before a type change turns off the jobs that point at the channel.
+        [Fact]
+        public void MathTypeChangeIsRefusedWhileJobsPointAtTheChannel()
+        {
+            MainForm form = OpenProject(MakeChannelProject("TypeJob"));
+            form.treeView1.SelectedNode = Node(form, "AI");
+            ChannelForm page = RecorderGlobal.m_ChannelForm;
+            Event<JobPicker>(page, "m_Job1", 0).m_Job.SelectedIndex = 21;
+            Event<JobPicker>(page, "m_Job1", 0).m_Param.SelectedIndex = 3;
+            Assert.Equal("Math1", Event<JobPicker>(page, "m_Job1", 0).m_Param.Text);
+            ClickTree(form);
+            form.treeView1.SelectedNode = Node(form, "Math");
+            Field<ComboBox>(page, "ChType").SelectedIndex = 2;
+            List<string> seen = Answer("No", () => Assert.False(page.ApplyPenData()));
+            Assert.Single(seen);
+            Assert.Equal(1, RecorderGlobal.m_TagCfg[3].m_Tag.m_ChType);
+            Answer("Yes", () => Assert.True(page.ApplyPenData()));
+            Assert.Equal(2, RecorderGlobal.m_TagCfg[3].m_Tag.m_ChType);
+            Assert.Equal(0, RecorderGlobal.m_TagCfg[0].m_Alm[0].m_Job1);
+            Close(form);
+        }
+
+        [Fact]
+        public void DIPageEditsTheChannelAndSavesIt()
+        {
+            string daq = MakeChannelProject("DIJob");
+            MainForm form = OpenProject(daq);
+            form.treeView1.SelectedNode = Node(form, "DI");
+            DIForm page = RecorderGlobal.m_DIForm;
+            Assert.Equal(2, page.tabControl1.TabCount);
+            Assert.Equal("DI1", Field<TextBox>(page, "DIName").Text);
+            Field<TextBox>(page, "DIName").Text = "Door";
+            Field<TextBox>(page, "DIFrequency").Text = "50";
+            Event<ComboBox>(page, "m_Type", 1).SelectedIndex = 2;
+            Event<JobPicker>(page, "m_Job1", 1).m_Job.SelectedIndex = 5;
+            ClickTree(form);
+            Save(form);
+            Reopen(form, daq);
+            form.treeView1.SelectedNode = Node(form, "DI");
+            Assert.Equal("Door", Field<TextBox>(page, "DIName").Text);
+            Assert.Equal("50", Field<TextBox>(page, "DIFrequency").Text);
+            Assert.Equal(2, Event<ComboBox>(page, "m_Type", 1).SelectedIndex);
+            Assert.Equal(0.0, RecorderGlobal.m_DICfg[0].m_Alm[1].m_SetpointValue);
+            Assert.Equal(5, Event<JobPicker>(page, "m_Job1", 1).m_Job.SelectedIndex);
+            Close(form);
+        }
+
+        [Fact]
+        public void DIPageRefusesANameAnotherChannelHas()
+        {
+            MainForm form = OpenProject(MakeChannelProject("DINameJob"));
+            form.treeView1.SelectedNode = Node(form, "DI");
+            Field<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "DI2";
+            List<string> seen = Answer("OK", () => RecorderGlobal.m_DIForm.tabControl1.SelectedIndex = 1);
+            Assert.Single(seen);
+            Assert.Equal(0, RecorderGlobal.m_DIForm.tabControl1.SelectedIndex);
+            Assert.Equal("DI1", RecorderGlobal.m_DICfg[0].m_Tag.m_Name);
+            Field<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "DI1";
+            Close(form);
+        }
+
+        // InstrumentForm's message button edits the memory event's message through ChannelForm.
+        [Fact]
+        public void EventMessageEditorEditsTheMemoryEventsMessage()
+        {
+            string daq = MakeChannelProject("MessageJob");
+            MainForm form = OpenProject(daq);
+            form.treeView1.SelectedNode = Node(form, "AI");
+            form.treeView1.SelectedNode = Node(form, "Instrument");
+            Fill(f =>
+            {
+                if (!(f is EventMessageForm))
+                    return false;
+                ((EventMessageForm)f).txtMessage.Text = "Memory low";
+                f.AcceptButton.PerformClick();
+                return true;
+            }, "OK", () => RecorderGlobal.m_InstrumentForm.GetType().GetMethod("InstMessage_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(RecorderGlobal.m_InstrumentForm, new object[] { null, EventArgs.Empty }));
+            Save(form);
+            Reopen(form, daq);
+            Assert.Equal("Memory low", RecorderGlobal.m_MemoryEvent.m_Msg);
+            Close(form);
+        }
+
+        // In security mode 1 each change goes to Change.ini under its audit path with its old value.
+        [Fact]
+        public void ChangesAreLoggedWithTheirAuditCodeAndOldValue()
+        {
+            string daq = MakeChannelProject("AuditJob");
+            GlobalFunctions.Instrument.m_Security = 1;
+            GlobalFunctions.Users = new SecurityData[] { new SecurityData { m_User = "admin", m_Password = "pw", m_SecurityLevel = 9 } };
+            GlobalFunctions.SaveCfgFile(Path.Combine(Hist, "AuditJob", "_Data"));
+            MainForm form = Start();
+            Fill(f =>
+            {
+                if (!(f is LoginForm))
+                    return false;
+                ((LoginForm)f).UserName.Text = "admin";
+                ((LoginForm)f).Password.Text = "pw";
+                f.AcceptButton.PerformClick();
+                return true;
+            }, "OK", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
+            form.treeView1.SelectedNode = Node(form, "DI");
+            Field<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "Door";
+            Event<TextBox>(RecorderGlobal.m_DIForm, "m_Msg", 1).Text = "Open";
+            Save(form);
+            string log = File.ReadAllText(Path.Combine(Hist, "AuditJob", "_Data", "Change.ini"), System.Text.Encoding.Unicode);
+            Assert.Contains("TreeItemDI1.Name: DI1", log);
+            Assert.Contains("TreeItemDI1.Events.FormMessageNo.2.TreeItemMessage: ", log);
             Close(form);
         }
     }

@@ -1157,7 +1157,7 @@ namespace PR48Recorder
         /// 170) uses configured aliases, and every other case uses generated codes such as "AI3" or
         /// "C2_SV".
         /// </summary>
-        private void MathCtrlAddTag()
+        internal static void MathCtrlAddTag()
         {
             PR20_Lib.MathCtrl.Tags.Clear();
             int nIdx = 0;

@@ -38,7 +38,9 @@ namespace PR48Recorder
             Font = new Font("Tahoma", 12F);
             FormBorderStyle = FormBorderStyle.None;
             ClientSize = new Size(959, 658);
-            tabControl1.Selecting += new TabControlCancelEventHandler(tabControl1_Selecting);
+            // Deselecting comes while SelectedIndex is still the tab shown (Mono has moved it on by
+            // Selecting, and does not repaint the tabs when Selecting is cancelled).
+            tabControl1.Deselecting += new TabControlCancelEventHandler(tabControl1_Deselecting);
             tabControl1.SelectedIndexChanged += new EventHandler(tabControl1_SelectedIndexChanged);
         }
 
@@ -57,7 +59,7 @@ namespace PR48Recorder
         {
         }
 
-        private void tabControl1_Selecting(object sender, TabControlCancelEventArgs e)
+        private void tabControl1_Deselecting(object sender, TabControlCancelEventArgs e)
         {
             if (!m_Loading && !ApplyEntry())
                 e.Cancel = true;
