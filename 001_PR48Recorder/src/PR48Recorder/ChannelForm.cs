@@ -196,6 +196,11 @@ namespace PR48Recorder
             EventMessageForm.Edit((Owner == null) ? null : Owner.FindForm(), Alarm, Code);
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { ChName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             if (m_FormStyle == "AI")

@@ -82,6 +82,11 @@ namespace PR48Recorder
             return ApplyEntry();
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { DIName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             RecorderGlobal.m_DIIdx = Idx;

@@ -403,6 +403,11 @@ namespace PR48Recorder
                     return RecorderGlobal.m_TimerForm;
                 case RecorderGlobal.PRConfigureDisplayForm.DispBatchForm:
                     return RecorderGlobal.m_BatchForm;
+                case RecorderGlobal.PRConfigureDisplayForm.DispSecurityForm:
+                    // users have tabs in security mode 1 only
+                    if (GlobalFunctions.Instrument.m_Security == 1)
+                        return RecorderGlobal.m_SecurityForm;
+                    break;
             }
             return null;
         }

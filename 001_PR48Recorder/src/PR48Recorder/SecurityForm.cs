@@ -79,6 +79,11 @@ namespace PR48Recorder
             return (Name == "") ? LangFuncs.GetString("User") + (Idx + 1).ToString() : Name;
         }
 
+        protected override Control[] PasteKeeps()
+        {
+            return new Control[] { UserName };
+        }
+
         protected override void GetEntry(int Idx)
         {
             SecurityData User = GlobalFunctions.Users[Idx];
