@@ -517,8 +517,10 @@ namespace PR48Recorder
             SensorType.Enabled = SensorUnit.Enabled = SensorRange.Enabled = Type == 1;
             foreach (Control Editor in new Control[] { ChOffset, ChGain, SensorType, SensorUnit, SensorRange, ChExpression })
             {
-                Editor.Visible = AI != (Editor == ChExpression);
-                Editor.Parent.Controls[Editor.Parent.Controls.IndexOf(Editor) - 1].Visible = Editor.Visible;
+                // Visible reads false while the page is hidden, so the value itself is used twice
+                bool Show = AI != (Editor == ChExpression);
+                Editor.Visible = Show;
+                Editor.Parent.Controls[Editor.Parent.Controls.IndexOf(Editor) - 1].Visible = Show;
             }
             m_Shown[m_Groups.IndexOf(m_ScaleGroup)] = Type == 1;
             m_Shown[m_Groups.IndexOf(m_CounterGroup)] = Type == 2;
