@@ -16,11 +16,9 @@ namespace Tests
     /// </summary>
     public class DisplayBatchTimerTests : IDisposable
     {
-        // A new process shows the first entry of each page.
         public DisplayBatchTimerTests()
         {
             Dispose();
-            RecorderGlobal.m_PageIdx = RecorderGlobal.m_MultiBatchPageIdx = RecorderGlobal.m_TimerIdx = RecorderGlobal.m_BatchIdx = 0;
         }
 
         public void Dispose()

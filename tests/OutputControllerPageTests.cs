@@ -14,12 +14,9 @@ namespace Tests
     /// </summary>
     public class OutputControllerPageTests : IDisposable
     {
-        // Each test starts on the first entry of each page, as a new process does.
         public OutputControllerPageTests()
         {
-            new PR48RecorderTests().Dispose();
-            RecorderGlobal.m_AOIdx = RecorderGlobal.m_DOIdx = RecorderGlobal.m_ExternalTagIdx = 0;
-            RecorderGlobal.m_ControllerIdx = RecorderGlobal.m_ProfileIdx = 0;
+            Dispose();
         }
 
         public void Dispose()

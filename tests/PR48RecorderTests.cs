@@ -99,7 +99,7 @@ namespace Tests
 
         /// <summary>
         /// Starts the program as Program.Main does; the shared state a previous window left is
-        /// put back as a new process has it.
+        /// put back as a new process has it (each page shows its first entry).
         /// </summary>
         internal static MainForm Start(params string[] args)
         {
@@ -107,6 +107,9 @@ namespace Tests
             RecorderGlobal.m_ProjectPath = null;
             RecorderGlobal.m_ModbusClient = new ModbusTcpClient.ModbusClient();
             GlobalFunctions.Instrument = null;
+            RecorderGlobal.m_AIIdx = RecorderGlobal.m_MathIdx = RecorderGlobal.m_DIIdx = RecorderGlobal.m_AOIdx = RecorderGlobal.m_DOIdx = 0;
+            RecorderGlobal.m_ExternalTagIdx = RecorderGlobal.m_ControllerIdx = RecorderGlobal.m_ProfileIdx = RecorderGlobal.m_SecurityIdx = 0;
+            RecorderGlobal.m_PageIdx = RecorderGlobal.m_MultiBatchPageIdx = RecorderGlobal.m_TimerIdx = RecorderGlobal.m_BatchIdx = 0;
             MainForm form = new MainForm(args);
             form.Show();
             Pump(500);
