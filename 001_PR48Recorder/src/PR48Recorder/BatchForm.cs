@@ -28,46 +28,21 @@ namespace PR48Recorder
             panel2 = new Panel();
             panel2.Dock = DockStyle.Fill;
             m_Editor = panel2;
-            NameLabel = AddLabel(20, 20);
+            NameLabel = AddLabel(20, 20, 300);
             BatchName = AddText(330, 16, 300);
-            LotLabel = AddLabel(20, 56);
+            LotLabel = AddLabel(20, 56, 300);
             BatchLot = AddText(330, 52, 100);
-            AutoIncLabel = AddLabel(20, 92);
+            AutoIncLabel = AddLabel(20, 92, 300);
             BatchAutoInc = AddCombo(330, 88);
-            DescLabel = AddLabel(20, 128);
+            DescLabel = AddLabel(20, 128, 300);
             for (int i = 0; i < 3; i++)
                 BatchDesc[i] = AddText(330, 124 + 34 * i, 410);
-            Job1Label = AddLabel(20, 230);
+            Job1Label = AddLabel(20, 230, 300);
             BatchJob1 = new JobPicker(AddCombo(330, 226), AddCombo(540, 226));
-            Job2Label = AddLabel(20, 266);
+            Job2Label = AddLabel(20, 266, 300);
             BatchJob2 = new JobPicker(AddCombo(330, 262), AddCombo(540, 262));
-            TypeLabel = AddLabel(20, 302);
+            TypeLabel = AddLabel(20, 302, 300);
             BatchType = AddCombo(330, 298);
-        }
-
-        private Label AddLabel(int X, int Y)
-        {
-            Label Text = new Label();
-            Text.SetBounds(X, Y, 300, 24);
-            panel2.Controls.Add(Text);
-            return Text;
-        }
-
-        private ComboBox AddCombo(int X, int Y)
-        {
-            ComboBox Box = new ComboBox();
-            Box.DropDownStyle = ComboBoxStyle.DropDownList;
-            Box.SetBounds(X, Y, 200, 27);
-            panel2.Controls.Add(Box);
-            return Box;
-        }
-
-        private TextBox AddText(int X, int Y, int Width)
-        {
-            TextBox Box = new TextBox();
-            Box.SetBounds(X, Y, Width, 27);
-            panel2.Controls.Add(Box);
-            return Box;
         }
 
         public void GetMultiLanguage()
@@ -83,11 +58,7 @@ namespace PR48Recorder
             BatchJob1.GetMultiLanguage();
             BatchJob2.GetMultiLanguage();
             foreach (ComboBox Box in new ComboBox[] { BatchAutoInc, BatchType })
-            {
-                Box.Items.Clear();
-                foreach (string Key in Cfg_Base.EnableTable)
-                    Box.Items.Add(LangFuncs.GetString(Key));
-            }
+                FieldPanel.Fill(Box, Cfg_Base.EnableTable);
         }
 
         public void CreateTagList()
@@ -106,11 +77,6 @@ namespace PR48Recorder
             return ApplyEntry();
         }
 
-        private static void Select(ComboBox Box, int Value)
-        {
-            Box.SelectedIndex = (Value < Box.Items.Count) ? Value : -1;
-        }
-
         protected override Control[] PasteKeeps()
         {
             return new Control[] { BatchName };
@@ -125,12 +91,12 @@ namespace PR48Recorder
             BatchCfgData Batch = GlobalFunctions.Batches[Idx];
             BatchName.Text = Batch.m_Name;
             BatchLot.Text = Batch.m_LotNum.ToString();
-            Select(BatchAutoInc, Batch.m_AutoInc);
+            FieldPanel.SelectOrNone(BatchAutoInc, Batch.m_AutoInc);
             for (int i = 0; i < 3; i++)
                 BatchDesc[i].Text = (i < Batch.m_Comment.Length) ? Batch.m_Comment[i] : "";
             BatchJob1.SetJob(Batch.m_Job1, Batch.m_Job1Parm1);
             BatchJob2.SetJob(Batch.m_Job2, Batch.m_Job2Parm1);
-            Select(BatchType, Batch.m_Type);
+            FieldPanel.SelectOrNone(BatchType, Batch.m_Type);
             m_Shown = Idx;
         }
 
@@ -144,12 +110,7 @@ namespace PR48Recorder
             BatchCfgData Batch = GlobalFunctions.Batches[m_Shown];
             string Idx = "." + m_Shown.ToString();
             PageEdit.Text(ref Batch.m_Name, BatchName, "9.1" + Idx);
-            if (Batch.m_LotNum != Lot)
-            {
-                RecorderGlobal.WriteSecurityInfo("9.2" + Idx, Batch.m_LotNum.ToString());
-                Batch.m_LotNum = (ushort)Lot;
-                RecorderGlobal.m_Modified = true;
-            }
+            PageEdit.Number(ref Batch.m_LotNum, Lot, "9.2" + Idx);
             PageEdit.Combo(ref Batch.m_AutoInc, BatchAutoInc, "9.3" + Idx);
             if (Batch.m_Comment.Length < 3)
                 Array.Resize(ref Batch.m_Comment, 3);

@@ -112,13 +112,11 @@ namespace PR48Recorder
             F0Source = NewCombo(m_TolzGroup, "F0 T", null);
             F0RefTemp = NewText(m_TolzGroup, "F0 Tr");
             F0Z = NewText(m_TolzGroup, "F0 Z");
-            F0Interval = NewCombo(m_TolzGroup, "F0 Δt", Numbers(60));
+            F0Interval = NewCombo(m_TolzGroup, "F0 Δt", FieldPanel.Numbers(60));
             F0Unit = NewCombo(m_TolzGroup, "F0 Time Unit", new string[] { "Sec", "Min" });
 
             m_EventGroup = Group("Events");
-            m_EventGroup.Size = new Size(m_Events.Width + 16, m_Events.Height + 30);
-            m_Events.Location = new Point(8, 24);
-            m_EventGroup.Controls.Add(m_Events);
+            m_Events.PutInGroup(m_EventGroup);
 
             ChType.SelectedIndexChanged += new EventHandler(ChType_SelectedIndexChanged);
             LogTrigger.SelectedIndexChanged += new EventHandler(LogTrigger_SelectedIndexChanged);
@@ -333,11 +331,11 @@ namespace PR48Recorder
             if (!PageEdit.IsNameFree(RecorderGlobal.m_TagCfg[Base() + Idx].m_Tag, ChName))
                 return false;
             foreach (TextBox Box in new TextBox[] { ChBuffer, ChHoldTime, ChOffset })
-                if (!PageEdit.IsNumber(Box, CaptionOf(Box), true))
+                if (!PageEdit.IsNumber(Box, PageEdit.CaptionOf(Box).Text, true))
                     return false;
             foreach (TextBox Box in new TextBox[] { ChGain, ChAllowance, LogTolerance, SensorLow, SensorHigh, ChScaleLow, ChScaleHigh,
                 CounterPreset, TolzPreset, TolzLowCut, F0RefTemp, F0Z })
-                if (!PageEdit.IsNumber(Box, CaptionOf(Box), false))
+                if (!PageEdit.IsNumber(Box, PageEdit.CaptionOf(Box).Text, false))
                     return false;
             if (m_FormStyle == "Math" && Type == 1 && !IsExpression())
                 return false;
@@ -520,7 +518,7 @@ namespace PR48Recorder
                 // Visible reads false while the page is hidden, so the value itself is used twice
                 bool Show = AI != (Editor == ChExpression);
                 Editor.Visible = Show;
-                Editor.Parent.Controls[Editor.Parent.Controls.IndexOf(Editor) - 1].Visible = Show;
+                PageEdit.CaptionOf(Editor).Visible = Show;
             }
             m_Shown[m_Groups.IndexOf(m_ScaleGroup)] = Type == 1;
             m_Shown[m_Groups.IndexOf(m_CounterGroup)] = Type == 2;
@@ -679,12 +677,6 @@ namespace PR48Recorder
             m_Keys.Add(Key);
         }
 
-        private string CaptionOf(Control Editor)
-        {
-            int i = Editor.Parent.Controls.IndexOf(Editor);
-            return Editor.Parent.Controls[i - 1].Text;
-        }
-
         private void SetItems(ComboBox Box, string[] Items, bool Translate)
         {
             int Item = Box.SelectedIndex;
@@ -699,14 +691,6 @@ namespace PR48Recorder
         private static void Select(ComboBox Box, int Item)
         {
             Box.SelectedIndex = (Item >= 0 && Item < Box.Items.Count) ? Item : (Box.Items.Count > 0 && Item >= 0 ? 0 : -1);
-        }
-
-        private static string[] Numbers(int Count)
-        {
-            string[] Items = new string[Count];
-            for (int i = 0; i < Count; i++)
-                Items[i] = i.ToString();
-            return Items;
         }
     }
 }

@@ -186,25 +186,25 @@ namespace PR48Recorder
             }
             ConnectionAdd.Text = CommandAdd.Text = LangFuncs.GetString("Add");
             ConnectionDelete.Text = CommandDelete.Text = LangFuncs.GetString("Delete");
-            EditorRows.SetItems(EthWebServer, Cfg_Base.EnableTable);
-            EditorRows.SetItems(EthIP, Cfg_Base.IPTable);
-            EditorRows.SetItems(SerialProtocol, Cfg_Base.ComTable);
+            FieldPanel.SetItems(EthWebServer, Cfg_Base.EnableTable);
+            FieldPanel.SetItems(EthIP, Cfg_Base.IPTable);
+            FieldPanel.SetItems(SerialProtocol, Cfg_Base.ComTable);
             string[] Addresses = new string[247];
             for (int i = 0; i < Addresses.Length; i++)
                 Addresses[i] = (i + 1).ToString();
-            EditorRows.SetItems(SerialAddress, Addresses);
-            EditorRows.SetItems(SerialBaud, Array.ConvertAll(Cfg_Base.BaudRateTable, Rate => Rate.ToString()));
-            EditorRows.SetItems(SerialFormat, Cfg_Base.FormatTable);
-            EditorRows.SetItems(ModbusValueType, "Integer", "Floating Point");
-            EditorRows.SetItems(CommandType, "Integer", "Floating Point");
-            EditorRows.SetItems(ConnectionType, "PR_Ethernet", "Serial");
-            EditorRows.SetItems(CommandAction, "Read", "Write");
-            EditorRows.SetItems(CommandDeviceType, "Coil", "Discrete Input", "Input Register", "Holding Register");
-            EditorRows.SetItems(CommandDataType, Cfg_Base.DataTypeTable);
-            EditorRows.SetItems(EmailEnable, Cfg_Base.EnableTable);
-            EditorRows.SetItems(EmailType, "Individual", "PR_Group");
-            EditorRows.SetItems(SMTPAuth, Cfg_Base.EnableTable);
-            EditorRows.SetItems(SMTPSSL, Cfg_Base.EnableTable);
+            FieldPanel.SetItems(SerialAddress, Addresses);
+            FieldPanel.SetItems(SerialBaud, Array.ConvertAll(Cfg_Base.BaudRateTable, Rate => Rate.ToString()));
+            FieldPanel.SetItems(SerialFormat, Cfg_Base.FormatTable);
+            FieldPanel.SetItems(ModbusValueType, "Integer", "Floating Point");
+            FieldPanel.SetItems(CommandType, "Integer", "Floating Point");
+            FieldPanel.SetItems(ConnectionType, "PR_Ethernet", "Serial");
+            FieldPanel.SetItems(CommandAction, "Read", "Write");
+            FieldPanel.SetItems(CommandDeviceType, "Coil", "Discrete Input", "Input Register", "Holding Register");
+            FieldPanel.SetItems(CommandDataType, Cfg_Base.DataTypeTable);
+            FieldPanel.SetItems(EmailEnable, Cfg_Base.EnableTable);
+            FieldPanel.SetItems(EmailType, "Individual", "PR_Group");
+            FieldPanel.SetItems(SMTPAuth, Cfg_Base.EnableTable);
+            FieldPanel.SetItems(SMTPSSL, Cfg_Base.EnableTable);
             m_SystemJob.GetMultiLanguage();
         }
 
@@ -227,18 +227,18 @@ namespace PR48Recorder
             Initial = true;
             try
             {
-                EditorRows.GetList(EthWebServer, Cfg.m_WebServer);
-                EditorRows.GetList(EthIP, Cfg.m_IP);
+                FieldPanel.Select(EthWebServer, Cfg.m_WebServer);
+                FieldPanel.Select(EthIP, Cfg.m_IP);
                 EditorRows.GetNumber(EthPort, Cfg.m_TcpPort);
                 EthDNS.Text = Cfg.m_IPDNSServer;
                 EthAddress.Text = Cfg.m_IPAddress;
                 EthMask.Text = Cfg.m_IPMask;
                 EthGateway.Text = Cfg.m_IPGatway;
-                EditorRows.GetList(SerialProtocol, Cfg.m_Com1_Type);
-                EditorRows.GetList(SerialAddress, Cfg.m_Com1_Address);
-                EditorRows.GetList(SerialBaud, Cfg.m_Com1_BaudRate);
-                EditorRows.GetList(SerialFormat, Cfg.m_Com1_DataFormat);
-                EditorRows.GetList(ModbusValueType, Cfg.m_ModbusValueType);
+                FieldPanel.Select(SerialProtocol, Cfg.m_Com1_Type);
+                FieldPanel.Select(SerialAddress, Cfg.m_Com1_Address);
+                FieldPanel.Select(SerialBaud, Cfg.m_Com1_BaudRate);
+                FieldPanel.Select(SerialFormat, Cfg.m_Com1_DataFormat);
+                FieldPanel.Select(ModbusValueType, Cfg.m_ModbusValueType);
                 EditorRows.GetNumber(RateEth, Cfg.m_EthSampleRate);
                 EditorRows.GetNumber(RateEthTimeout, Cfg.m_EthTimeout);
                 EditorRows.GetNumber(RateSerial, Cfg.m_SerialSampleRate);
@@ -247,10 +247,10 @@ namespace PR48Recorder
                 FillConnectionLists();
                 GetConnection(ConnectionNo.Items.Count > 0 ? 0 : -1);
                 GetCommand(CommandNo.Items.Count > 0 ? 0 : -1);
-                EditorRows.GetList(EmailEnable, Cfg.m_EmailEnable);
-                EditorRows.GetList(EmailType, Cfg.m_EmailType);
+                FieldPanel.Select(EmailEnable, Cfg.m_EmailEnable);
+                FieldPanel.Select(EmailType, Cfg.m_EmailType);
                 SMTPHost.Text = Cfg.m_SMTPHost;
-                EditorRows.GetList(SMTPAuth, Cfg.m_SMTPAuth);
+                FieldPanel.Select(SMTPAuth, Cfg.m_SMTPAuth);
                 EditorRows.GetNumber(SMTPPort, Cfg.m_SMTPPort);
                 SMTPUser.Text = Cfg.m_SMTPUser;
                 SMTPSender.Text = Cfg.m_SMTPSender;
@@ -258,7 +258,7 @@ namespace PR48Recorder
                 EditorRows.GetNumber(SendHour, Cfg.m_EmailSendHour);
                 EditorRows.GetNumber(SendMin, Cfg.m_EmailSendMin);
                 EditorRows.GetNumber(SendSec, Cfg.m_EmailSendSec);
-                EditorRows.GetList(SMTPSSL, Cfg.m_SMTPSSL);
+                FieldPanel.Select(SMTPSSL, Cfg.m_SMTPSSL);
                 EmailFrom.Text = Cfg.m_EmailAddr;
                 for (int i = 0; i < EmailTo.Length; i++)
                 {
@@ -291,7 +291,7 @@ namespace PR48Recorder
                 return false;
             PageEdit.Combo(ref Cfg.m_WebServer, EthWebServer, "15.1");
             PageEdit.Combo(ref Cfg.m_IP, EthIP, "15.2");
-            EditorRows.ApplyNumber("15.3", EthPort, ref Cfg.m_TcpPort);
+            PageEdit.Number(ref Cfg.m_TcpPort, (int)EthPort.Value, "15.3");
             PageEdit.Text(ref Cfg.m_IPDNSServer, EthDNS, "15.4");
             PageEdit.Text(ref Cfg.m_IPAddress, EthAddress, "15.5");
             PageEdit.Text(ref Cfg.m_IPMask, EthMask, "15.6");
@@ -301,23 +301,23 @@ namespace PR48Recorder
             PageEdit.Combo(ref Cfg.m_Com1_BaudRate, SerialBaud, "15.10");
             PageEdit.Combo(ref Cfg.m_Com1_DataFormat, SerialFormat, "15.11");
             PageEdit.Combo(ref Cfg.m_ModbusValueType, ModbusValueType, "15.12");
-            EditorRows.ApplyNumber("15.15", RateEth, ref Cfg.m_EthSampleRate);
-            EditorRows.ApplyNumber("15.16", RateEthTimeout, ref Cfg.m_EthTimeout);
-            EditorRows.ApplyNumber("15.17", RateSerial, ref Cfg.m_SerialSampleRate);
-            EditorRows.ApplyNumber("15.18", RateSerialTimeout, ref Cfg.m_SerialTimeout);
-            EditorRows.ApplyNumber("15.19", RateSerialInterval, ref Cfg.m_SerialInterval);
+            PageEdit.Number(ref Cfg.m_EthSampleRate, (int)RateEth.Value, "15.15");
+            PageEdit.Number(ref Cfg.m_EthTimeout, (int)RateEthTimeout.Value, "15.16");
+            PageEdit.Number(ref Cfg.m_SerialSampleRate, (int)RateSerial.Value, "15.17");
+            PageEdit.Number(ref Cfg.m_SerialTimeout, (int)RateSerialTimeout.Value, "15.18");
+            PageEdit.Number(ref Cfg.m_SerialInterval, (int)RateSerialInterval.Value, "15.19");
             ApplyCommand();
             PageEdit.Combo(ref Cfg.m_EmailEnable, EmailEnable, "15.20");
             PageEdit.Combo(ref Cfg.m_EmailType, EmailType, "15.21");
             PageEdit.Text(ref Cfg.m_SMTPHost, SMTPHost, "15.22");
             PageEdit.Combo(ref Cfg.m_SMTPAuth, SMTPAuth, "15.23");
-            EditorRows.ApplyNumber("15.24", SMTPPort, ref Cfg.m_SMTPPort);
+            PageEdit.Number(ref Cfg.m_SMTPPort, (int)SMTPPort.Value, "15.24");
             PageEdit.Text(ref Cfg.m_SMTPUser, SMTPUser, "15.25");
             PageEdit.Text(ref Cfg.m_SMTPSender, SMTPSender, "15.26");
             PageEdit.Text(ref Cfg.m_SMTPPassword, SMTPPassword, "15.27");
-            EditorRows.ApplyNumber("15.28", SendHour, ref Cfg.m_EmailSendHour);
-            EditorRows.ApplyNumber("15.29", SendMin, ref Cfg.m_EmailSendMin);
-            EditorRows.ApplyNumber("15.30", SendSec, ref Cfg.m_EmailSendSec);
+            PageEdit.Number(ref Cfg.m_EmailSendHour, (int)SendHour.Value, "15.28");
+            PageEdit.Number(ref Cfg.m_EmailSendMin, (int)SendMin.Value, "15.29");
+            PageEdit.Number(ref Cfg.m_EmailSendSec, (int)SendSec.Value, "15.30");
             PageEdit.Combo(ref Cfg.m_SMTPSSL, SMTPSSL, "15.31");
             PageEdit.Text(ref Cfg.m_EmailAddr, EmailFrom, "15.32");
             for (int i = 0; i < EmailTo.Length; i++)
@@ -343,8 +343,7 @@ namespace PR48Recorder
             IPAddress Addr;
             if (Text.Text == Value || (Text.Text.Split('.').Length == 4 && IPAddress.TryParse(Text.Text, out Addr)))
                 return true;
-            string Caption = Text.Parent.Controls[Text.Parent.Controls.IndexOf(Text) - 1].Text;
-            PageEdit.Refuse(Caption + ": " + LangFuncs.GetString("Invalid value!"), Text);
+            PageEdit.Refuse(PageEdit.CaptionOf(Text).Text + ": " + LangFuncs.GetString("Invalid value!"), Text);
             return false;
         }
 
@@ -397,6 +396,22 @@ namespace PR48Recorder
         }
 
         /// <summary>
+        /// Entries with a new entry added at the end (Remove -1) or with entry Remove taken out;
+        /// the count before is logged under Code.
+        /// </summary>
+        private static T[] Changed<T>(T[] Entries, int Remove, string Code) where T : new()
+        {
+            List<T> List = new List<T>(Entries ?? new T[0]);
+            RecorderGlobal.WriteSecurityInfo(Code, List.Count.ToString());
+            if (Remove < 0)
+                List.Add(new T());
+            else
+                List.RemoveAt(Remove);
+            RecorderGlobal.m_Modified = true;
+            return List.ToArray();
+        }
+
+        /// <summary>
         /// The numbers of the connections and commands, the connections a command can use and the
         /// external channels a command can fill.
         /// </summary>
@@ -438,7 +453,7 @@ namespace PR48Recorder
             {
                 PRConnectionData Connection = GlobalFunctions.PRConnections[Idx];
                 ConnectionName.Text = Connection.m_Name;
-                EditorRows.GetList(ConnectionType, Connection.m_Type);
+                FieldPanel.Select(ConnectionType, Connection.m_Type);
                 EditorRows.GetNumber(ConnectionSlaveID, Connection.m_SlaveID);
                 ConnectionIP.Text = Connection.m_IP;
                 EditorRows.GetNumber(ConnectionPort, Connection.m_Port);
@@ -462,9 +477,9 @@ namespace PR48Recorder
             string Idx = "." + m_ConnectionIdx.ToString();
             PageEdit.Text(ref Connection.m_Name, ConnectionName, "15.54" + Idx);
             PageEdit.Combo(ref Connection.m_Type, ConnectionType, "15.55" + Idx);
-            EditorRows.ApplyNumber("15.56" + Idx, ConnectionSlaveID, ref Connection.m_SlaveID);
+            PageEdit.Number(ref Connection.m_SlaveID, (int)ConnectionSlaveID.Value, "15.56" + Idx);
             PageEdit.Text(ref Connection.m_IP, ConnectionIP, "15.57" + Idx);
-            EditorRows.ApplyNumber("15.58" + Idx, ConnectionPort, ref Connection.m_Port);
+            PageEdit.Number(ref Connection.m_Port, (int)ConnectionPort.Value, "15.58" + Idx);
             return true;
         }
 
@@ -479,14 +494,14 @@ namespace PR48Recorder
             if (Idx >= 0)
             {
                 PRCommandData Command = GlobalFunctions.PRCommands[Idx];
-                EditorRows.GetList(CommandAction, Command.m_Action);
-                EditorRows.GetList(CommandConnection, Command.m_Connection);
-                EditorRows.GetList(CommandFirst, Command.m_FirstCh);
-                EditorRows.GetList(CommandLast, Command.m_LastCh);
-                EditorRows.GetList(CommandDeviceType, Command.m_DeviceType);
+                FieldPanel.Select(CommandAction, Command.m_Action);
+                FieldPanel.Select(CommandConnection, Command.m_Connection);
+                FieldPanel.Select(CommandFirst, Command.m_FirstCh);
+                FieldPanel.Select(CommandLast, Command.m_LastCh);
+                FieldPanel.Select(CommandDeviceType, Command.m_DeviceType);
                 EditorRows.GetNumber(CommandRegister, Command.m_StartRegister);
-                EditorRows.GetList(CommandDataType, Command.m_DataType);
-                EditorRows.GetList(CommandType, Command.m_Type);
+                FieldPanel.Select(CommandDataType, Command.m_DataType);
+                FieldPanel.Select(CommandType, Command.m_Type);
             }
             Initial = WasInitial;
         }
@@ -502,7 +517,7 @@ namespace PR48Recorder
             PageEdit.Combo(ref Command.m_FirstCh, CommandFirst, "15.61" + Idx);
             PageEdit.Combo(ref Command.m_LastCh, CommandLast, "15.62" + Idx);
             PageEdit.Combo(ref Command.m_DeviceType, CommandDeviceType, "15.63" + Idx);
-            EditorRows.ApplyNumber("15.64" + Idx, CommandRegister, ref Command.m_StartRegister);
+            PageEdit.Number(ref Command.m_StartRegister, (int)CommandRegister.Value, "15.64" + Idx);
             PageEdit.Combo(ref Command.m_DataType, CommandDataType, "15.65" + Idx);
             PageEdit.Combo(ref Command.m_Type, CommandType, "15.66" + Idx);
         }
@@ -542,13 +557,9 @@ namespace PR48Recorder
             if (!ApplyConnection())
                 return;
             ApplyCommand();
-            List<PRConnectionData> Connections = new List<PRConnectionData>(GlobalFunctions.PRConnections ?? new PRConnectionData[0]);
-            RecorderGlobal.WriteSecurityInfo("15.13", Connections.Count.ToString());
-            Connections.Add(new PRConnectionData());
-            GlobalFunctions.PRConnections = Connections.ToArray();
-            RecorderGlobal.m_Modified = true;
+            GlobalFunctions.PRConnections = Changed(GlobalFunctions.PRConnections, -1, "15.13");
             FillConnectionLists();
-            GetConnection(Connections.Count - 1);
+            GetConnection(GlobalFunctions.PRConnections.Length - 1);
             GetCommand(m_CommandIdx);
         }
 
@@ -558,10 +569,7 @@ namespace PR48Recorder
         private void ConnectionDelete_Click(object sender, EventArgs e)
         {
             ApplyCommand();
-            List<PRConnectionData> Connections = new List<PRConnectionData>(GlobalFunctions.PRConnections);
-            RecorderGlobal.WriteSecurityInfo("15.13", Connections.Count.ToString());
-            Connections.RemoveAt(m_ConnectionIdx);
-            GlobalFunctions.PRConnections = Connections.ToArray();
+            GlobalFunctions.PRConnections = Changed(GlobalFunctions.PRConnections, m_ConnectionIdx, "15.13");
             for (int i = 0; i < Count(GlobalFunctions.PRCommands); i++)
             {
                 if (GlobalFunctions.PRCommands[i].m_Connection == m_ConnectionIdx)
@@ -569,33 +577,24 @@ namespace PR48Recorder
                 else if (GlobalFunctions.PRCommands[i].m_Connection > m_ConnectionIdx)
                     GlobalFunctions.PRCommands[i].m_Connection--;
             }
-            RecorderGlobal.m_Modified = true;
             FillConnectionLists();
-            GetConnection(Math.Min(m_ConnectionIdx, Connections.Count - 1));
+            GetConnection(Math.Min(m_ConnectionIdx, GlobalFunctions.PRConnections.Length - 1));
             GetCommand(m_CommandIdx);
         }
 
         private void CommandAdd_Click(object sender, EventArgs e)
         {
             ApplyCommand();
-            List<PRCommandData> Commands = new List<PRCommandData>(GlobalFunctions.PRCommands ?? new PRCommandData[0]);
-            RecorderGlobal.WriteSecurityInfo("15.14", Commands.Count.ToString());
-            Commands.Add(new PRCommandData());
-            GlobalFunctions.PRCommands = Commands.ToArray();
-            RecorderGlobal.m_Modified = true;
+            GlobalFunctions.PRCommands = Changed(GlobalFunctions.PRCommands, -1, "15.14");
             FillConnectionLists();
-            GetCommand(Commands.Count - 1);
+            GetCommand(GlobalFunctions.PRCommands.Length - 1);
         }
 
         private void CommandDelete_Click(object sender, EventArgs e)
         {
-            List<PRCommandData> Commands = new List<PRCommandData>(GlobalFunctions.PRCommands);
-            RecorderGlobal.WriteSecurityInfo("15.14", Commands.Count.ToString());
-            Commands.RemoveAt(m_CommandIdx);
-            GlobalFunctions.PRCommands = Commands.ToArray();
-            RecorderGlobal.m_Modified = true;
+            GlobalFunctions.PRCommands = Changed(GlobalFunctions.PRCommands, m_CommandIdx, "15.14");
             FillConnectionLists();
-            GetCommand(Math.Min(m_CommandIdx, Commands.Count - 1));
+            GetCommand(Math.Min(m_CommandIdx, GlobalFunctions.PRCommands.Length - 1));
         }
         #endregion
     }

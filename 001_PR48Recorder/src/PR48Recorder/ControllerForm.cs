@@ -28,23 +28,15 @@ namespace PR48Recorder
         private ComboBox ChSpeed = FieldPanel.NewList();
         private GroupBox m_EventGroup = new GroupBox();
         private EventEditor m_Events = new EventEditor(5, true);
+        private TagEditors m_Tag;
 
         public ControllerForm()
         {
             m_Fields.Rows = 5;
-            ChName.MaxLength = 18;
             m_Fields.Add("Name", CtrlName);
             m_Fields.Add("Parameter", CtrlParameter);
-            m_Fields.Add("S_TreeItemChannel+Name", ChName);
-            m_Fields.Add("S_TreeItemChannel+S_TreeItemDesc", ChDesc);
-            m_Fields.Add("S_TreeItemChannel+Type", ChType);
-            m_Fields.Add("S_TreeItemChannel+Log+S_TreeItemDataType", ChDataType);
-            m_Fields.Add("S_TreeItemChannel+Log+Trigger", ChTrigger);
-            m_Fields.Add("S_TreeItemChannel+Log+Method", ChMethod);
-            m_Fields.Add("S_TreeItemChannel+Log+Speed", ChSpeed);
-            m_EventGroup.Size = new System.Drawing.Size(m_Events.Width + 16, m_Events.Height + 30);
-            m_Events.Location = new System.Drawing.Point(8, 24);
-            m_EventGroup.Controls.Add(m_Events);
+            m_Tag = new TagEditors(m_Fields, "S_TreeItemChannel+", ChName, ChDesc, ChType, ChDataType, ChTrigger, ChMethod, ChSpeed);
+            m_Events.PutInGroup(m_EventGroup);
             m_Fields.AddBelow(m_EventGroup);
             m_Editor = m_Fields;
         }
@@ -54,11 +46,7 @@ namespace PR48Recorder
             label1.Text = LangFuncs.GetString("S_TreeItemController");
             m_Fields.GetMultiLanguage();
             m_EventGroup.Text = LangFuncs.GetString("S_TreeItemChannel") + "." + LangFuncs.GetString("Events");
-            FieldPanel.SetItems(ChType, PR20_Lib.Cfg_Base.EnableTable);
-            FieldPanel.SetItems(ChDataType, PR20_Lib.Cfg_Base.DataTypeTable);
-            FieldPanel.SetItems(ChTrigger, PR20_Lib.Cfg_Base.TriggerTable);
-            FieldPanel.SetItems(ChMethod, PR20_Lib.Cfg_Base.MethodTable);
-            FieldPanel.SetItems(ChSpeed, PR20_Lib.Cfg_Base.SpeedTable);
+            m_Tag.GetMultiLanguage();
             m_Events.GetMultiLanguage();
         }
 
@@ -97,13 +85,7 @@ namespace PR48Recorder
             RecorderGlobal.m_ControllerIdx = Idx;
             CtrlName.Text = GlobalFunctions.Ctrls[Idx].m_Name;
             CtrlParameter.Text = GlobalFunctions.Ctrls[Idx].m_Parameter;
-            ChName.Text = Tag.m_Name;
-            ChDesc.Text = Tag.m_Desc;
-            FieldPanel.Select(ChType, Tag.m_ChType);
-            FieldPanel.Select(ChDataType, Tag.m_DataType);
-            FieldPanel.Select(ChTrigger, Tag.m_Trigger);
-            FieldPanel.Select(ChMethod, Tag.m_Method);
-            FieldPanel.Select(ChSpeed, Tag.m_Speed);
+            m_Tag.GetTag(Tag);
             m_Events.GetEvents(Cfg.m_Alm, Tag.m_Decimal);
         }
 
@@ -130,14 +112,7 @@ namespace PR48Recorder
                 return false;
             PageEdit.Text(ref Ctrl.m_Name, CtrlName, "6.1" + Ch);
             PageEdit.Text(ref Ctrl.m_Parameter, CtrlParameter, "6.2" + Ch);
-            if (PageEdit.Text(ref Tag.m_Name, ChName, "6.3" + Ch))
-                tabControl1.TabPages[Idx].Text = Tag.m_Name;
-            PageEdit.Text(ref Tag.m_Desc, ChDesc, "6.4" + Ch);
-            PageEdit.Combo(ref Tag.m_ChType, ChType, "6.5" + Ch);
-            PageEdit.Combo(ref Tag.m_DataType, ChDataType, "6.6" + Ch);
-            PageEdit.Combo(ref Tag.m_Trigger, ChTrigger, "6.7" + Ch);
-            PageEdit.Combo(ref Tag.m_Method, ChMethod, "6.8" + Ch);
-            PageEdit.Combo(ref Tag.m_Speed, ChSpeed, "6.9" + Ch);
+            m_Tag.ApplyTag(Tag, "6.", 3, Ch, tabControl1.TabPages[Idx]);
             m_Events.ApplyEvents("6", 10, Ch);
             return true;
         }

@@ -21,7 +21,7 @@ namespace PR48Recorder
         private static string[] m_Types = { "Disable", "Input" };
         private TextBox DIName = new TextBox();
         private TextBox DIDesc = new TextBox();
-        private ComboBox DIType = new ComboBox();
+        private ComboBox DIType = FieldPanel.NewList();
         private TextBox DIFrequency = new TextBox();
         private EventEditor m_Events = new EventEditor(2, false);
 
@@ -32,7 +32,6 @@ namespace PR48Recorder
             m_Panel.AutoScroll = true;
             m_Editor = m_Panel;
             DIName.MaxLength = 18;
-            DIType.DropDownStyle = ComboBoxStyle.DropDownList;
             for (int i = 0; i < Editors.Length; i++)
             {
                 m_Labels[i] = new Label();
@@ -42,9 +41,8 @@ namespace PR48Recorder
                 m_BasicGroup.Controls.Add(Editors[i]);
             }
             m_BasicGroup.SetBounds(8, 4, 800, 98);
-            m_EventGroup.SetBounds(8, 108, m_Events.Width + 16, m_Events.Height + 30);
-            m_Events.Location = new Point(8, 24);
-            m_EventGroup.Controls.Add(m_Events);
+            m_EventGroup.Location = new Point(8, 108);
+            m_Events.PutInGroup(m_EventGroup);
             m_Panel.Controls.Add(m_BasicGroup);
             m_Panel.Controls.Add(m_EventGroup);
         }
@@ -56,11 +54,7 @@ namespace PR48Recorder
             m_EventGroup.Text = LangFuncs.GetString("Events");
             for (int i = 0; i < m_Labels.Length; i++)
                 m_Labels[i].Text = LangFuncs.GetString(m_Keys[i]);
-            int Type = DIType.SelectedIndex;
-            DIType.Items.Clear();
-            foreach (string Key in m_Types)
-                DIType.Items.Add(LangFuncs.GetString(Key));
-            DIType.SelectedIndex = Type;
+            FieldPanel.SetItems(DIType, m_Types);
             m_Events.GetMultiLanguage();
         }
 
@@ -93,7 +87,7 @@ namespace PR48Recorder
             TagData Tag = RecorderGlobal.m_DICfg[Idx].m_Tag;
             DIName.Text = Tag.m_Name;
             DIDesc.Text = Tag.m_Desc;
-            DIType.SelectedIndex = (Tag.m_ChType < DIType.Items.Count) ? Tag.m_ChType : 0;
+            FieldPanel.Select(DIType, Tag.m_ChType);
             DIFrequency.Text = Tag.m_Frequency.ToString();
             m_Events.GetEvents(RecorderGlobal.m_DICfg[Idx].m_Alm, 0);
         }

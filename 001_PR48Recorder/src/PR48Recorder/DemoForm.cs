@@ -27,15 +27,15 @@ namespace PR48Recorder
             label1.Text = LangFuncs.GetString("S_TreeItemDemo");
             tabControl1.TabPages[0].Text = LangFuncs.GetString("S_TreeItemDemo");
             m_Rows.Translate();
-            EditorRows.SetItems(Demo, Cfg_Base.EnableTable);
+            FieldPanel.SetItems(Demo, Cfg_Base.EnableTable);
         }
 
         public void GetDemoData()
         {
             if (GlobalFunctions.Instrument.m_Ver < 123)
-                EditorRows.GetList(Demo, GlobalFunctions.Instrument.m_Demo);
+                FieldPanel.Select(Demo, GlobalFunctions.Instrument.m_Demo);
             else
-                EditorRows.GetList(Demo, Convert.ToByte(RecorderGlobal.m_MainForm.CurrentDemo));
+                FieldPanel.Select(Demo, Convert.ToByte(RecorderGlobal.m_MainForm.CurrentDemo));
         }
 
         public bool ApplyDemoData()

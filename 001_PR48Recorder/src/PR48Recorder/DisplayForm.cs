@@ -121,13 +121,6 @@ namespace PR48Recorder
             set { RecorderGlobal.m_PageIdx = value; }
         }
 
-        private static void Fill(ComboBox Box, IEnumerable<string> Keys)
-        {
-            Box.Items.Clear();
-            foreach (string Key in Keys)
-                Box.Items.Add(LangFuncs.GetString(Key));
-        }
-
         /// <summary>
         /// Captions, and every list in the recorder's order: the page modes without the last one
         /// (and without Circular below model 48), the dot speeds followed by the page speeds, and
@@ -148,15 +141,15 @@ namespace PR48Recorder
             Modes.RemoveAt(Modes.Count - 1);
             if (GlobalFunctions.Instrument == null || GlobalFunctions.Instrument.m_Model < 48)
                 Modes.RemoveAt(Modes.Count - 1);
-            Fill(PageMode, Modes);
+            FieldPanel.Fill(PageMode, Modes);
             List<string> Speeds = new List<string>(Cfg_Base.SpeedTable);
             Speeds.AddRange(Cfg_Base.PageSpeedTable);
-            Fill(PageSpeed, Speeds);
-            Fill(PageDirection, Cfg_Base.DirectTable);
-            Fill(PageBackground, Cfg_Base.BackColorStrs);
-            Fill(PagePrint, Cfg_Base.EnableTable);
-            Fill(PageTrendScale, Cfg_Base.EnableTable);
-            Fill(StatusType, Cfg_Base.EnableTable);
+            FieldPanel.Fill(PageSpeed, Speeds);
+            FieldPanel.Fill(PageDirection, Cfg_Base.DirectTable);
+            FieldPanel.Fill(PageBackground, Cfg_Base.BackColorStrs);
+            FieldPanel.Fill(PagePrint, Cfg_Base.EnableTable);
+            FieldPanel.Fill(PageTrendScale, Cfg_Base.EnableTable);
+            FieldPanel.Fill(StatusType, Cfg_Base.EnableTable);
             List<string> Channels = new List<string>();
             Channels.Add(LangFuncs.GetString(Cfg_Base.EnableTable[0]));
             if (RecorderGlobal.m_TagCfg != null)
@@ -168,10 +161,10 @@ namespace PR48Recorder
                 bool Shown = i < RecorderGlobal.m_PR30_MAXPAGEPEN;
                 PenChannel[i].Items.Clear();
                 PenChannel[i].Items.AddRange(Channels.ToArray());
-                Fill(PenColor[i], Cfg_Base.ColorStrs);
-                Fill(PenWidth[i], Cfg_Base.WidthTable);
-                Fill(PenTrendScale[i], Cfg_Base.EnableTable);
-                Fill(StatusSource[i], Cfg_Base.StatusTypeTable);
+                FieldPanel.Fill(PenColor[i], Cfg_Base.ColorStrs);
+                FieldPanel.Fill(PenWidth[i], Cfg_Base.WidthTable);
+                FieldPanel.Fill(PenTrendScale[i], Cfg_Base.EnableTable);
+                FieldPanel.Fill(StatusSource[i], Cfg_Base.StatusTypeTable);
                 foreach (Control Ctrl in new Control[] { PenNo[i], PenChannel[i], PenColor[i], PenWidth[i], PenLow[i], PenHigh[i],
                     PenRef[i, 0], PenRef[i, 1], PenRef[i, 2], PenTrendScale[i], StatusNo[i], StatusSource[i], StatusItem[i] })
                     Ctrl.Visible = Shown;
@@ -193,11 +186,6 @@ namespace PR48Recorder
         public bool ApplyDisplayData()
         {
             return ApplyEntry();
-        }
-
-        private static void Select(ComboBox Box, int Value)
-        {
-            Box.SelectedIndex = (Value >= 0 && Value < Box.Items.Count) ? Value : -1;
         }
 
         /// <summary>
@@ -233,31 +221,31 @@ namespace PR48Recorder
             DispData Disp = Cfg.m_DispData;
             m_Filling = true;
             PageName.Text = Disp.m_Name;
-            Select(PageMode, Disp.m_Mode);
-            Select(PageDirection, Disp.m_direction);
-            Select(PageSpeed, Disp.m_Speed);
-            Select(PageBackground, Disp.m_Color);
-            Select(PagePrint, Disp.m_Print);
-            Select(PageTrendScale, Disp.m_TrendScale);
-            Select(StatusType, Disp.m_Status);
+            FieldPanel.SelectOrNone(PageMode, Disp.m_Mode);
+            FieldPanel.SelectOrNone(PageDirection, Disp.m_direction);
+            FieldPanel.SelectOrNone(PageSpeed, Disp.m_Speed);
+            FieldPanel.SelectOrNone(PageBackground, Disp.m_Color);
+            FieldPanel.SelectOrNone(PagePrint, Disp.m_Print);
+            FieldPanel.SelectOrNone(PageTrendScale, Disp.m_TrendScale);
+            FieldPanel.SelectOrNone(StatusType, Disp.m_Status);
             for (int i = 0; i < RecorderGlobal.m_PR30_MAXPAGEPEN && i < MAX_PEN; i++)
             {
                 PenData Pen = Cfg.m_Pen[i];
                 int Src = Pen.m_Source;
                 if (Src > 0)
                     Src = (Src <= RecorderGlobal.m_TagCfg.Length) ? PenChannel[i].Items.IndexOf(RecorderGlobal.m_TagCfg[Src - 1].m_Tag.m_Name) : -1;
-                Select(PenChannel[i], Src);
-                Select(PenColor[i], Pen.m_Color);
-                Select(PenWidth[i], Pen.m_Width);
+                FieldPanel.SelectOrNone(PenChannel[i], Src);
+                FieldPanel.SelectOrNone(PenColor[i], Pen.m_Color);
+                FieldPanel.SelectOrNone(PenWidth[i], Pen.m_Width);
                 PenLow[i].Text = PageEdit.Format(Pen.m_RangeLo, Pen.m_Decimal);
                 PenHigh[i].Text = PageEdit.Format(Pen.m_RangeHi, Pen.m_Decimal);
                 for (int r = 0; r < 3; r++)
                     PenRef[i, r].Text = PageEdit.Format(Pen.m_RefPoint[r], Pen.m_Decimal);
-                Select(PenTrendScale[i], Pen.m_TrendScale);
-                Select(StatusSource[i], Disp.m_StatusBar1[i]);
+                FieldPanel.SelectOrNone(PenTrendScale[i], Pen.m_TrendScale);
+                FieldPanel.SelectOrNone(StatusSource[i], Disp.m_StatusBar1[i]);
                 StatusItem[i].Items.Clear();
                 StatusItem[i].Items.AddRange(StatusItems(Disp.m_StatusBar1[i]).ToArray());
-                Select(StatusItem[i], Disp.m_StatusBar2[i]);
+                FieldPanel.SelectOrNone(StatusItem[i], Disp.m_StatusBar2[i]);
             }
             m_Filling = false;
             m_Shown = Idx;
@@ -285,7 +273,7 @@ namespace PR48Recorder
                 return;
             StatusItem[i].Items.Clear();
             StatusItem[i].Items.AddRange(StatusItems(StatusSource[i].SelectedIndex).ToArray());
-            Select(StatusItem[i], 0);
+            FieldPanel.SelectOrNone(StatusItem[i], 0);
         }
 
         private void PenColor_DrawItem(object sender, DrawItemEventArgs e)
@@ -394,7 +382,7 @@ namespace PR48Recorder
                     StatusCount++;
             }
             if (StatusCount == 0)
-                Select(StatusType, 0);
+                FieldPanel.SelectOrNone(StatusType, 0);
             PageEdit.Combo(ref Disp.m_Status, StatusType, "8.98" + Page);
             if (Disp.m_Mode != Mode)
             {

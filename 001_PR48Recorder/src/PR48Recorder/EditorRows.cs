@@ -11,8 +11,7 @@ namespace PR48Recorder
     /// language key (or from several, joined by '|', the texts joined by spaces), and its editors
     /// beside it, below the rows already in the same parent. Bottom is below the lowest row.
     /// Translate (from the page's GetMultiLanguage) sets every caption again. The static members
-    /// make editors and fill them from a stored value; ApplyNumber writes a changed number back
-    /// as PageEdit does for text boxes.
+    /// make editors of the widths the rows need and fill a number box from a stored value.
     /// </summary>
     internal class EditorRows
     {
@@ -58,8 +57,7 @@ namespace PR48Recorder
         /// </summary>
         public static ComboBox NewList(int Width)
         {
-            ComboBox List = new ComboBox();
-            List.DropDownStyle = ComboBoxStyle.DropDownList;
+            ComboBox List = FieldPanel.NewList();
             List.Width = Width;
             return List;
         }
@@ -73,55 +71,14 @@ namespace PR48Recorder
 
         public static NumericUpDown NewNumber(int Max)
         {
-            NumericUpDown Number = new NumericUpDown();
-            Number.Maximum = Max;
+            NumericUpDown Number = FieldPanel.NewNumber(Max);
             Number.Width = 100;
             return Number;
-        }
-
-        /// <summary>
-        /// Fills List with the texts of Keys, in order (an item's index is the value stored), and
-        /// keeps the item selected before.
-        /// </summary>
-        public static void SetItems(ComboBox List, params string[] Keys)
-        {
-            int Idx = List.SelectedIndex;
-            List.Items.Clear();
-            foreach (string Key in Keys)
-                List.Items.Add(LangFuncs.GetString(Key));
-            List.SelectedIndex = (Idx < List.Items.Count) ? Idx : -1;
-        }
-
-        /// <summary>
-        /// Selects item Value, or the first item when there is no such item.
-        /// </summary>
-        public static void GetList(ComboBox List, int Value)
-        {
-            List.SelectedIndex = (Value >= 0 && Value < List.Items.Count) ? Value : (List.Items.Count > 0 ? 0 : -1);
         }
 
         public static void GetNumber(NumericUpDown Number, int Value)
         {
             Number.Value = Math.Max(Number.Minimum, Math.Min(Number.Maximum, Value));
-        }
-
-        /// <summary>
-        /// A changed number becomes Value; its old value is logged under Code first.
-        /// </summary>
-        public static void ApplyNumber(string Code, NumericUpDown Number, ref ushort Value)
-        {
-            if (Value == (ushort)Number.Value)
-                return;
-            RecorderGlobal.WriteSecurityInfo(Code, Value.ToString());
-            Value = (ushort)Number.Value;
-            RecorderGlobal.m_Modified = true;
-        }
-
-        public static void ApplyNumber(string Code, NumericUpDown Number, ref byte Value)
-        {
-            ushort Stored = Value;
-            ApplyNumber(Code, Number, ref Stored);
-            Value = (byte)Stored;
         }
     }
 }

@@ -88,6 +88,16 @@ namespace PR48Recorder
         }
 
         /// <summary>
+        /// Puts the editor into Group, below its caption; Group takes the editor's size.
+        /// </summary>
+        public void PutInGroup(GroupBox Group)
+        {
+            Group.Size = new Size(Width + 16, Height + 30);
+            Location = new Point(8, 24);
+            Group.Controls.Add(this);
+        }
+
+        /// <summary>
         /// Captions and lists in the current language; the choices shown stay.
         /// </summary>
         public void GetMultiLanguage()
@@ -96,13 +106,13 @@ namespace PR48Recorder
                 m_Labels[i].Text = LangFuncs.GetString(m_Keys[i]) + (m_Keys[i] == "S_TreeItemJob" ? m_Labels[i].Tag : "");
             for (int i = 0; i < m_Count; i++)
             {
-                SetItems(m_Type[i], m_DigitalTypes ? PR20_Lib.Cfg_Base.EventTypeTable_DI : PR20_Lib.Cfg_Base.EvntTypeTable);
-                SetItems(m_Log[i], PR20_Lib.Cfg_Base.EventLogTable);
-                SetItems(m_Hold[i], PR20_Lib.Cfg_Base.EnableTable);
-                SetItems(m_Min[i], Numbers(60));
-                SetItems(m_Sec[i], Numbers(60));
+                FieldPanel.SetItems(m_Type[i], m_DigitalTypes ? PR20_Lib.Cfg_Base.EventTypeTable_DI : PR20_Lib.Cfg_Base.EvntTypeTable);
+                FieldPanel.SetItems(m_Log[i], PR20_Lib.Cfg_Base.EventLogTable);
+                FieldPanel.SetItems(m_Hold[i], PR20_Lib.Cfg_Base.EnableTable);
+                FieldPanel.SetItems(m_Min[i], FieldPanel.Numbers(60));
+                FieldPanel.SetItems(m_Sec[i], FieldPanel.Numbers(60));
                 if (m_Analog)
-                    SetItems(m_Start[i], new string[] { "None", "Hold alarm start" });
+                    FieldPanel.SetItems(m_Start[i], new string[] { "None", "Hold alarm start" });
                 m_Job1[i].GetMultiLanguage();
                 m_Job2[i].GetMultiLanguage();
             }
@@ -141,18 +151,18 @@ namespace PR48Recorder
                 if (!Has)
                     continue;
                 AlarmData Alm = Alarms[i];
-                Select(m_Type[i], TypeItem(Alm));
+                FieldPanel.Select(m_Type[i], TypeItem(Alm));
                 Type_SelectedIndexChanged(m_Type[i], EventArgs.Empty);
-                Select(m_Log[i], Alm.m_Job);
-                Select(m_Hold[i], Alm.m_Hold);
-                Select(m_Min[i], Alm.m_HoldMin);
-                Select(m_Sec[i], Alm.m_HoldSec);
+                FieldPanel.Select(m_Log[i], Alm.m_Job);
+                FieldPanel.Select(m_Hold[i], Alm.m_Hold);
+                FieldPanel.Select(m_Min[i], Alm.m_HoldMin);
+                FieldPanel.Select(m_Sec[i], Alm.m_HoldSec);
                 m_Msg[i].Text = Alm.m_Msg;
                 m_Job1[i].SetJob(Alm.m_Job1, Alm.m_Job1Parm1);
                 m_Job2[i].SetJob(Alm.m_Job2, Alm.m_Job2Parm1);
                 if (m_Analog)
                 {
-                    Select(m_Start[i], Alm.m_Start);
+                    FieldPanel.Select(m_Start[i], Alm.m_Start);
                     m_Setpoint[i].Text = PageEdit.Format(Alm.m_SetpointValue, Decimal);
                     m_Hyst[i].Text = PageEdit.Format(Alm.m_Hysteresis, Decimal);
                 }
@@ -190,7 +200,7 @@ namespace PR48Recorder
                 AlarmData Alm = m_Alarms[i];
                 if (m_Type[i].SelectedIndex >= 0 && m_Type[i].SelectedIndex != TypeItem(Alm))
                 {
-                    RecorderGlobal.WriteSecurityInfo(Code(Group, LeafBase, Block.Type, i, Suffix), ItemText(m_Type[i], TypeItem(Alm)));
+                    RecorderGlobal.WriteSecurityInfo(Code(Group, LeafBase, Block.Type, i, Suffix), PageEdit.ItemText(m_Type[i], TypeItem(Alm)));
                     Alm.m_Active = (m_Type[i].SelectedIndex == 0) ? 0 : 1;
                     if (m_Type[i].SelectedIndex > 0)
                         Alm.m_Type = m_Type[i].SelectedIndex - 1;
@@ -227,33 +237,6 @@ namespace PR48Recorder
         private static int TypeItem(AlarmData Alm)
         {
             return (Alm.m_Active == 0) ? 0 : Alm.m_Type + 1;
-        }
-
-        private static string ItemText(ComboBox Box, int Item)
-        {
-            return (Item >= 0 && Item < Box.Items.Count) ? Box.Items[Item].ToString() : Item.ToString();
-        }
-
-        private static void Select(ComboBox Box, int Item)
-        {
-            Box.SelectedIndex = (Item >= 0 && Item < Box.Items.Count) ? Item : (Box.Items.Count > 0 ? 0 : -1);
-        }
-
-        private static void SetItems(ComboBox Box, string[] Items)
-        {
-            int Item = Box.SelectedIndex;
-            Box.Items.Clear();
-            foreach (string s in Items)
-                Box.Items.Add(LangFuncs.GetString(s));
-            Box.SelectedIndex = (Item < Box.Items.Count) ? Item : -1;
-        }
-
-        private static string[] Numbers(int Count)
-        {
-            string[] Items = new string[Count];
-            for (int i = 0; i < Count; i++)
-                Items[i] = i.ToString();
-            return Items;
         }
 
         // An event of type Error (007 Cfg_Base.ControlEventType) has no setpoint or hysteresis.

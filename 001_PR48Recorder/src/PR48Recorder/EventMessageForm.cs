@@ -16,24 +16,9 @@ namespace PR48Recorder
 
         public EventMessageForm()
         {
-            Button ButtonOk = new Button();
-            Button ButtonCancel = new Button();
             txtMessage.MaxLength = 63;
             txtMessage.SetBounds(12, 12, 476, 26);
-            ButtonOk.SetBounds(312, 50, 85, 28);
-            ButtonOk.Text = LangFuncs.GetString("OK");
-            ButtonOk.DialogResult = DialogResult.OK;
-            ButtonCancel.SetBounds(403, 50, 85, 28);
-            ButtonCancel.Text = LangFuncs.GetString("Cancel");
-            ButtonCancel.DialogResult = DialogResult.Cancel;
-            Controls.AddRange(new Control[] { txtMessage, ButtonOk, ButtonCancel });
-            AcceptButton = ButtonOk;
-            CancelButton = ButtonCancel;
-            Text = LangFuncs.GetString("S_TreeItemMessage");
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(500, 90);
+            DialogFrame.Finish(this, new Control[] { txtMessage }, 488, 50, "S_TreeItemMessage", new Size(500, 90), true);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Windows.Forms;
 using DataStore;
 using LanguageTool;
@@ -31,26 +30,18 @@ namespace PR48Recorder
         private TextBox ExtTolerance = new TextBox();
         private GroupBox m_EventGroup = new GroupBox();
         private EventEditor m_Events = new EventEditor(5, true);
+        private TagEditors m_Tag;
 
         public ExternalTagForm()
         {
             m_Fields.Rows = 7;
-            ExtName.MaxLength = 18;
-            m_Fields.Add("Name", ExtName);
-            m_Fields.Add("S_TreeItemDesc", ExtDesc);
-            m_Fields.Add("Type", ExtType);
-            m_Fields.Add("Log+S_TreeItemDataType", ExtDataType);
-            m_Fields.Add("Log+Trigger", ExtTrigger);
-            m_Fields.Add("Log+Method", ExtMethod);
-            m_Fields.Add("Log+Speed", ExtSpeed);
+            m_Tag = new TagEditors(m_Fields, "", ExtName, ExtDesc, ExtType, ExtDataType, ExtTrigger, ExtMethod, ExtSpeed);
             m_Fields.Add("S_ShowMessageModbusValue2...+Data Type", ExtModbusType);
             m_Fields.AddRow("S_FormMessageModbusRegister...", ExtRegLow, ExtRegHigh);
             m_Fields.Add("S_FormMessageActual...+Unit", ExtUnit);
             m_Fields.AddRow("S_FormMessageActual...", ExtLow, ExtHigh);
             m_Fields.Add("Tolerance", ExtTolerance);
-            m_EventGroup.Size = new System.Drawing.Size(m_Events.Width + 16, m_Events.Height + 30);
-            m_Events.Location = new System.Drawing.Point(8, 24);
-            m_EventGroup.Controls.Add(m_Events);
+            m_Events.PutInGroup(m_EventGroup);
             m_Fields.AddBelow(m_EventGroup);
             m_Editor = m_Fields;
         }
@@ -60,11 +51,7 @@ namespace PR48Recorder
             label1.Text = LangFuncs.GetString("S_TreeItemExternal");
             m_Fields.GetMultiLanguage();
             m_EventGroup.Text = LangFuncs.GetString("Events");
-            FieldPanel.SetItems(ExtType, PR20_Lib.Cfg_Base.EnableTable);
-            FieldPanel.SetItems(ExtDataType, PR20_Lib.Cfg_Base.DataTypeTable);
-            FieldPanel.SetItems(ExtTrigger, PR20_Lib.Cfg_Base.TriggerTable);
-            FieldPanel.SetItems(ExtMethod, PR20_Lib.Cfg_Base.MethodTable);
-            FieldPanel.SetItems(ExtSpeed, PR20_Lib.Cfg_Base.SpeedTable);
+            m_Tag.GetMultiLanguage();
             FieldPanel.SetItems(ExtModbusType, "Integer", "Floating Point");
             m_Events.GetMultiLanguage();
         }
@@ -89,16 +76,10 @@ namespace PR48Recorder
             PRTagCfg Cfg = RecorderGlobal.m_ExtTagCfg[Idx];
             TagData Tag = Cfg.m_Tag;
             RecorderGlobal.m_ExternalTagIdx = Idx;
-            ExtName.Text = Tag.m_Name;
-            ExtDesc.Text = Tag.m_Desc;
-            FieldPanel.Select(ExtType, Tag.m_ChType);
-            FieldPanel.Select(ExtDataType, Tag.m_DataType);
-            FieldPanel.Select(ExtTrigger, Tag.m_Trigger);
-            FieldPanel.Select(ExtMethod, Tag.m_Method);
-            FieldPanel.Select(ExtSpeed, Tag.m_Speed);
+            m_Tag.GetTag(Tag);
             FieldPanel.Select(ExtModbusType, Tag.m_ModbusType);
-            ExtRegLow.Text = Tag.m_ScaleLow.ToString(CultureInfo.InvariantCulture);
-            ExtRegHigh.Text = Tag.m_ScaleHigh.ToString(CultureInfo.InvariantCulture);
+            ExtRegLow.Text = PageEdit.AsStored(Tag.m_ScaleLow);
+            ExtRegHigh.Text = PageEdit.AsStored(Tag.m_ScaleHigh);
             ExtUnit.Text = Tag.m_Unit;
             ExtLow.Text = PageEdit.Format(Tag.m_RangeLow, Tag.m_Decimal);
             ExtHigh.Text = PageEdit.Format(Tag.m_RangeHigh, Tag.m_Decimal);
@@ -136,17 +117,10 @@ namespace PR48Recorder
             if (!m_Events.CheckEvents())
                 return false;
 
-            if (PageEdit.Text(ref Tag.m_Name, ExtName, "5.1" + Ch))
-                tabControl1.TabPages[Idx].Text = Tag.m_Name;
-            PageEdit.Text(ref Tag.m_Desc, ExtDesc, "5.2" + Ch);
-            PageEdit.Combo(ref Tag.m_ChType, ExtType, "5.3" + Ch);
-            PageEdit.Combo(ref Tag.m_DataType, ExtDataType, "5.4" + Ch);
-            PageEdit.Combo(ref Tag.m_Trigger, ExtTrigger, "5.5" + Ch);
-            PageEdit.Combo(ref Tag.m_Method, ExtMethod, "5.6" + Ch);
-            PageEdit.Combo(ref Tag.m_Speed, ExtSpeed, "5.7" + Ch);
+            m_Tag.ApplyTag(Tag, "5.", 1, Ch, tabControl1.TabPages[Idx]);
             PageEdit.Combo(ref Tag.m_ModbusType, ExtModbusType, "5.8" + Ch);
-            PageEdit.Number(ref Tag.m_ScaleLow, ExtRegLow, Decimals(Tag.m_ScaleLow.ToString(CultureInfo.InvariantCulture)), "5.9" + Ch);
-            PageEdit.Number(ref Tag.m_ScaleHigh, ExtRegHigh, Decimals(Tag.m_ScaleHigh.ToString(CultureInfo.InvariantCulture)), "5.10" + Ch);
+            PageEdit.Number(ref Tag.m_ScaleLow, ExtRegLow, PageEdit.StoredDecimals(Tag.m_ScaleLow), "5.9" + Ch);
+            PageEdit.Number(ref Tag.m_ScaleHigh, ExtRegHigh, PageEdit.StoredDecimals(Tag.m_ScaleHigh), "5.10" + Ch);
             PageEdit.Text(ref Tag.m_Unit, ExtUnit, "5.11" + Ch);
             PageEdit.Number(ref Tag.m_RangeLow, ExtLow, Tag.m_Decimal, "5.12" + Ch);
             PageEdit.Number(ref Tag.m_RangeHigh, ExtHigh, Tag.m_Decimal, "5.13" + Ch);

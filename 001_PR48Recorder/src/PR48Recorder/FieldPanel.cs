@@ -129,10 +129,18 @@ namespace PR48Recorder
         public static void SetItems(ComboBox Box, params string[] Keys)
         {
             int Idx = Box.SelectedIndex;
+            Fill(Box, Keys);
+            Box.SelectedIndex = (Idx < Box.Items.Count) ? Idx : -1;
+        }
+
+        /// <summary>
+        /// Rebuilds a list from language keys; nothing is selected afterwards.
+        /// </summary>
+        public static void Fill(ComboBox Box, IEnumerable<string> Keys)
+        {
             Box.Items.Clear();
             foreach (string Key in Keys)
                 Box.Items.Add(LangFuncs.GetString(Key));
-            Box.SelectedIndex = (Idx < Box.Items.Count) ? Idx : -1;
         }
 
         /// <summary>
@@ -141,6 +149,14 @@ namespace PR48Recorder
         public static void Select(ComboBox Box, int Idx)
         {
             Box.SelectedIndex = (Idx >= 0 && Idx < Box.Items.Count) ? Idx : (Box.Items.Count > 0 ? 0 : -1);
+        }
+
+        /// <summary>
+        /// Selects the stored value Idx, or nothing when Idx is not in the list.
+        /// </summary>
+        public static void SelectOrNone(ComboBox Box, int Idx)
+        {
+            Box.SelectedIndex = (Idx >= 0 && Idx < Box.Items.Count) ? Idx : -1;
         }
     }
 }

@@ -41,7 +41,7 @@ namespace PR48Recorder
             int Param = m_Param.SelectedIndex;
             m_Job.Items.Clear();
             m_Job.Items.AddRange(JobNames());
-            m_Job.SelectedIndex = (Job >= 0 && Job < m_Job.Items.Count) ? Job : -1;
+            FieldPanel.SelectOrNone(m_Job, Job);
             if (Param >= 0 && Param < m_Param.Items.Count)
                 m_Param.SelectedIndex = Param;
         }
@@ -55,8 +55,7 @@ namespace PR48Recorder
                 GetMultiLanguage();
             m_Job.SelectedIndex = (Job >= 0 && Job < m_Job.Items.Count) ? Job : 0;
             FillParams();
-            int Idx = ParamToItem(m_Job.SelectedIndex, Param);
-            m_Param.SelectedIndex = (Idx >= 0 && Idx < m_Param.Items.Count) ? Idx : (m_Param.Items.Count > 0 ? 0 : -1);
+            FieldPanel.Select(m_Param, ParamToItem(m_Job.SelectedIndex, Param));
         }
 
         /// <summary>

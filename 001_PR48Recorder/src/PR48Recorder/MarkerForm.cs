@@ -29,8 +29,7 @@ namespace PR48Recorder
             panel2.Dock = DockStyle.Fill;
             MarkerPageLabel = new Label();
             MarkerPageLabel.SetBounds(20, 20, 120, 24);
-            MarkerPage = new ComboBox();
-            MarkerPage.DropDownStyle = ComboBoxStyle.DropDownList;
+            MarkerPage = FieldPanel.NewList();
             MarkerPage.SetBounds(150, 16, 200, 27);
             MarkerPage.SelectedIndexChanged += new EventHandler(MarkerPage_SelectedIndexChanged);
             MarkerCopy = new Button();
@@ -68,7 +67,7 @@ namespace PR48Recorder
             m_Shown = -1;
             MarkerPage.Items.Clear();
             MarkerPage.Items.AddRange(RecorderGlobal.MarkerPageList.ToArray());
-            MarkerPage.SelectedIndex = (Page >= 0 && Page < MarkerPage.Items.Count) ? Page : (MarkerPage.Items.Count > 0 ? 0 : -1);
+            FieldPanel.Select(MarkerPage, Page);
         }
 
         public bool ApplyMarkerData()

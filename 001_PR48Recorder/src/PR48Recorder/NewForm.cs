@@ -24,8 +24,6 @@ namespace PR48Recorder
         public NewForm(bool Bank)
         {
             Label NameLabel = new Label();
-            Button ButtonOk = new Button();
-            Button ButtonCancel = new Button();
             m_Bank = Bank;
             NameLabel.SetBounds(12, 15, 150, 23);
             NameLabel.Text = LangFuncs.GetString("Name");
@@ -41,20 +39,9 @@ namespace PR48Recorder
             IPAddress.SetBounds(168, 76, 220, 23);
             if (radioButton1.Checked) StoragePath.Text = RecorderGlobal.m_SourcePath;
             else IPAddress.Text = RecorderGlobal.m_SourcePath;
-            ButtonOk.SetBounds(212, 112, 85, 28);
-            ButtonOk.Text = LangFuncs.GetString("OK");
+            Button ButtonOk = DialogFrame.Finish(this, new Control[] { NameLabel, ProjectName, radioButton1, StoragePath, radioButton2, IPAddress }, 388, 112,
+                Bank ? "S_MenuBank" : "Menu_New", new Size(400, 152), false);
             ButtonOk.Click += new EventHandler(ButtonOk_Click);
-            ButtonCancel.SetBounds(303, 112, 85, 28);
-            ButtonCancel.Text = LangFuncs.GetString("Cancel");
-            ButtonCancel.DialogResult = DialogResult.Cancel;
-            Controls.AddRange(new Control[] { NameLabel, ProjectName, radioButton1, StoragePath, radioButton2, IPAddress, ButtonOk, ButtonCancel });
-            AcceptButton = ButtonOk;
-            CancelButton = ButtonCancel;
-            Text = LangFuncs.GetString(Bank ? "S_MenuBank" : "Menu_New");
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(400, 152);
         }
 
         /// <summary>

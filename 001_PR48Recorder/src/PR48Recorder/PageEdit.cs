@@ -41,10 +41,19 @@ namespace PR48Recorder
         {
             if (Box.SelectedIndex < 0 || Value == Box.SelectedIndex)
                 return false;
-            RecorderGlobal.WriteSecurityInfo(Code, (Value >= 0 && Value < Box.Items.Count) ? Box.Items[Value].ToString() : Value.ToString());
+            RecorderGlobal.WriteSecurityInfo(Code, ItemText(Box, Value));
             Value = Box.SelectedIndex;
             RecorderGlobal.m_Modified = true;
             return true;
+        }
+
+        /// <summary>
+        /// The text of item Item of Box, for the audit log; the number itself when Box has no such
+        /// item.
+        /// </summary>
+        public static string ItemText(ComboBox Box, int Item)
+        {
+            return (Item >= 0 && Item < Box.Items.Count) ? Box.Items[Item].ToString() : Item.ToString();
         }
 
         /// <summary>
@@ -70,6 +79,28 @@ namespace PR48Recorder
             return true;
         }
 
+        /// <summary>
+        /// A whole number already read from its editor (New).
+        /// </summary>
+        public static bool Number(ref ushort Value, int New, string Code)
+        {
+            if (Value == New)
+                return false;
+            RecorderGlobal.WriteSecurityInfo(Code, Value.ToString());
+            Value = (ushort)New;
+            RecorderGlobal.m_Modified = true;
+            return true;
+        }
+
+        public static bool Number(ref byte Value, int New, string Code)
+        {
+            ushort Stored = Value;
+            if (!Number(ref Stored, New, Code))
+                return false;
+            Value = (byte)Stored;
+            return true;
+        }
+
         public static string Format(double Value, int Dec)
         {
             return Value.ToString("F" + Math.Max(0, Math.Min(Dec, 15)).ToString(), CultureInfo.InvariantCulture);
@@ -78,6 +109,22 @@ namespace PR48Recorder
         public static double ToNumber(string Text)
         {
             return double.Parse(Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A number as it is stored, with the decimals it has.
+        /// </summary>
+        public static string AsStored(double Value)
+        {
+            return Value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The decimals of a number as it is stored (007 PR20_Global.GetDecimal).
+        /// </summary>
+        public static int StoredDecimals(double Value)
+        {
+            return PR20_Lib.PR20_Global.GetDecimal(AsStored(Value));
         }
 
         /// <summary>
@@ -109,6 +156,15 @@ namespace PR48Recorder
                 return true;
             Refuse(LangFuncs.GetString(Key), Name);
             return false;
+        }
+
+        /// <summary>
+        /// The caption of Editor, the first editor of its row: the control just before it in its
+        /// parent.
+        /// </summary>
+        public static Control CaptionOf(Control Editor)
+        {
+            return Editor.Parent.Controls[Editor.Parent.Controls.IndexOf(Editor) - 1];
         }
 
         /// <summary>

@@ -180,6 +180,36 @@ namespace PR48Recorder
             return Found;
         }
 
+        /// <summary>
+        /// A caption Width wide at X, Y in m_Editor.
+        /// </summary>
+        protected Label AddLabel(int X, int Y, int Width)
+        {
+            Label Text = new Label();
+            Text.SetBounds(X, Y, Width, 24);
+            m_Editor.Controls.Add(Text);
+            return Text;
+        }
+
+        /// <summary>
+        /// A drop-down list at X, Y in m_Editor.
+        /// </summary>
+        protected ComboBox AddCombo(int X, int Y)
+        {
+            ComboBox Box = FieldPanel.NewList();
+            Box.SetBounds(X, Y, 200, 27);
+            m_Editor.Controls.Add(Box);
+            return Box;
+        }
+
+        protected TextBox AddText(int X, int Y, int Width)
+        {
+            TextBox Box = new TextBox();
+            Box.SetBounds(X, Y, Width, 27);
+            m_Editor.Controls.Add(Box);
+            return Box;
+        }
+
         protected static string[] Numbered(string Text, int Count)
         {
             string[] Names = new string[Count];

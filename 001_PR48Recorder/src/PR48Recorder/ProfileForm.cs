@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Windows.Forms;
 using DataStore;
 using LanguageTool;
@@ -176,12 +175,12 @@ namespace PR48Recorder
             FieldPanel.Select(SegHour, Data.m_Hour);
             FieldPanel.Select(SegMin, Data.m_Min);
             FieldPanel.Select(SegSec, Data.m_Sec);
-            SegRate.Text = Show(Data.m_Rate);
-            SegValue.Text = Show(Data.m_Value);
+            SegRate.Text = PageEdit.AsStored(Data.m_Rate);
+            SegValue.Text = PageEdit.AsStored(Data.m_Value);
             SegPID.Text = Data.m_PID.ToString();
             FieldPanel.Select(SegHoldBack, Data.m_HoldBack);
-            SegBandLow.Text = Show(Data.m_BandLow);
-            SegBandHigh.Text = Show(Data.m_BandHigh);
+            SegBandLow.Text = PageEdit.AsStored(Data.m_BandLow);
+            SegBandHigh.Text = PageEdit.AsStored(Data.m_BandHigh);
             FieldPanel.Select(SegWaitHour, Data.m_WaitHour);
             FieldPanel.Select(SegWaitMin, Data.m_WaitMin);
             FieldPanel.Select(SegWaitSec, Data.m_WaitSec);
@@ -208,28 +207,17 @@ namespace PR48Recorder
             PageEdit.Combo(ref Data.m_Hour, SegHour, "7.5" + S);
             PageEdit.Combo(ref Data.m_Min, SegMin, "7.6" + S);
             PageEdit.Combo(ref Data.m_Sec, SegSec, "7.7" + S);
-            PageEdit.Number(ref Data.m_Rate, SegRate, Dec(Data.m_Rate), "7.8" + S);
-            PageEdit.Number(ref Data.m_Value, SegValue, Dec(Data.m_Value), "7.9" + S);
+            PageEdit.Number(ref Data.m_Rate, SegRate, PageEdit.StoredDecimals(Data.m_Rate), "7.8" + S);
+            PageEdit.Number(ref Data.m_Value, SegValue, PageEdit.StoredDecimals(Data.m_Value), "7.9" + S);
             PageEdit.Number(ref Data.m_PID, SegPID, "7.10" + S);
             PageEdit.Combo(ref Data.m_HoldBack, SegHoldBack, "7.11" + S);
-            PageEdit.Number(ref Data.m_BandLow, SegBandLow, Dec(Data.m_BandLow), "7.12" + S);
-            PageEdit.Number(ref Data.m_BandHigh, SegBandHigh, Dec(Data.m_BandHigh), "7.13" + S);
+            PageEdit.Number(ref Data.m_BandLow, SegBandLow, PageEdit.StoredDecimals(Data.m_BandLow), "7.12" + S);
+            PageEdit.Number(ref Data.m_BandHigh, SegBandHigh, PageEdit.StoredDecimals(Data.m_BandHigh), "7.13" + S);
             PageEdit.Combo(ref Data.m_WaitHour, SegWaitHour, "7.14" + S);
             PageEdit.Combo(ref Data.m_WaitMin, SegWaitMin, "7.15" + S);
             PageEdit.Combo(ref Data.m_WaitSec, SegWaitSec, "7.16" + S);
             PageEdit.Combo(ref Data.m_Action, SegAction, "7.17" + S);
             return true;
-        }
-
-        // A segment's number as stored, with the decimals it has.
-        private static string Show(double Value)
-        {
-            return Value.ToString(CultureInfo.InvariantCulture);
-        }
-
-        private static int Dec(double Value)
-        {
-            return PR20_Lib.PR20_Global.GetDecimal(Show(Value));
         }
 
         /// <summary>

@@ -52,8 +52,8 @@ namespace PR48Recorder
         {
             label1.Text = LangFuncs.GetString("S_FormMessageUserAccount");
             m_Rows.Translate();
-            EditorRows.SetItems(UserLevel, Cfg_Base.LevelTable);
-            EditorRows.SetItems(UserPermission, "Security Level", "User Define");
+            FieldPanel.SetItems(UserLevel, Cfg_Base.LevelTable);
+            FieldPanel.SetItems(UserPermission, "Security Level", "User Define");
         }
 
         /// <summary>
@@ -90,8 +90,8 @@ namespace PR48Recorder
             RecorderGlobal.m_SecurityIdx = m_Shown = Idx;
             UserName.Text = User.m_User;
             UserActive.Checked = (User.m_Active != 0);
-            EditorRows.GetList(UserLevel, User.m_SecurityLevel - 1);
-            EditorRows.GetList(UserPermission, User.m_Permission);
+            FieldPanel.Select(UserLevel, User.m_SecurityLevel - 1);
+            FieldPanel.Select(UserPermission, User.m_Permission);
             if (User.m_Permission != 0)
                 for (int i = 0; i < UserPermissions.Length; i++)
                     UserPermissions[i].Checked = (User.m_Permissions[s_PermissionFuncs[i]] != 0);

@@ -30,48 +30,23 @@ namespace PR48Recorder
             panel2 = new Panel();
             panel2.Dock = DockStyle.Fill;
             m_Editor = panel2;
-            TypeLabel = AddLabel(20, 20);
+            TypeLabel = AddLabel(20, 20, 150);
             TimerType = AddCombo(180, 16);
             TimerType.SelectedIndexChanged += new EventHandler(TimerType_SelectedIndexChanged);
-            ActionLabel = AddLabel(20, 56);
+            ActionLabel = AddLabel(20, 56, 150);
             TimerAction = AddCombo(180, 52);
-            DayLabel = AddLabel(20, 92);
+            DayLabel = AddLabel(20, 92, 150);
             TimerDay = AddCombo(180, 88);
-            HourLabel = AddLabel(20, 128);
-            TimerHour = AddText(180, 124);
-            MinLabel = AddLabel(20, 164);
-            TimerMin = AddText(180, 160);
-            SecLabel = AddLabel(20, 200);
-            TimerSec = AddText(180, 196);
-            Job1Label = AddLabel(20, 236);
+            HourLabel = AddLabel(20, 128, 150);
+            TimerHour = AddText(180, 124, 80);
+            MinLabel = AddLabel(20, 164, 150);
+            TimerMin = AddText(180, 160, 80);
+            SecLabel = AddLabel(20, 200, 150);
+            TimerSec = AddText(180, 196, 80);
+            Job1Label = AddLabel(20, 236, 150);
             TimerJob1 = new JobPicker(AddCombo(180, 232), AddCombo(390, 232));
-            Job2Label = AddLabel(20, 272);
+            Job2Label = AddLabel(20, 272, 150);
             TimerJob2 = new JobPicker(AddCombo(180, 268), AddCombo(390, 268));
-        }
-
-        private Label AddLabel(int X, int Y)
-        {
-            Label Text = new Label();
-            Text.SetBounds(X, Y, 150, 24);
-            panel2.Controls.Add(Text);
-            return Text;
-        }
-
-        private ComboBox AddCombo(int X, int Y)
-        {
-            ComboBox Box = new ComboBox();
-            Box.DropDownStyle = ComboBoxStyle.DropDownList;
-            Box.SetBounds(X, Y, 200, 27);
-            panel2.Controls.Add(Box);
-            return Box;
-        }
-
-        private TextBox AddText(int X, int Y)
-        {
-            TextBox Box = new TextBox();
-            Box.SetBounds(X, Y, 80, 27);
-            panel2.Controls.Add(Box);
-            return Box;
         }
 
         public void GetMultiLanguage()
@@ -88,12 +63,8 @@ namespace PR48Recorder
             TimerJob1.GetMultiLanguage();
             TimerJob2.GetMultiLanguage();
             m_Filling = true;
-            TimerType.Items.Clear();
-            foreach (string Key in Cfg_Base.TimerTypeTable)
-                TimerType.Items.Add(LangFuncs.GetString(Key));
-            TimerAction.Items.Clear();
-            foreach (string Key in Cfg_Base.EnableTable)
-                TimerAction.Items.Add(LangFuncs.GetString(Key));
+            FieldPanel.Fill(TimerType, Cfg_Base.TimerTypeTable);
+            FieldPanel.Fill(TimerAction, Cfg_Base.EnableTable);
             m_Filling = false;
         }
 
@@ -119,12 +90,11 @@ namespace PR48Recorder
         /// </summary>
         private void FillDays()
         {
-            TimerDay.Items.Clear();
             if (TimerType.SelectedIndex == 3)
-                foreach (string Key in Cfg_Base.WeekDays)
-                    TimerDay.Items.Add(LangFuncs.GetString(Key));
+                FieldPanel.Fill(TimerDay, Cfg_Base.WeekDays);
             else
             {
+                TimerDay.Items.Clear();
                 int First = (TimerType.SelectedIndex == 4) ? 1 : 0;
                 for (int i = First; i <= 31; i++)
                     TimerDay.Items.Add(i.ToString());
@@ -145,11 +115,6 @@ namespace PR48Recorder
             TimerDay.SelectedIndex = 0;
         }
 
-        private static void Select(ComboBox Box, int Value)
-        {
-            Box.SelectedIndex = (Value < Box.Items.Count) ? Value : -1;
-        }
-
         protected override void GetEntry(int Idx)
         {
             m_Shown = -1;
@@ -158,26 +123,17 @@ namespace PR48Recorder
             RecorderGlobal.m_TimerIdx = Idx;
             ScheduleData Timer = GlobalFunctions.Schedulers[Idx];
             m_Filling = true;
-            Select(TimerType, Timer.m_Type);
+            FieldPanel.SelectOrNone(TimerType, Timer.m_Type);
             FillDays();
             m_Filling = false;
-            Select(TimerAction, Timer.m_Action);
-            Select(TimerDay, Timer.m_Day);
+            FieldPanel.SelectOrNone(TimerAction, Timer.m_Action);
+            FieldPanel.SelectOrNone(TimerDay, Timer.m_Day);
             TimerHour.Text = Timer.m_Hour.ToString();
             TimerMin.Text = Timer.m_Min.ToString();
             TimerSec.Text = Timer.m_Sec.ToString();
             TimerJob1.SetJob(Timer.m_Job1, Timer.m_Job1Parm1);
             TimerJob2.SetJob(Timer.m_Job2, Timer.m_Job2Parm1);
             m_Shown = Idx;
-        }
-
-        private static void ApplyByte(ref byte Value, int New, string Code)
-        {
-            if (Value == New)
-                return;
-            RecorderGlobal.WriteSecurityInfo(Code, Value.ToString());
-            Value = (byte)New;
-            RecorderGlobal.m_Modified = true;
         }
 
         protected override bool ApplyEntry()
@@ -193,9 +149,9 @@ namespace PR48Recorder
             PageEdit.Combo(ref Timer.m_Type, TimerType, "13.1" + Idx);
             PageEdit.Combo(ref Timer.m_Action, TimerAction, "13.2" + Idx);
             PageEdit.Combo(ref Timer.m_Day, TimerDay, "13.3" + Idx);
-            ApplyByte(ref Timer.m_Hour, Hour, "13.4" + Idx);
-            ApplyByte(ref Timer.m_Min, Min, "13.5" + Idx);
-            ApplyByte(ref Timer.m_Sec, Sec, "13.6" + Idx);
+            PageEdit.Number(ref Timer.m_Hour, Hour, "13.4" + Idx);
+            PageEdit.Number(ref Timer.m_Min, Min, "13.5" + Idx);
+            PageEdit.Number(ref Timer.m_Sec, Sec, "13.6" + Idx);
             // the job owners (RecorderGlobal.UpdateJobOwners) include the timers' jobs
             if (TimerJob1.ApplyJob(ref Timer.m_Job1, ref Timer.m_Job1Parm1, "13.7" + Idx) | TimerJob2.ApplyJob(ref Timer.m_Job2, ref Timer.m_Job2Parm1, "13.8" + Idx))
                 RecorderGlobal.UpdateJobOwners();
