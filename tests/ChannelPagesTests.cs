@@ -58,15 +58,10 @@ namespace Tests
             return daq;
         }
 
-        internal static T Field<T>(object page, string name)
-        {
-            return (T)page.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
-        }
-
         // The event editor's editor of event Idx in the row named Row (m_Setpoint, m_Type, ...).
         internal static T Event<T>(object page, string row, int idx)
         {
-            return ((T[])Field<object>(Field<EventEditor>(page, "m_Events"), row))[idx];
+            return ((T[])Get<object>(Get<EventEditor>(page, "m_Events"), row))[idx];
         }
 
         // A click on the tree applies the page it leaves, as MainForm does.
@@ -93,28 +88,28 @@ namespace Tests
             form.treeView1.SelectedNode = Node(form, "AI");
             ChannelForm page = RecorderGlobal.m_ChannelForm;
             Assert.Equal(3, page.tabControl1.TabCount);
-            Assert.Equal("AI1", Field<TextBox>(page, "ChName").Text);
+            Assert.Equal("AI1", Get<TextBox>(page, "ChName").Text);
             Assert.Equal("20.0", Event<TextBox>(page, "m_Setpoint", 2).Text);
             Get<ToolStripButton>(form, "ForwardButton").PerformClick();
-            Field<TextBox>(page, "ChName").Text = "Flow";
-            Field<ComboBox>(page, "LogSpeed").SelectedIndex = 3;
-            Field<TextBox>(page, "ChScaleHigh").Text = "250";
+            Get<TextBox>(page, "ChName").Text = "Flow";
+            Get<ComboBox>(page, "LogSpeed").SelectedIndex = 3;
+            Get<TextBox>(page, "ChScaleHigh").Text = "250";
             Event<TextBox>(page, "m_Setpoint", 2).Text = "42.5";
             Event<TextBox>(page, "m_Msg", 1).Text = "Too hot";
             Event<JobPicker>(page, "m_Job1", 0).m_Job.SelectedIndex = 20;
             Event<JobPicker>(page, "m_Job1", 0).m_Param.SelectedIndex = 1;
             // the step buttons apply the channel shown and load the next one
             Get<ToolStripButton>(form, "FastForwardButton").PerformClick();
-            Assert.Equal("AI3", Field<TextBox>(page, "ChName").Text);
+            Assert.Equal("AI3", Get<TextBox>(page, "ChName").Text);
             Get<ToolStripButton>(form, "BackwardButton").PerformClick();
-            Assert.Equal("Flow", Field<TextBox>(page, "ChName").Text);
+            Assert.Equal("Flow", Get<TextBox>(page, "ChName").Text);
             Save(form);
             Reopen(form, daq);
             form.treeView1.SelectedNode = Node(form, "AI");
             page.tabControl1.SelectedIndex = 1;
             Assert.Equal("Flow", page.tabControl1.TabPages[1].Text);
-            Assert.Equal(3, Field<ComboBox>(page, "LogSpeed").SelectedIndex);
-            Assert.Equal("250.0", Field<TextBox>(page, "ChScaleHigh").Text);
+            Assert.Equal(3, Get<ComboBox>(page, "LogSpeed").SelectedIndex);
+            Assert.Equal("250.0", Get<TextBox>(page, "ChScaleHigh").Text);
             Assert.Equal("42.5", Event<TextBox>(page, "m_Setpoint", 2).Text);
             Assert.Equal("Too hot", Event<TextBox>(page, "m_Msg", 1).Text);
             Assert.Equal(20, Event<JobPicker>(page, "m_Job1", 0).m_Job.SelectedIndex);
@@ -130,11 +125,11 @@ namespace Tests
             form.treeView1.SelectedNode = Node(form, "Math");
             ChannelForm page = RecorderGlobal.m_ChannelForm;
             Assert.Equal(2, page.tabControl1.TabCount);
-            Assert.Equal("AI1+AI2", Field<TextBox>(page, "ChExpression").Text);
-            Field<TextBox>(page, "ChName").Text = "Sum";
-            Field<TextBox>(page, "ChExpression").Text = "AI1+AI3";
-            Field<ComboBox>(page, "LogTrigger").SelectedIndex = 2;
-            Field<TextBox>(page, "LogTolerance").Text = "0.25";
+            Assert.Equal("AI1+AI2", Get<TextBox>(page, "ChExpression").Text);
+            Get<TextBox>(page, "ChName").Text = "Sum";
+            Get<TextBox>(page, "ChExpression").Text = "AI1+AI3";
+            Get<ComboBox>(page, "LogTrigger").SelectedIndex = 2;
+            Get<TextBox>(page, "LogTolerance").Text = "0.25";
             Event<TextBox>(page, "m_Setpoint", 0).Text = "5.5";
             Event<JobPicker>(page, "m_Job2", 1).m_Job.SelectedIndex = 1;
             Event<JobPicker>(page, "m_Job2", 1).m_Param.SelectedIndex = 2;
@@ -142,10 +137,10 @@ namespace Tests
             Save(form);
             Reopen(form, daq);
             form.treeView1.SelectedNode = Node(form, "Math");
-            Assert.Equal("Sum", Field<TextBox>(page, "ChName").Text);
-            Assert.Equal("AI1+AI3", Field<TextBox>(page, "ChExpression").Text);
-            Assert.Equal(2, Field<ComboBox>(page, "LogTrigger").SelectedIndex);
-            Assert.Equal("0.25", Field<TextBox>(page, "LogTolerance").Text);
+            Assert.Equal("Sum", Get<TextBox>(page, "ChName").Text);
+            Assert.Equal("AI1+AI3", Get<TextBox>(page, "ChExpression").Text);
+            Assert.Equal(2, Get<ComboBox>(page, "LogTrigger").SelectedIndex);
+            Assert.Equal("0.25", Get<TextBox>(page, "LogTolerance").Text);
             Assert.Equal("5.5", Event<TextBox>(page, "m_Setpoint", 0).Text);
             Assert.Equal(1, Event<JobPicker>(page, "m_Job2", 1).m_Job.SelectedIndex);
             Assert.Equal(2, Event<JobPicker>(page, "m_Job2", 1).m_Param.SelectedIndex);
@@ -157,12 +152,12 @@ namespace Tests
         {
             MainForm form = OpenProject(MakeChannelProject("ExprJob"));
             form.treeView1.SelectedNode = Node(form, "Math");
-            Field<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "AI1+";
+            Get<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "AI1+";
             List<string> seen = Answer("OK", () => { ClickTree(form); form.treeView1.SelectedNode = Node(form, "DI"); });
             Assert.Contains("Expression", string.Join("|", seen));
             Assert.Equal(RecorderGlobal.PRConfigureDisplayForm.DispMathForm, RecorderGlobal.m_PRDisplayForm);
             Assert.Equal("AI1+AI2", RecorderGlobal.m_TagCfg[3].m_Tag.m_MathExpr);
-            Field<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "AI1";
+            Get<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "AI1";
             Close(form);
         }
 
@@ -178,7 +173,7 @@ namespace Tests
             Assert.Equal("Math1", Event<JobPicker>(page, "m_Job1", 0).m_Param.Text);
             ClickTree(form);
             form.treeView1.SelectedNode = Node(form, "Math");
-            Field<ComboBox>(page, "ChType").SelectedIndex = 2;
+            Get<ComboBox>(page, "ChType").SelectedIndex = 2;
             List<string> seen = Answer("No", () => Assert.False(page.ApplyPenData()));
             Assert.Single(seen);
             Assert.Equal(1, RecorderGlobal.m_TagCfg[3].m_Tag.m_ChType);
@@ -196,17 +191,17 @@ namespace Tests
             form.treeView1.SelectedNode = Node(form, "DI");
             DIForm page = RecorderGlobal.m_DIForm;
             Assert.Equal(2, page.tabControl1.TabCount);
-            Assert.Equal("DI1", Field<TextBox>(page, "DIName").Text);
-            Field<TextBox>(page, "DIName").Text = "Door";
-            Field<TextBox>(page, "DIFrequency").Text = "50";
+            Assert.Equal("DI1", Get<TextBox>(page, "DIName").Text);
+            Get<TextBox>(page, "DIName").Text = "Door";
+            Get<TextBox>(page, "DIFrequency").Text = "50";
             Event<ComboBox>(page, "m_Type", 1).SelectedIndex = 2;
             Event<JobPicker>(page, "m_Job1", 1).m_Job.SelectedIndex = 5;
             ClickTree(form);
             Save(form);
             Reopen(form, daq);
             form.treeView1.SelectedNode = Node(form, "DI");
-            Assert.Equal("Door", Field<TextBox>(page, "DIName").Text);
-            Assert.Equal("50", Field<TextBox>(page, "DIFrequency").Text);
+            Assert.Equal("Door", Get<TextBox>(page, "DIName").Text);
+            Assert.Equal("50", Get<TextBox>(page, "DIFrequency").Text);
             Assert.Equal(2, Event<ComboBox>(page, "m_Type", 1).SelectedIndex);
             Assert.Equal(0.0, RecorderGlobal.m_DICfg[0].m_Alm[1].m_SetpointValue);
             Assert.Equal(5, Event<JobPicker>(page, "m_Job1", 1).m_Job.SelectedIndex);
@@ -218,12 +213,12 @@ namespace Tests
         {
             MainForm form = OpenProject(MakeChannelProject("DINameJob"));
             form.treeView1.SelectedNode = Node(form, "DI");
-            Field<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "DI2";
+            Get<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "DI2";
             List<string> seen = Answer("OK", () => RecorderGlobal.m_DIForm.tabControl1.SelectedIndex = 1);
             Assert.Single(seen);
             Assert.Equal(0, RecorderGlobal.m_DIForm.tabControl1.SelectedIndex);
             Assert.Equal("DI1", RecorderGlobal.m_DICfg[0].m_Tag.m_Name);
-            Field<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "DI1";
+            Get<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "DI1";
             Close(form);
         }
 
@@ -259,17 +254,9 @@ namespace Tests
             GlobalFunctions.Users = new SecurityData[] { new SecurityData { m_User = "admin", m_Password = "pw", m_SecurityLevel = 9 } };
             GlobalFunctions.SaveCfgFile(Path.Combine(Hist, "AuditJob", "_Data"));
             MainForm form = Start();
-            Fill(f =>
-            {
-                if (!(f is LoginForm))
-                    return false;
-                ((LoginForm)f).UserName.Text = "admin";
-                ((LoginForm)f).Password.Text = "pw";
-                f.AcceptButton.PerformClick();
-                return true;
-            }, "OK", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
+            SystemPagesTests.Open(form, daq, "admin", "pw");
             form.treeView1.SelectedNode = Node(form, "DI");
-            Field<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "Door";
+            Get<TextBox>(RecorderGlobal.m_DIForm, "DIName").Text = "Door";
             Event<TextBox>(RecorderGlobal.m_DIForm, "m_Msg", 1).Text = "Open";
             Save(form);
             string log = File.ReadAllText(Path.Combine(Hist, "AuditJob", "_Data", "Change.ini"), System.Text.Encoding.Unicode);

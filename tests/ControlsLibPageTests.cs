@@ -60,19 +60,36 @@ namespace Tests
             return page;
         }
 
+        // The calls (WriteTag, ...) that taps on page at points make through the host.
+        static List<object[]> Taps(TestPage page, params Point[] points)
+        {
+            List<object[]> calls = new List<object[]>();
+            CGlobal.SystemFunc = (name, p1, p2) => calls.Add(new object[] { name, p1, p2 });
+            try
+            {
+                foreach (Point p in points)
+                    page.Tap(p.X, p.Y);
+            }
+            finally
+            {
+                CGlobal.SystemFunc = null;
+            }
+            return calls;
+        }
+
         static void Feed(BcBase c)
         {
             c.BindingValue = DGlobal.Tags[c.ValueTagIdx].ValueDouble;
         }
 
-        static Bitmap Snap(Control page)
+        internal static Bitmap Snap(Control page)
         {
             Bitmap bmp = new Bitmap(page.Width, page.Height);
             page.DrawToBitmap(bmp, new Rectangle(0, 0, page.Width, page.Height));
             return bmp;
         }
 
-        static int Count(Bitmap bmp, Rectangle r, Color c)
+        internal static int Count(Bitmap bmp, Rectangle r, Color c)
         {
             int n = 0;
             for (int x = r.Left; x < r.Right; x++)
@@ -132,21 +149,30 @@ namespace Tests
             under.Bounds = check.Bounds;
             under._TagBinding = new BindingClass("Level", 0);
             TestPage page = MakePage(check, under);
-            List<object[]> calls = new List<object[]>();
-            CGlobal.SystemFunc = (name, p1, p2) => calls.Add(new object[] { name, p1, p2 });
-            try
-            {
-                page.Tap(300, 200);
-                Assert.Empty(calls);
-                page.Tap(30, 110);
-            }
-            finally
-            {
-                CGlobal.SystemFunc = null;
-            }
+            Assert.Empty(Taps(page, new Point(300, 200)));
+            List<object[]> calls = Taps(page, new Point(30, 110));
             Assert.Single(calls);
             Assert.Equal(new object[] { "WriteTag", 1, 1.0 }, calls[0]);
             Assert.Same(check, AlphaControl.HitControl);
+        }
+
+        // The ControlsLib example's switch and slider: a tap writes the tapped state.
+        [Fact]
+        public void TappedSwitchAndSliderWriteTheTappedState()
+        {
+            Switch sw = new Switch();
+            sw.Bounds = new Rectangle(10, 10, 40, 100);
+            sw._TagBinding = new BindingClass("Pump", 0);
+            // The scale runs from x 116 to 316 (indent 16 on each side).
+            Slider sl = new Slider();
+            sl.Bounds = new Rectangle(100, 10, 232, 60);
+            sl._TagBinding = new BindingClass("Level", 0);
+            // the switch's top half (on), then a quarter along the slider's scale
+            List<object[]> calls = Taps(MakePage(sw, sl), new Point(30, 20), new Point(166, 40));
+            Assert.Equal(2, calls.Count);
+            Assert.Equal(new object[] { "WriteTag", 1, 1.0 }, calls[0]);
+            Assert.Equal(new object[] { "WriteTag", 0, 25.0 }, calls[1]);
+            Assert.True(sw.Checked);
         }
     }
 }

@@ -35,8 +35,8 @@ namespace Tests
             MainForm form = OpenProject(daq);
             form.treeView1.SelectedNode = Node(form, "AI");
             ChannelForm page = RecorderGlobal.m_ChannelForm;
-            Field<TextBox>(page, "ChUnit").Text = "bar";
-            Field<TextBox>(page, "ChScaleHigh").Text = "777";
+            Get<TextBox>(page, "ChUnit").Text = "bar";
+            Get<TextBox>(page, "ChScaleHigh").Text = "777";
             Click(form, "CopyMenuItem");
             Get<ToolStripButton>(form, "FastForwardButton").PerformClick();
             Click(form, "PasteMenuItem");

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DataStore;
 using PR48Recorder;
 using Xunit;
+using static Tests.ChannelPagesTests;
 using P = Tests.PR48RecorderTests;
 
 namespace Tests
@@ -53,12 +54,6 @@ namespace Tests
             return daq;
         }
 
-        // A click on the tree applies the page it leaves, as the user's click does.
-        static void ClickTree(MainForm form)
-        {
-            form.GetType().GetMethod("treeView1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form.treeView1, EventArgs.Empty });
-        }
-
         static void Select(MainForm form, string node)
         {
             ClickTree(form);
@@ -68,13 +63,8 @@ namespace Tests
         static void SaveAndReopen(MainForm form, string daq)
         {
             ClickTree(form);
-            P.Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
-            P.Answer("Yes", () => P.Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
-        }
-
-        static T[] Ctrls<T>(object page, string name)
-        {
-            return P.Get<T[]>(page, name);
+            Save(form);
+            Reopen(form, daq);
         }
 
         [Fact]
@@ -85,12 +75,12 @@ namespace Tests
             GlobalFunctions.Instrument.m_Security = 1;
             Select(form, "Display");
             DisplayForm page = RecorderGlobal.m_DisplayForm;
-            Assert.Equal("AI1", Ctrls<ComboBox>(page, "PenChannel")[0].Text);
+            Assert.Equal("AI1", P.Get<ComboBox[]>(page, "PenChannel")[0].Text);
             P.Get<ToolStripButton>(form, "ForwardButton").PerformClick();
             Assert.Equal(1, RecorderGlobal.m_PageIdx);
-            Assert.Equal("AI2", Ctrls<ComboBox>(page, "PenChannel")[0].Text);
-            Ctrls<ComboBox>(page, "PenChannel")[0].SelectedItem = "AI1";
-            Ctrls<ComboBox>(page, "PenColor")[0].SelectedIndex = 3;
+            Assert.Equal("AI2", P.Get<ComboBox[]>(page, "PenChannel")[0].Text);
+            P.Get<ComboBox[]>(page, "PenChannel")[0].SelectedItem = "AI1";
+            P.Get<ComboBox[]>(page, "PenColor")[0].SelectedIndex = 3;
             P.Get<ComboBox>(page, "PageMode").SelectedIndex = 2;
             ClickTree(form);
             P.Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
@@ -103,8 +93,8 @@ namespace Tests
             SaveAndReopen(form, daq);
             Select(form, "Display");
             Assert.Equal(1, page.tabControl1.SelectedIndex);
-            Assert.Equal("AI1", Ctrls<ComboBox>(page, "PenChannel")[0].Text);
-            Assert.Equal(3, Ctrls<ComboBox>(page, "PenColor")[0].SelectedIndex);
+            Assert.Equal("AI1", P.Get<ComboBox[]>(page, "PenChannel")[0].Text);
+            Assert.Equal(3, P.Get<ComboBox[]>(page, "PenColor")[0].SelectedIndex);
             Assert.Equal(2, P.Get<ComboBox>(page, "PageMode").SelectedIndex);
             Assert.Equal(1, GlobalFunctions.Pens[2].m_Source);
             P.Close(form);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DataStore;
 using PR48Recorder;
 using Xunit;
+using static Tests.PR48RecorderTests;
 using P = Tests.PR48RecorderTests;
 
 namespace Tests
@@ -75,11 +76,6 @@ namespace Tests
             return daq;
         }
 
-        private static T Get<T>(object o, string name)
-        {
-            return P.Get<T>(o, name);
-        }
-
         private static MainForm Show(MainForm form, string node)
         {
             form.treeView1.SelectedNode = P.Node(form, node);
@@ -93,8 +89,8 @@ namespace Tests
 
         private static void SaveAndReopen(MainForm form, string daq)
         {
-            Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
-            P.Answer("Yes", () => Get<ToolStripMenuItem>(form, "OpenMenuItem").PerformClick(), daq);
+            ChannelPagesTests.Save(form);
+            ChannelPagesTests.Reopen(form, daq);
         }
 
         [Fact]

@@ -256,8 +256,7 @@ namespace Tests
             MainForm form = OpenProject(daq);
             form.treeView1.SelectedNode = Node(form, "Instrument");
             Get<TextBox>(RecorderGlobal.m_InstrumentForm, "InstName").Text = "Kiln";
-            // a click on the tree applies the page it leaves
-            form.GetType().GetMethod("treeView1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form.treeView1, EventArgs.Empty });
+            ChannelPagesTests.ClickTree(form);
             form.treeView1.SelectedNode = Node(form, "Clock");
             Get<ComboBox>(RecorderGlobal.m_ClockForm, "ClockDateStyle").SelectedIndex = 1;
             Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();

@@ -10,6 +10,7 @@ using Recorder;
 using Xunit;
 using CGlobal = ControlsLib.GlobalFunctions;
 using DGlobal = DataStore.GlobalFunctions;
+using static Tests.PR48RecorderTests;
 
 namespace Tests
 {
@@ -68,11 +69,6 @@ namespace Tests
         {
             F = Recorder;
             F.Form.ShowPage(F.Form.m_Realtime);
-        }
-
-        static T Get<T>(object o, string Name)
-        {
-            return PR48RecorderTests.Get<T>(o, Name);
         }
 
         /// <summary>
@@ -180,22 +176,11 @@ namespace Tests
             for (int i = 0; i < 2; i++)
             {
                 PR48RecorderTests.Pump(1500);
-                Drawn[i] = Pixels(F.Form.m_Realtime, RealtimePageCtrl.RtTrend.Bounds, Cfg_Base.Colors[DGlobal.Pens[0].m_Color]);
+                Drawn[i] = ControlsLibPageTests.Count(ControlsLibPageTests.Snap(F.Form.m_Realtime), RealtimePageCtrl.RtTrend.Bounds, Cfg_Base.Colors[DGlobal.Pens[0].m_Color]);
             }
             Assert.NotEqual(Value, AI1.ValueDouble);
             Assert.True(Drawn[0] > 0);
             Assert.NotEqual(Drawn[0], Drawn[1]);
-        }
-
-        static int Pixels(Control Pg, System.Drawing.Rectangle Rc, System.Drawing.Color Clr)
-        {
-            System.Drawing.Bitmap Bmp = new System.Drawing.Bitmap(Pg.Width, Pg.Height);
-            Pg.DrawToBitmap(Bmp, new System.Drawing.Rectangle(0, 0, Pg.Width, Pg.Height));
-            int n = 0;
-            for (int x = Rc.Left; x < Rc.Right; x++)
-                for (int y = Rc.Top; y < Rc.Bottom; y++)
-                    if (Bmp.GetPixel(x, y).ToArgb() == Clr.ToArgb()) n++;
-            return n;
         }
 
         [Fact]

@@ -51,7 +51,7 @@ namespace Tests
         /// File > Open (Yes to closing the project open before), logging in as User with Password
         /// when asked; returns whether a login was asked for.
         /// </summary>
-        private static bool Open(MainForm form, string daq, string user, string password)
+        internal static bool Open(MainForm form, string daq, string user, string password)
         {
             bool asked = false;
             Fill(f =>
@@ -70,7 +70,7 @@ namespace Tests
         // A click on the tree applies the page shown; the messages it shows are answered OK.
         private static List<string> ApplyPage(MainForm form)
         {
-            return Answer("OK", () => form.GetType().GetMethod("treeView1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form.treeView1, EventArgs.Empty }));
+            return Answer("OK", () => ChannelPagesTests.ClickTree(form));
         }
 
         private static void Save(MainForm form)
