@@ -105,7 +105,7 @@ namespace PR48Recorder
             if (m_Shown < 0 || GlobalFunctions.Batches == null || m_Shown >= GlobalFunctions.Batches.Length)
                 return true;
             int Lot;
-            if (!ReadNumber(BatchLot, LotLabel.Text, 0, ushort.MaxValue, out Lot))
+            if (!PageEdit.ReadNumber(BatchLot, LotLabel.Text, 0, ushort.MaxValue, out Lot))
                 return false;
             BatchCfgData Batch = GlobalFunctions.Batches[m_Shown];
             string Idx = "." + m_Shown.ToString();

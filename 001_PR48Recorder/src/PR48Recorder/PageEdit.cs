@@ -142,6 +142,22 @@ namespace PR48Recorder
         }
 
         /// <summary>
+        /// Reads a whole number from Box. A text that is no number in Min..Max is refused: the
+        /// recorder's range message ("ValueRangeMsg") naming Name is shown and false is returned.
+        /// </summary>
+        public static bool ReadNumber(TextBox Box, string Name, int Min, int Max, out int Value)
+        {
+            if (int.TryParse(Box.Text.Trim(), out Value) && Value >= Min && Value <= Max)
+                return true;
+            string Text = LangFuncs.GetString("ValueRangeMsg");
+            foreach (string Arg in new string[] { Name, Min.ToString(), Max.ToString() })
+                if (Text.IndexOf("__") >= 0)
+                    Text = Text.Substring(0, Text.IndexOf("__")) + Arg + Text.Substring(Text.IndexOf("__") + 2);
+            Refuse(Text, Box);
+            return false;
+        }
+
+        /// <summary>
         /// False, after a message, when Name is empty or another channel's tag (AI, Math, DI,
         /// External, Controller) has it already; Tag is the channel being edited.
         /// </summary>

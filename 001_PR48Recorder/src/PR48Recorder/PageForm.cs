@@ -217,21 +217,5 @@ namespace PR48Recorder
                 Names[i] = Text + (i + 1).ToString();
             return Names;
         }
-
-        /// <summary>
-        /// Reads a whole number from Box. A text that is no number in Min..Max is refused: the
-        /// recorder's range message ("ValueRangeMsg") naming Name is shown and false is returned.
-        /// </summary>
-        protected static bool ReadNumber(TextBox Box, string Name, int Min, int Max, out int Value)
-        {
-            if (int.TryParse(Box.Text.Trim(), out Value) && Value >= Min && Value <= Max)
-                return true;
-            string Text = LanguageTool.LangFuncs.GetString("ValueRangeMsg");
-            foreach (string Arg in new string[] { Name, Min.ToString(), Max.ToString() })
-                if (Text.IndexOf("__") >= 0)
-                    Text = Text.Substring(0, Text.IndexOf("__")) + Arg + Text.Substring(Text.IndexOf("__") + 2);
-            PageEdit.Refuse(Text, Box);
-            return false;
-        }
     }
 }

@@ -267,12 +267,15 @@ namespace PR48Recorder
 
             GlobalFunctions.SaveCfgFile(Folder);
             GlobalFunctions.SaveTagFile(Folder);
-            if (Folder != DataFolder && File.Exists(DataFolder + "\\FileList.ini"))
-                File.Copy(DataFolder + "\\FileList.ini", Folder + "\\FileList.ini", true);
-            for (int i = 0; Folder != DataFolder && i < 8; i++)
+            if (Folder != DataFolder)
             {
-                if (File.Exists(DataFolder + "\\C" + i.ToString() + ".dat"))
-                    File.Copy(DataFolder + "\\C" + i.ToString() + ".dat", Folder + "\\C" + i.ToString() + ".dat", true);
+                if (File.Exists(DataFolder + "\\FileList.ini"))
+                    File.Copy(DataFolder + "\\FileList.ini", Folder + "\\FileList.ini", true);
+                for (int i = 0; i < 8; i++)
+                {
+                    if (File.Exists(DataFolder + "\\C" + i.ToString() + ".dat"))
+                        File.Copy(DataFolder + "\\C" + i.ToString() + ".dat", Folder + "\\C" + i.ToString() + ".dat", true);
+                }
             }
             if (GlobalFunctions.Instrument.m_Ver >= 123 && File.Exists(Folder + "\\FileList.ini"))
             {

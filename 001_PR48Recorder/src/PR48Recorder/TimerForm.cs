@@ -141,8 +141,8 @@ namespace PR48Recorder
             if (m_Shown < 0 || GlobalFunctions.Schedulers == null || m_Shown >= GlobalFunctions.Schedulers.Length)
                 return true;
             int Hour, Min, Sec;
-            if (!ReadNumber(TimerHour, HourLabel.Text, 0, 23, out Hour) || !ReadNumber(TimerMin, MinLabel.Text, 0, 59, out Min)
-                || !ReadNumber(TimerSec, SecLabel.Text, 0, 59, out Sec))
+            if (!PageEdit.ReadNumber(TimerHour, HourLabel.Text, 0, 23, out Hour) || !PageEdit.ReadNumber(TimerMin, MinLabel.Text, 0, 59, out Min)
+                || !PageEdit.ReadNumber(TimerSec, SecLabel.Text, 0, 59, out Sec))
                 return false;
             ScheduleData Timer = GlobalFunctions.Schedulers[m_Shown];
             string Idx = "." + m_Shown.ToString();
