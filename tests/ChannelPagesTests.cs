@@ -28,10 +28,12 @@ namespace Tests
 
         /// <summary>
         /// MakeProject's configuration with AI1..AI3, Math1 (AI1+AI2) and Math2, DI1 and DI2, five
-        /// events per AI and Math channel and two per DI.
+        /// events per AI and Math channel and two per DI; names, when given, name these channels
+        /// in that order instead of their codes.
         /// </summary>
-        internal static string MakeChannelProject(string name)
+        internal static string MakeChannelProject(string name, params string[] names)
         {
+            int named = 0;
             string daq = MakeProject(name, "PR48Recorder");
             TagData[] tags = new TagData[160];
             for (int i = 0; i < tags.Length; i++)
@@ -39,7 +41,7 @@ namespace Tests
             List<AlarmData> alarms = new List<AlarmData>();
             foreach (int tag in new[] { 41, 42, 43, 89, 90, 149, 150 })
             {
-                tags[tag].m_Name = (tag < 89 ? "AI" + (tag - 40) : tag < 149 ? "Math" + (tag - 88) : "DI" + (tag - 148));
+                tags[tag].m_Name = named < names.Length ? names[named++] : (tag < 89 ? "AI" + (tag - 40) : tag < 149 ? "Math" + (tag - 88) : "DI" + (tag - 148));
                 tags[tag].m_ChType = 1;
                 tags[tag].m_Decimal = 1;
                 for (int e = 0; e < (tag < 149 ? 5 : 2); e++)
@@ -117,10 +119,11 @@ namespace Tests
             Close(form);
         }
 
+        // The channels have names of their own; the expression names them by their codes.
         [Fact]
         public void MathPageEditsTheChannelAndSavesIt()
         {
-            string daq = MakeChannelProject("MathJob");
+            string daq = MakeChannelProject("MathJob", "Oven", "Flue", "Water", "Heat", "Loss", "Door", "Lid");
             MainForm form = OpenProject(daq);
             form.treeView1.SelectedNode = Node(form, "Math");
             ChannelForm page = RecorderGlobal.m_ChannelForm;
@@ -144,6 +147,24 @@ namespace Tests
             Assert.Equal("5.5", Event<TextBox>(page, "m_Setpoint", 0).Text);
             Assert.Equal(1, Event<JobPicker>(page, "m_Job2", 1).m_Job.SelectedIndex);
             Assert.Equal(2, Event<JobPicker>(page, "m_Job2", 1).m_Param.SelectedIndex);
+            Close(form);
+        }
+
+        // Naming mode 1 (Instrument page): an expression names the channels by their names.
+        [Fact]
+        public void MathExpressionsNameTheChannelsInNamingMode1()
+        {
+            string daq = MakeChannelProject("NamingJob", "Oven", "Flue", "Water");
+            MainForm form = OpenProject(daq);
+            form.treeView1.SelectedNode = Node(form, "Instrument");
+            Get<ComboBox>(RecorderGlobal.m_InstrumentForm, "InsMathExpression").SelectedIndex = 1;
+            Answer("OK", () => { ClickTree(form); form.treeView1.SelectedNode = Node(form, "Math"); });
+            Get<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "Oven+Water";
+            ClickTree(form);
+            Save(form);
+            Reopen(form, daq);
+            Assert.Equal(1, GlobalFunctions.Instrument.m_Naming_For_Channel_In_Expr);
+            Assert.Equal("Oven+Water", RecorderGlobal.m_TagCfg[3].m_Tag.m_MathExpr);
             Close(form);
         }
 

@@ -32,7 +32,6 @@ namespace Tests
         {
             TagData t = new TagData();
             t.m_Name = name;
-            t.m_Alias = name;
             t.m_Type = type;
             t.m_ScanRate = 1;
             t.ValueDouble = value;
@@ -43,6 +42,8 @@ namespace Tests
         {
             DGlobal.Tags = new TagData[] { Tag("Level", 2, 12.5), Tag("Pump", 1, 0), Tag("CurrentSecurityLevel", 2, 9) };
             CGlobal.UpdateTagNames();
+            DGlobal.DefaultTagDic.Clear();
+            DGlobal.DefaultTagDic.AddRange(DGlobal.TagDictionary);
             CGlobal.TagList.Clear();
             CGlobal.TagTypeList.Clear();
             CGlobal.UpdateTagList(CGlobal.TagList, CGlobal.TagTypeList);

@@ -29,7 +29,6 @@ namespace Tests
             GlobalFunctions.Tags = new TagData[] { new TagData(), new TagData() };
             GlobalFunctions.Tags[0].m_Name = "AI1";
             GlobalFunctions.Tags[1].m_Name = "Math1";
-            GlobalFunctions.Tags[1].m_Alias = "Flow";
             GlobalFunctions.Tags[1].m_MathExpr = "AI1*2";
             GlobalFunctions.Tags[1].m_Period = 3600;
             GlobalFunctions.Alarms = new AlarmData[] { new AlarmData(), new AlarmData() };
@@ -76,7 +75,7 @@ namespace Tests
             Assert.Equal("AI1*2", GlobalFunctions.Tags[1].m_MathExpr);
             Assert.Equal(3600, GlobalFunctions.Tags[1].m_Period);
             Assert.Equal(1, GlobalFunctions.TagDictionary.IndexOf("Math1"));
-            Assert.Equal(1, GlobalFunctions.TagAliasLst.IndexOf("Flow"));
+            Assert.Equal(1, GlobalFunctions.TagAliasLst.IndexOf("Math1"));
             Assert.Equal(80.5, GlobalFunctions.Alarms[0].m_SetpointValue);
             Assert.Equal(-1, GlobalFunctions.Alarms[1].m_Tag);
             Assert.Equal(3, GlobalFunctions.Alarms[1].m_Job1Parm1);

@@ -23,10 +23,12 @@ namespace Tests
             All.AddRange(Names);
             DataStore.GlobalFunctions.Tags = new TagData[All.Count];
             DataStore.GlobalFunctions.TagDictionary.Clear();
+            DataStore.GlobalFunctions.DefaultTagDic.Clear();
             for (int i = 0; i < All.Count; i++)
             {
-                DataStore.GlobalFunctions.Tags[i] = new TagData { m_Name = All[i], m_Alias = All[i] };
+                DataStore.GlobalFunctions.Tags[i] = new TagData { m_Name = All[i] };
                 DataStore.GlobalFunctions.TagDictionary.Add(All[i]);
+                DataStore.GlobalFunctions.DefaultTagDic.Add(All[i]);
             }
             MathCtrl.Tags.Clear();
             foreach (string Name in Names) MathCtrl.AddTag(Name);

@@ -288,6 +288,44 @@ namespace Tests
             Assert.Equal("Kiln", Title());
         }
 
+        /// <summary>
+        /// AI1 (TagCfg[0]) named Name on the AI page of the configuration dialog.
+        /// </summary>
+        static void RenameAI1(string Name)
+        {
+            Configure(f =>
+            {
+                if (f is ControlsLib.SetTextDlg)
+                {
+                    ((ControlsLib.SetTextDlg)f).Result = Name;
+                    f.DialogResult = DialogResult.OK;
+                }
+                else if (Page(f) is Cfg_Cfg)
+                {
+                    Select(f, "AI");
+                    Key(f, PR20_Global.TagCfg[0].m_Tag.m_Name == Name ? 7 : 6);
+                }
+                else
+                    Key(f, Select(f, "Name").Text.EndsWith(Name) ? 7 : 6);
+            });
+        }
+
+        // A channel renamed in the configuration dialog keeps its realtime value box, which is
+        // bound to its default name, also after a restart.
+        [Fact]
+        public void ConfigDialog_RenamedChannelKeepsItsValueBox()
+        {
+            RenameAI1("Oven");
+            Assert.Equal("Oven", PR20_Global.TagCfg[0].m_Tag.m_Name);
+            Assert.Equal(PR20_Global.m_StAI, RealtimePageCtrl.Dgs[0].ValueTagIdx);
+            PR48RecorderTests.Pump(1500);
+            PR_Control.LoadConfig(PR20_Global.GetCurDir());
+            Assert.Equal("Oven", PR20_Global.TagCfg[0].m_Tag.m_Name);
+            Assert.Equal(PR20_Global.m_StAI, RealtimePageCtrl.Dgs[0].ValueTagIdx);
+            RenameAI1("AI1");
+            Assert.Equal("AI1", PR20_Global.TagCfg[0].m_Tag.m_Name);
+        }
+
         // Save writes the configuration to the storage (the recorder's USB storage), Load takes it
         // back and the recorder runs on it.
         [Fact]

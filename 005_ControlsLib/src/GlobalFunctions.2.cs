@@ -794,6 +794,10 @@ namespace ControlsLib
             }
         }
 
+        /// <summary>
+        /// A tag renamed from Old to New: its entries in TagAliasLst and TagDictionary take New;
+        /// its default name in DefaultTagDic stays, so what is bound to the tag still finds it.
+        /// </summary>
         public static void UpdateTagName(string Old, string New)
         {
             if (Old == New) return;
@@ -801,12 +805,19 @@ namespace ControlsLib
             // throws.
             int idx = DataStore.GlobalFunctions.TagAliasLst.IndexOf(Old);
             DataStore.GlobalFunctions.TagAliasLst[idx] = New;
+            DataStore.GlobalFunctions.TagDictionary[idx] = New;
         }
 
+        /// <summary>
+        /// _default: TagName is a default name (DefaultTagDic), which bindings and math
+        /// expressions use; otherwise a current name (TagDictionary).
+        /// </summary>
         public static int GetTagIndex(string TagName, bool _default)
         {
             if (TagName == "")
                 return -1;
+            else if (_default)
+                return DataStore.GlobalFunctions.DefaultTagDic.IndexOf(TagName);
             else
                 return DataStore.GlobalFunctions.TagDictionary.IndexOf(TagName);
         }

@@ -16,11 +16,15 @@ namespace ControlsLib
         public static string InternalStorage { get { return GetFilePath(DataLocations.InternalStorage); } }
 
         /// <summary>
-        /// Rebuilds the tag name and alias lists from the tags.
+        /// Rebuilds the tag name and alias lists from the tags, and TagList and TagTypeList,
+        /// whose types GetTagType gives for a name of either list.
         /// </summary>
         public static void UpdateTagDictionary()
         {
             UpdateTagNames();
+            TagList.Clear();
+            TagTypeList.Clear();
+            UpdateTagList(TagList, TagTypeList);
         }
 
         /// <summary>

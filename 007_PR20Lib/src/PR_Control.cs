@@ -94,6 +94,8 @@ namespace PR20_Lib
             RealtimePageCtrl.m_TitleBar.MouseDown += new MouseEventHandler(m_TitleBar_MouseDown);
             PR20_Global.InitialDialogs();
             CfgDlg = new Config_Main();
+            // Math expressions name their tags by the default names (GetTagIndex with _default).
+            LoadDefaultTagNames();
             DataProcessor.InitialAll();
             PR20_Global.Check_All_DOProcess();
             StoreCfgThread = new Thread(StoreCfg);

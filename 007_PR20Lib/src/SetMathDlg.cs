@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -20,16 +21,18 @@ namespace PR20_Lib
         private MathCtrl m_Math = new MathCtrl();
 
         /// <summary>
-        /// Registers the names an expression may use: the analog inputs, the digital inputs and
-        /// the math channels, all names of DataStore's tag table. The list is rebuilt, so calling
-        /// it again after a rename adds nothing twice.
+        /// Registers the names an expression may use: the default names (DefaultTagDic, which a
+        /// rename leaves as they are) of the analog inputs, the digital inputs and the math
+        /// channels, as MathCtrl finds a tag by its default name. The list is rebuilt, so calling
+        /// it again adds nothing twice.
         /// </summary>
         public static void AddTags()
         {
+            List<string> Names = DataStore.GlobalFunctions.DefaultTagDic;
             MathCtrl.Tags.Clear();
-            for (int i = 0; i < PR20_Global.m_nAI; i++) MathCtrl.AddTag(PR20_Global.TagCfg[i].m_Tag.m_Name);
-            for (int i = 0; i < PR20_Global.m_nDI; i++) MathCtrl.AddTag(PR20_Global.DICfg[i].m_Tag.m_Name);
-            for (int i = 0; i < PR20_Global.m_nMath; i++) MathCtrl.AddTag(PR20_Global.TagCfg[PR20_Global.m_nAI + i].m_Tag.m_Name);
+            for (int i = 0; i < PR20_Global.m_nAI; i++) MathCtrl.AddTag(Names[PR20_Global.m_StAI + i]);
+            for (int i = 0; i < PR20_Global.m_nDI; i++) MathCtrl.AddTag(Names[PR20_Global.m_StDI + i]);
+            for (int i = 0; i < PR20_Global.m_nMath; i++) MathCtrl.AddTag(Names[PR20_Global.m_StMath + i]);
         }
 
         public SetMathDlg()

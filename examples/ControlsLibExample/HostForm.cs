@@ -37,6 +37,9 @@ namespace ControlsLibExample
             DGlobal.Tags[6].ValueString = "Bread";
             DGlobal.Tags[7].ValueDouble = 9;
             CGlobal.UpdateTagNames();
+            // The default names, which the controls bind to: the first names, as the recorder
+            // takes them without a Tag.def (PR_Control.LoadDefaultTagNames).
+            DGlobal.DefaultTagDic.AddRange(DGlobal.TagDictionary);
             CGlobal.UpdateTagList(CGlobal.TagList, CGlobal.TagTypeList);
             DGlobal.Header = new CfgHeader();
             DGlobal.Users = new SecurityData[] { User("admin", 9), User("operator", 5) };
@@ -173,7 +176,6 @@ namespace ControlsLibExample
         {
             TagData t = new TagData();
             t.m_Name = Name;
-            t.m_Alias = Name;
             t.m_Type = Type;
             t.m_Decimal = Decimal;
             t.m_ScanRate = 1;

@@ -1242,6 +1242,11 @@ namespace PR48Recorder
                     PR20_Lib.MathCtrl.AddTag("C" + (nIdx + 1).ToString() + "_SV");
                 }
             }
+            // MathCtrl finds an operand's tag by its default name (GetTagIndex with _default).
+            // This program keeps no Tag.def and evaluates no expression, so its default names are
+            // the names just registered, in that order.
+            GlobalFunctions.DefaultTagDic.Clear();
+            GlobalFunctions.DefaultTagDic.AddRange(PR20_Lib.MathCtrl.Tags);
         }
 
         /// <summary>

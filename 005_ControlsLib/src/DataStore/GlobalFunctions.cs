@@ -110,8 +110,8 @@ namespace DataStore
         }
 
         /// <summary>
-        /// Reads Folder\TagCfg.bin into TagHeader and Tags, and rebuilds TagDictionary and
-        /// TagAliasLst from the tags.
+        /// Reads Folder\TagCfg.bin into TagHeader and Tags, and rebuilds the tag lists from the
+        /// tags (UpdateTagDictionary).
         /// </summary>
         public static void LoadTag(string Folder)
         {
@@ -120,7 +120,7 @@ namespace DataStore
                 Cfg = (TagCfgFile)new XmlSerializer(typeof(TagCfgFile)).Deserialize(fs);
             TagHeader = Cfg.TagHeader;
             Tags = Cfg.Tags;
-            ControlsLib.GlobalFunctions.UpdateTagNames();
+            ControlsLib.GlobalFunctions.UpdateTagDictionary();
         }
 
         public static void SaveCfgFile(string Folder)

@@ -12,7 +12,11 @@ namespace DataStore
     public class TagData
     {
         public string m_Name = "";
-        public string m_Alias = "";
+        /// <summary>
+        /// The name shown for the tag (report list, All page, status box) and kept in
+        /// TagAliasLst: the tag's name.
+        /// </summary>
+        public string m_Alias { get { return m_Name; } }
         public string m_Desc = "";
         public string m_Unit = "";
         public string m_MathExpr = "";

@@ -100,7 +100,6 @@ namespace Recorder
             PR_Control.m_TitleBar = new TitleBar();
             Controls.Add(PR_Control.m_TitleBar);
             PR_Control.Initial();
-            PR_Control.LoadDefaultTagNames();
             DataStore.DataStore Store = null;
             DataLogData[] DataLogs = null;
             PR_Control.InitialDataStore(ref Store, ref DataLogs, ref m_Core.m_RTV);
