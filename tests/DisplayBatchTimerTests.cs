@@ -160,6 +160,27 @@ namespace Tests
             P.Close(form);
         }
 
+        // A type change refills the day list; the old day logged is the one the page showed.
+        [Fact]
+        public void ATimerTypeChangeLogsTheDayShownBefore()
+        {
+            MainForm form = P.OpenProject(MakePagesProject("TimerAudit", 0));
+            GlobalFunctions.Instrument.m_Security = 1;
+            Select(form, "Timer");
+            TimerForm page = RecorderGlobal.m_TimerForm;
+            P.Get<ToolStripButton>(form, "ForwardButton").PerformClick();
+            P.Get<ComboBox>(page, "TimerType").SelectedIndex = 4;
+            P.Get<ComboBox>(page, "TimerDay").SelectedIndex = 6;
+            Save(form);
+            P.Get<ComboBox>(page, "TimerDay").SelectedIndex = 8;
+            Save(form);
+            string changes = File.ReadAllText(Path.Combine(P.Hist, "TimerAudit", "_Data", "Change.ini"));
+            Assert.Contains("TreeItemTimer2.Time.TreeItemDay: Tuesday", changes);
+            Assert.Contains("TreeItemTimer2.Time.TreeItemDay: 7", changes);
+            Assert.Equal(8, GlobalFunctions.Schedulers[1].m_Day);
+            P.Close(form);
+        }
+
         // Nothing in the code keeps start/stop jobs: the page shows the job lists, unchangeable.
         [Fact]
         public void StartStopShowsItsJobListsWithNoJob()

@@ -51,6 +51,7 @@ namespace Tests
             GlobalFunctions.Tags[220].m_RangeHigh = 100;
             GlobalFunctions.Alarms = new AlarmData[] { new AlarmData(), new AlarmData(), new AlarmData() };
             GlobalFunctions.Alarms[0].m_Tag = 220;
+            GlobalFunctions.Alarms[0].m_SetpointValue = 42.5;
             GlobalFunctions.Alarms[1].m_Tag = 221;
             GlobalFunctions.Alarms[2].m_Tag = 316;
             GlobalFunctions.Alarms[2].m_SetpointValue = 80;
@@ -177,6 +178,22 @@ namespace Tests
             Assert.Equal(1, Get<ComboBox>(page, "ExtModbusType").SelectedIndex);
             Assert.Equal("250.5", Get<TextBox>(page, "ExtHigh").Text);
             Assert.Equal("42.0", ChannelPagesTests.Event<TextBox>(page, "m_Setpoint", 0).Text);
+            P.Close(form);
+        }
+
+        // Ext1 has 0 decimals: its setpoint 42.5 is shown as 43, and kept while no one edits it.
+        [Fact]
+        public void ASetpointLeftAloneIsKeptAndNotLogged()
+        {
+            string daq = MakeProject("SetpointJob");
+            MainForm form = Show(P.OpenProject(daq), "External");
+            GlobalFunctions.Instrument.m_Security = 1;
+            Assert.Equal("43", ChannelPagesTests.Event<TextBox>(RecorderGlobal.m_ExternalTagForm, "m_Setpoint", 0).Text);
+            Step(form, "ForwardButton");
+            ChannelPagesTests.Save(form);
+            string data = Path.Combine(P.Hist, "SetpointJob", "_Data");
+            Assert.Contains("<m_SetpointValue>42.5</m_SetpointValue>", File.ReadAllText(Path.Combine(data, "PanelCfg.bin")));
+            Assert.False(File.Exists(Path.Combine(data, "Change.ini")));
             P.Close(form);
         }
 

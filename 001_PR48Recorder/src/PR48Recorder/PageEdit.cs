@@ -39,9 +39,18 @@ namespace PR48Recorder
 
         public static bool Combo(ref int Value, ComboBox Box, string Code)
         {
+            return Combo(ref Value, Box, Code, ItemText(Box, Value));
+        }
+
+        /// <summary>
+        /// Shown is the old value's text, the text the page showed for Value (for a list refilled
+        /// since).
+        /// </summary>
+        public static bool Combo(ref int Value, ComboBox Box, string Code, string Shown)
+        {
             if (Box.SelectedIndex < 0 || Value == Box.SelectedIndex)
                 return false;
-            RecorderGlobal.WriteSecurityInfo(Code, ItemText(Box, Value));
+            RecorderGlobal.WriteSecurityInfo(Code, Shown);
             Value = Box.SelectedIndex;
             RecorderGlobal.m_Modified = true;
             return true;
@@ -57,12 +66,13 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// A number; Box must hold one (IsNumber). The old value is logged with Dec decimals.
+        /// A number; Box must hold one (IsNumber). The old value is logged with Dec decimals, as
+        /// the page shows it; while Box still shows that text, nothing is written.
         /// </summary>
         public static bool Number(ref double Value, TextBox Box, int Dec, string Code)
         {
             double New = ToNumber(Box.Text);
-            if (New == Value)
+            if (New == Value || Box.Text == Format(Value, Dec))
                 return false;
             RecorderGlobal.WriteSecurityInfo(Code, Format(Value, Dec));
             Value = New;

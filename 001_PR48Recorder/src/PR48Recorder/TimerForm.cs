@@ -24,6 +24,9 @@ namespace PR48Recorder
         private int m_Shown = -1;
         // true while the lists or the editors are filled, so that no change handler runs
         private bool m_Filling = false;
+        // the text the page showed for the stored day, the old day logged after a type change
+        // has refilled the day list
+        private string m_Day;
 
         public TimerForm()
         {
@@ -133,6 +136,7 @@ namespace PR48Recorder
             TimerSec.Text = Timer.m_Sec.ToString();
             TimerJob1.SetJob(Timer.m_Job1, Timer.m_Job1Parm1);
             TimerJob2.SetJob(Timer.m_Job2, Timer.m_Job2Parm1);
+            m_Day = PageEdit.ItemText(TimerDay, Timer.m_Day);
             m_Shown = Idx;
         }
 
@@ -148,7 +152,10 @@ namespace PR48Recorder
             string Idx = "." + m_Shown.ToString();
             PageEdit.Combo(ref Timer.m_Type, TimerType, "13.1" + Idx);
             PageEdit.Combo(ref Timer.m_Action, TimerAction, "13.2" + Idx);
-            PageEdit.Combo(ref Timer.m_Day, TimerDay, "13.3" + Idx);
+            int Day = Timer.m_Day;
+            if (PageEdit.Combo(ref Day, TimerDay, "13.3" + Idx, m_Day))
+                Timer.m_Day = (byte)Day;
+            m_Day = PageEdit.ItemText(TimerDay, Timer.m_Day);
             PageEdit.Number(ref Timer.m_Hour, Hour, "13.4" + Idx);
             PageEdit.Number(ref Timer.m_Min, Min, "13.5" + Idx);
             PageEdit.Number(ref Timer.m_Sec, Sec, "13.6" + Idx);
