@@ -514,13 +514,18 @@ namespace PR48Recorder
         
         private void PrintMenuItem_Click(object sender, System.EventArgs e)
           {
-            // The printer is picked first; the preview then shows the page and prints it. Mono's
-            // print dialog leaves its own print controller on the document, which would keep the
-            // preview empty, so the document goes back to its default one.
+            // The printer is picked first, then the page shown is printed on it. Mono's print dialog
+            // answers OK when no printer is installed; printing then says so.
             if (printDialog1.ShowDialog() == DialogResult.OK)
               {
-                printDocument1.PrintController = null;
-                printPreviewDialog1.ShowDialog();
+                try
+                  {
+                    printDocument1.Print();
+                  }
+                catch (System.Drawing.Printing.InvalidPrinterException err)
+                  {
+                    MessageBox.Show (err.Message);
+                  }
               }
           }
         
