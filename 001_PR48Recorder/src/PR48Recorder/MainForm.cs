@@ -524,7 +524,7 @@ namespace PR48Recorder
                   }
                 catch (System.Drawing.Printing.InvalidPrinterException err)
                   {
-                    MessageBox.Show (err.Message);
+                    CCommonGlobal.MessageDialog (err.Message,LangFuncs.GetString("Error"),CCommonGlobal.MessageIcon.Error);
                   }
               }
           }
