@@ -162,6 +162,29 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Name entered as the Name of the first entry of the configuration dialog's page Node;
+        /// Applied is the name the configuration holds, which Back applies.
+        /// </summary>
+        static void SetName(string Node, string Name, Func<string> Applied)
+        {
+            Configure(f =>
+            {
+                if (f is ControlsLib.SetTextDlg)
+                {
+                    ((ControlsLib.SetTextDlg)f).Result = Name;
+                    f.DialogResult = DialogResult.OK;
+                }
+                else if (Page(f) is Cfg_Cfg)
+                {
+                    Select(f, Node);
+                    Key(f, Applied() == Name ? 7 : 6);
+                }
+                else
+                    Key(f, Select(f, "Name").Text.EndsWith(Name) ? 7 : 6);
+            });
+        }
+
         static string Title()
         {
             return Get<string>(Get<MyLabel>(PR_Control.m_TitleBar, "m_Title"), "m_Str1");
@@ -261,23 +284,7 @@ namespace Tests
         [Fact]
         public void ConfigDialog_ChangeIsAppliedAndSurvivesARestart()
         {
-            Configure(f =>
-            {
-                if (f is ControlsLib.SetTextDlg)
-                {
-                    ((ControlsLib.SetTextDlg)f).Result = "Kiln";
-                    f.DialogResult = DialogResult.OK;
-                }
-                else if (Page(f) is Cfg_Cfg)
-                {
-                    Select(f, "Instrument");
-                    Key(f, DGlobal.Instrument.m_Name == "Kiln" ? 7 : 6);
-                }
-                else if (!Select(f, "Name").Text.EndsWith("Kiln"))
-                    Key(f, 6);
-                else
-                    Key(f, 7);
-            });
+            SetName("Instrument", "Kiln", () => DGlobal.Instrument.m_Name);
             Assert.Equal("Kiln", DGlobal.Instrument.m_Name);
             Assert.Equal("Kiln", Title());
 
@@ -288,41 +295,19 @@ namespace Tests
             Assert.Equal("Kiln", Title());
         }
 
-        /// <summary>
-        /// AI1 (TagCfg[0]) named Name on the AI page of the configuration dialog.
-        /// </summary>
-        static void RenameAI1(string Name)
-        {
-            Configure(f =>
-            {
-                if (f is ControlsLib.SetTextDlg)
-                {
-                    ((ControlsLib.SetTextDlg)f).Result = Name;
-                    f.DialogResult = DialogResult.OK;
-                }
-                else if (Page(f) is Cfg_Cfg)
-                {
-                    Select(f, "AI");
-                    Key(f, PR20_Global.TagCfg[0].m_Tag.m_Name == Name ? 7 : 6);
-                }
-                else
-                    Key(f, Select(f, "Name").Text.EndsWith(Name) ? 7 : 6);
-            });
-        }
-
         // A channel renamed in the configuration dialog keeps its realtime value box, which is
         // bound to its default name, also after a restart.
         [Fact]
         public void ConfigDialog_RenamedChannelKeepsItsValueBox()
         {
-            RenameAI1("Oven");
+            SetName("AI", "Oven", () => PR20_Global.TagCfg[0].m_Tag.m_Name);
             Assert.Equal("Oven", PR20_Global.TagCfg[0].m_Tag.m_Name);
             Assert.Equal(PR20_Global.m_StAI, RealtimePageCtrl.Dgs[0].ValueTagIdx);
             PR48RecorderTests.Pump(1500);
             PR_Control.LoadConfig(PR20_Global.GetCurDir());
             Assert.Equal("Oven", PR20_Global.TagCfg[0].m_Tag.m_Name);
             Assert.Equal(PR20_Global.m_StAI, RealtimePageCtrl.Dgs[0].ValueTagIdx);
-            RenameAI1("AI1");
+            SetName("AI", "AI1", () => PR20_Global.TagCfg[0].m_Tag.m_Name);
             Assert.Equal("AI1", PR20_Global.TagCfg[0].m_Tag.m_Name);
         }
 

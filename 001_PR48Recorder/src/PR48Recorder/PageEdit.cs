@@ -26,31 +26,24 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// A list choice stored as its item index; an empty selection writes nothing.
+        /// A list choice stored as its item index; an empty selection writes nothing. Shown, when
+        /// given, is the old value's text as the page showed it (for a list refilled since);
+        /// otherwise its item in Box.
         /// </summary>
-        public static bool Combo(ref byte Value, ComboBox Box, string Code)
+        public static bool Combo(ref byte Value, ComboBox Box, string Code, string Shown = null)
         {
             int Int = Value;
-            if (!Combo(ref Int, Box, Code))
+            if (!Combo(ref Int, Box, Code, Shown))
                 return false;
             Value = (byte)Int;
             return true;
         }
 
-        public static bool Combo(ref int Value, ComboBox Box, string Code)
-        {
-            return Combo(ref Value, Box, Code, ItemText(Box, Value));
-        }
-
-        /// <summary>
-        /// Shown is the old value's text, the text the page showed for Value (for a list refilled
-        /// since).
-        /// </summary>
-        public static bool Combo(ref int Value, ComboBox Box, string Code, string Shown)
+        public static bool Combo(ref int Value, ComboBox Box, string Code, string Shown = null)
         {
             if (Box.SelectedIndex < 0 || Value == Box.SelectedIndex)
                 return false;
-            RecorderGlobal.WriteSecurityInfo(Code, Shown);
+            RecorderGlobal.WriteSecurityInfo(Code, Shown ?? ItemText(Box, Value));
             Value = Box.SelectedIndex;
             RecorderGlobal.m_Modified = true;
             return true;

@@ -152,9 +152,7 @@ namespace PR48Recorder
             string Idx = "." + m_Shown.ToString();
             PageEdit.Combo(ref Timer.m_Type, TimerType, "13.1" + Idx);
             PageEdit.Combo(ref Timer.m_Action, TimerAction, "13.2" + Idx);
-            int Day = Timer.m_Day;
-            if (PageEdit.Combo(ref Day, TimerDay, "13.3" + Idx, m_Day))
-                Timer.m_Day = (byte)Day;
+            PageEdit.Combo(ref Timer.m_Day, TimerDay, "13.3" + Idx, m_Day);
             m_Day = PageEdit.ItemText(TimerDay, Timer.m_Day);
             PageEdit.Number(ref Timer.m_Hour, Hour, "13.4" + Idx);
             PageEdit.Number(ref Timer.m_Min, Min, "13.5" + Idx);
