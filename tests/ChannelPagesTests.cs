@@ -150,7 +150,9 @@ namespace Tests
             Close(form);
         }
 
-        // Naming mode 1 (Instrument page): an expression names the channels by their names.
+        // Naming mode 1 (Instrument page): the switch rewrites the expressions' codes to the
+        // channels' names, an expression names the channels by their names, and the switch back to
+        // codes rewrites the names to codes.
         [Fact]
         public void MathExpressionsNameTheChannelsInNamingMode1()
         {
@@ -159,12 +161,17 @@ namespace Tests
             form.treeView1.SelectedNode = Node(form, "Instrument");
             Get<ComboBox>(RecorderGlobal.m_InstrumentForm, "InsMathExpression").SelectedIndex = 1;
             Answer("OK", () => { ClickTree(form); form.treeView1.SelectedNode = Node(form, "Math"); });
+            Assert.Equal("Oven+Flue", Get<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text);
             Get<TextBox>(RecorderGlobal.m_ChannelForm, "ChExpression").Text = "Oven+Water";
             ClickTree(form);
             Save(form);
             Reopen(form, daq);
             Assert.Equal(1, GlobalFunctions.Instrument.m_Naming_For_Channel_In_Expr);
-            Assert.Equal("Oven+Water", RecorderGlobal.m_TagCfg[3].m_Tag.m_MathExpr);
+            Assert.Equal(new[] { "Oven+Water", "Water*2" }, new[] { RecorderGlobal.m_TagCfg[3].m_Tag.m_MathExpr, RecorderGlobal.m_TagCfg[4].m_Tag.m_MathExpr });
+            form.treeView1.SelectedNode = Node(form, "Instrument");
+            Get<ComboBox>(RecorderGlobal.m_InstrumentForm, "InsMathExpression").SelectedIndex = 0;
+            Answer("OK", () => { ClickTree(form); form.treeView1.SelectedNode = Node(form, "Math"); });
+            Assert.Equal(new[] { "AI1+AI3", "AI3*2" }, new[] { RecorderGlobal.m_TagCfg[3].m_Tag.m_MathExpr, RecorderGlobal.m_TagCfg[4].m_Tag.m_MathExpr });
             Close(form);
         }
 

@@ -224,5 +224,22 @@ namespace Tests
                 Directory.Delete(Dir, true);
             }
         }
+
+        // The 48-channel model's realtime trend is as wide as its 1024-pixel page: one dot per
+        // pixel column.
+        [Fact]
+        public void RealtimeTrendAsWideAsThe1024PixelPageIsDrawn()
+        {
+            using (RealtimeTrendBox Rt = new RealtimeTrendBox())
+            using (Bitmap Bmp = new Bitmap(1024, 80))
+            using (Graphics g = Graphics.FromImage(Bmp))
+            {
+                Rt.Pens.Add(new MyPen { TagBinding = "AI1", Color = Color.Red, RangeLo = 0, RangeHi = 100 });
+                Rt.Size = Bmp.Size;
+                Rt.PropertiesInited();
+                Rt.Draw(g);
+                Assert.Equal(DataStore.GlobalFunctions.NULL_DATA, Rt.m_HistData[0][1023]);
+            }
+        }
     }
 }

@@ -164,24 +164,28 @@ namespace Tests
 
         /// <summary>
         /// Name entered as the Name of the first entry of the configuration dialog's page Node;
-        /// Applied is the name the configuration holds, which Back applies.
+        /// Applied is the name the configuration holds, which Back applies Hold ms after the entry.
         /// </summary>
-        static void SetName(string Node, string Name, Func<string> Applied)
+        static void SetName(string Node, string Name, Func<string> Applied, int Hold = 0)
         {
+            DateTime Entered = DateTime.MinValue;
             Configure(f =>
             {
                 if (f is ControlsLib.SetTextDlg)
                 {
                     ((ControlsLib.SetTextDlg)f).Result = Name;
                     f.DialogResult = DialogResult.OK;
+                    Entered = DateTime.Now;
                 }
                 else if (Page(f) is Cfg_Cfg)
                 {
                     Select(f, Node);
                     Key(f, Applied() == Name ? 7 : 6);
                 }
-                else
-                    Key(f, Select(f, "Name").Text.EndsWith(Name) ? 7 : 6);
+                else if (!Select(f, "Name").Text.EndsWith(Name))
+                    Key(f, 6);
+                else if (DateTime.Now >= Entered.AddMilliseconds(Hold))
+                    Key(f, 7);
             });
         }
 
@@ -225,6 +229,22 @@ namespace Tests
             Assert.DoesNotContain(Rec, F.Form.GetAlmList);
             Tap(AlarmBtnCtrl.PageBtns[5]);
             Assert.Same(F.Form.m_Realtime, CGlobal.ActivePage);
+        }
+
+        // The factory defaults use eight pages: the page menu lists them and All, every key on the
+        // screen; All shows the page of all channels.
+        [Fact]
+        public void SideMenuPage_ListsEveryPageOnTheScreenAndAllShowsTheAllPage()
+        {
+            Tap(VertBar.VertBtns[0]);
+            List<MyButton> Keys = VertBar.m_SubMenu.Btns.Where(b => b.Visible).ToList();
+            Assert.Equal(9, Keys.Count);
+            Assert.All(Keys, b => Assert.InRange(VertBar.m_SubMenu.Top + b.Bottom, 0, Screen.PrimaryScreen.Bounds.Height));
+            Tap(Keys[8]);
+            Assert.Equal(PR20_Global.m_nPage, RealtimePageCtrl.PageIdx);
+            Tap(VertBar.VertBtns[0]);
+            Tap(Keys[0]);
+            Assert.Equal(0, RealtimePageCtrl.PageIdx);
         }
 
         [Fact]
@@ -293,6 +313,22 @@ namespace Tests
             PR_Control.LoadConfig(PR20_Global.GetCurDir());
             Assert.Equal("Kiln", DGlobal.Instrument.m_Name);
             Assert.Equal("Kiln", Title());
+        }
+
+        // The status page refreshes only while it is shown: once it is closed, the title bar shows
+        // the realtime page again, and an edit kept open past its refresh time is still flagged
+        // for saving.
+        [Fact]
+        public void ConfigDialog_ChangeAfterTheStatusPageIsFlaggedForSaving()
+        {
+            Drive(() => Tap(VertBar.VertBtns[3]), f => Key(f, 7));
+            PR48RecorderTests.Pump(1500);
+            int Status = -1;
+            object Param = null;
+            PR_Control.m_TitleBar.GetCurStatus(ref Status, ref Param);
+            Assert.Equal(StatusID.MT_RT, Status);
+            SetName("Instrument", DGlobal.Instrument.m_Name + "2", () => DGlobal.Instrument.m_Name, 1500);
+            Assert.True(CfgData.s_SaveCfg);
         }
 
         // A channel renamed in the configuration dialog keeps its realtime value box, which is

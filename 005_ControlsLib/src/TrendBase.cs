@@ -10,7 +10,7 @@ namespace ControlsLib
     public class TrendBase : BcFontBase
     {
         internal const int m_MaxPens = 10;
-        internal const int m_MaxBufLen = 1000;
+        internal const int m_MaxBufLen = 1024;
         private double NULL_DATA = DataStore.GlobalFunctions.NULL_DATA;
         public RTData[] m_RTData = new RTData[m_MaxPens];
         public bool m_RealTime = false;
@@ -780,7 +780,7 @@ namespace ControlsLib
             {
                 Pen P = GlobalFunctions.GetPen(m_Pen[i].Color, m_Pen[i].Width + 1);
 
-                // m_HistData rows are m_MaxBufLen (1000) long while DataRng comes from the radius,
+                // m_HistData rows are m_MaxBufLen (1024) long while DataRng comes from the radius,
                 // so a large circle with DataRng above the buffer length would index past the row.
                 for (int j = 0; j < DataRng; j++)
                 {

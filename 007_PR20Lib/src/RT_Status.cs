@@ -44,7 +44,8 @@ namespace PR20_Lib
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
-            m_Timer.Enabled = Visible;
+            // Taken out of the closed dialog, the page turns Visible on its own, but is not shown.
+            m_Timer.Enabled = Visible && Parent != null;
         }
 
         void m_Timer_Tick(object sender, EventArgs e)

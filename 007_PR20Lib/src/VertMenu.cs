@@ -33,11 +33,14 @@ namespace PR20_Lib
         }
 
         /// <summary>
-        /// One key per text, stacked from the top; the menu is sized to fit them.
+        /// One key per text, stacked from the top; the menu is sized to fit them. Keys that would
+        /// run below the screen from under the title bar are made lower, so that all of them fit.
         /// </summary>
         public void SetData(string[] Strs)
         {
             int w = RealtimePageCtrl.Btn_Width, h = RealtimePageCtrl.BtnV_Height;
+            int Room = Screen.PrimaryScreen.Bounds.Height - RealtimePageCtrl.Title_Height;
+            if (Strs.Length * h > Room) h = Room / Strs.Length;
             while (m_Btns.Count < Strs.Length)
             {
                 MyButton Btn = new MyButton();

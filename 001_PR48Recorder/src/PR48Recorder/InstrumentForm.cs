@@ -1136,18 +1136,23 @@ namespace PR48Recorder
         }
 
         /// <summary>
-        /// Rebuilds the shared name and alias lists from m_TagCfg so that entry i of each refers to
-        /// the same tag. NameToAlias depends on that pairing.
+        /// Rebuilds the shared name and alias lists so that entry i of each refers to the same
+        /// channel: the codes MathCtrlAddTag registers in naming mode 0 (AI1, DI1, Math1, Ext1,
+        /// C1_PV, ...) and, in the same order, the channel names it registers in mode 1. The
+        /// naming mode is put back. NameToAlias depends on that pairing.
         /// </summary>
         private void UpdateTagNames()
         {
+            byte Naming = GlobalFunctions.Instrument.m_Naming_For_Channel_In_Expr;
+            GlobalFunctions.Instrument.m_Naming_For_Channel_In_Expr = 0;
+            MathCtrlAddTag();
             DataStore.GlobalFunctions.TagDictionary.Clear();
+            DataStore.GlobalFunctions.TagDictionary.AddRange(PR20_Lib.MathCtrl.Tags);
+            GlobalFunctions.Instrument.m_Naming_For_Channel_In_Expr = 1;
+            MathCtrlAddTag();
             DataStore.GlobalFunctions.TagAliasLst.Clear();
-            for (int nIdx = 0; nIdx < RecorderGlobal.m_TagCfg.Length; nIdx++)
-            {
-                DataStore.GlobalFunctions.TagDictionary.Add(RecorderGlobal.m_TagCfg[nIdx].m_Tag.m_Name);
-                DataStore.GlobalFunctions.TagAliasLst.Add(RecorderGlobal.m_TagCfg[nIdx].m_Tag.m_Alias);
-            }
+            DataStore.GlobalFunctions.TagAliasLst.AddRange(PR20_Lib.MathCtrl.Tags);
+            GlobalFunctions.Instrument.m_Naming_For_Channel_In_Expr = Naming;
         }
 
         /// <summary>
