@@ -331,6 +331,70 @@ namespace Tests
             Assert.True(CfgData.s_SaveCfg);
         }
 
+        // A timer's Type changed on its own is flagged for saving, though the change reselects
+        // the timer's Day.
+        [Fact]
+        public void ConfigDialog_TimerTypeChangedAloneIsFlaggedForSaving()
+        {
+            ScheduleData Tmr = PR20_Global.TimerCfg[1];
+            int Type = Tmr.m_Type == 2 ? 4 : 2;
+            Configure(f =>
+            {
+                if (f is SelectDlg)
+                {
+                    Get<MyListBox>(f, "m_List").SelectedIndex = Type;
+                    Press(Get<MyButton>(f, "BtnOK"));
+                }
+                else if (Page(f) is Cfg_Cfg)
+                {
+                    Select(f, "Timer");
+                    Key(f, Tmr.m_Type == Type ? 7 : 6);
+                }
+                else if (Page(f).TabIdx != 1)
+                    Page(f).TabIdx = 1;
+                else
+                {
+                    Select(f, "Type");
+                    Key(f, Get<CfgData>(Page(f), "m_Type").GetSelect() == Type ? 7 : 6);
+                }
+            });
+            Assert.Equal(Type, Tmr.m_Type);
+            Assert.True(CfgData.s_SaveCfg);
+        }
+
+        // The Set Job dialog starts on its job list: Down, with no list tapped, moves the list's
+        // selection and the job box.
+        [Fact]
+        public void SetJobDialog_DownWithNoListTappedMovesTheJobList()
+        {
+            int Start = -1, Moved = -1;
+            string Box = null, Below = "";
+            Configure(f =>
+            {
+                if (f is SetJobDlg)
+                {
+                    ListBox Jobs = Get<MyListBox>(f, "JobList");
+                    if (Start < 0)
+                    {
+                        Start = Jobs.SelectedIndex;
+                        Below = Jobs.Items[Start + 1].ToString();
+                        Press(Get<MyButton>(f, "BtnDn"));
+                        return;
+                    }
+                    Moved = Jobs.SelectedIndex;
+                    Box = Get<TextBox>(f, "JobBox").Text;
+                    f.DialogResult = DialogResult.Cancel;
+                }
+                else
+                {
+                    Select(f, Page(f) is Cfg_Cfg ? "Timer" : "Job1");
+                    Key(f, Box == null ? 6 : 7);
+                }
+            });
+            Assert.Equal(Start + 1, Moved);
+            Assert.Equal(Below, Box);
+        }
+
         // A channel renamed in the configuration dialog keeps its realtime value box, which is
         // bound to its default name, also after a restart.
         [Fact]

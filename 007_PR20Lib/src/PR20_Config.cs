@@ -81,9 +81,9 @@ namespace PR20_Lib
 	public partial class CfgData
 	{
 		/// <summary>
-		/// Shared by all entries and written only by SetSelectData.
+		/// Each entry's own, written only by SetSelectData.
 		/// </summary>
-		private static bool m_Chg = false;
+		private bool m_Chg = false;
 		public static System.Windows.Forms.MessageBoxButtons s_MsgBoxBtn = MessageBoxButtons.OK;
 
 		//Static Variables
@@ -296,8 +296,8 @@ namespace PR20_Lib
 			ShowAllText();
 		}
 		/// <summary>
-		/// m_Chg is static. If the OnChange handler selects on another entry, s_Modified ends up
-		/// with that nested entry's change flag. The handler runs even when the index is unchanged.
+		/// If the OnChange handler selects on another entry, s_Modified still ends up with this
+		/// entry's own change flag. The handler runs even when the index is unchanged.
 		/// </summary>
 		public void SetSelectData(int Idx)//Call by user selet
 		{

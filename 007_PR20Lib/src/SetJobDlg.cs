@@ -367,12 +367,12 @@ namespace PR20_Lib
             // after it exists. Focusing each list before setting its index matters: the GotFocus
             // handlers clear the other list's selection, and TargetList only copies a selection
             // into TargetBox while it has focus. JobList gets focus back last so the arrow buttons
-            // start on it.
+            // start on it, also when the hidden dialog's lists raise no GotFocus.
             JobList.Focus(); JobList.SelectedIndex = type;
             TargetList.Focus();
             if (TargetList.Items.Count > 0)
                 TargetList.SelectedIndex = selIdx;
-            JobList.Focus();
+            JobList.Focus(); pList = JobList; pEdit = JobBox;
         }
 
         void SetJobDlg_MyClicked(object sender)
@@ -393,8 +393,7 @@ namespace PR20_Lib
                 }
                 else if (obj == BtnUp)
                 {
-                    // pList is set by the GotFocus handlers. Before either list has had focus it
-                    // is null.
+                    // pList is set by SetData and the GotFocus handlers.
                     InputClass.ArrowKey(pList, Cfg_Base.Funcs.Up);
                 }
                 else if (obj == BtnDn)
