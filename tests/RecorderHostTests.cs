@@ -395,6 +395,39 @@ namespace Tests
             Assert.Equal(Below, Box);
         }
 
+        // Set Job opened on a job with a stored target, and left with OK, keeps that target.
+        [Fact]
+        public void SetJobDialog_OKWithNoChangeKeepsTheStoredTarget()
+        {
+            ScheduleData Tmr = PR20_Global.TimerCfg[0];
+            Tmr.m_Job1 = PR20_Global.JB_DO_LH_ON;
+            Tmr.m_Job1Parm1 = 2;
+            bool Done = false;
+            Configure(f =>
+            {
+                if (f is SetJobDlg)
+                {
+                    Press(Get<MyButton>(f, "BtnOK"));
+                    Done = true;
+                }
+                else if (Page(f) is Cfg_Cfg)
+                {
+                    Select(f, "Timer");
+                    Key(f, Done ? 7 : 6);
+                }
+                else if (Page(f).TabIdx != 0)
+                    Page(f).TabIdx = 0;
+                else
+                {
+                    Select(f, "Job1");
+                    Key(f, Done ? 7 : 6);
+                }
+            });
+            Assert.True(Done);
+            Assert.Equal(PR20_Global.JB_DO_LH_ON, Tmr.m_Job1);
+            Assert.Equal(2, Tmr.m_Job1Parm1);
+        }
+
         // A channel renamed in the configuration dialog keeps its realtime value box, which is
         // bound to its default name, also after a restart.
         [Fact]

@@ -365,13 +365,15 @@ namespace PR20_Lib
             }
             // Selecting the job first fills TargetList from that job, so selIdx is applied only
             // after it exists. Focusing each list before setting its index matters: the GotFocus
-            // handlers clear the other list's selection, and TargetList only copies a selection
-            // into TargetBox while it has focus. JobList gets focus back last so the arrow buttons
+            // handlers clear the other list's selection. TargetList only copies a selection into
+            // TargetBox while it has focus, which the hidden dialog's lists never get, so the
+            // stored target is copied here. JobList gets focus back last so the arrow buttons
             // start on it, also when the hidden dialog's lists raise no GotFocus.
             JobList.Focus(); JobList.SelectedIndex = type;
             TargetList.Focus();
             if (TargetList.Items.Count > 0)
                 TargetList.SelectedIndex = selIdx;
+            if (TargetList.SelectedIndex >= 0) TargetBox.Text = TargetList.SelectedItem.ToString();
             JobList.Focus(); pList = JobList; pEdit = JobBox;
         }
 
