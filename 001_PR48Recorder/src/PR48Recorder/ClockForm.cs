@@ -405,10 +405,9 @@ namespace PR48Recorder
             // if month and day both change, the day's entry already shows the new month.
             if (GlobalFunctions.Instrument.m_SummmerMonthStart != (byte)(FormMonth.SelectedIndex + 1))
             {
-                // The stored month and day must be at least 1 here. A stored 0 would make the
-                // index -1.
-                ChangeClock = FormMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthStart - 1].ToString() + "/" +
-                FormDay.Items[GlobalFunctions.Instrument.m_SummmerDayStart - 1].ToString() + " " +
+                // A stored month or day of 0 is logged as the first entry, as in GetClockData.
+                ChangeClock = FormMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthStart - 1, 0)].ToString() + "/" +
+                FormDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayStart - 1, 0)].ToString() + " " +
                 FormHour.Items[GlobalFunctions.Instrument.m_SummmerHourStart].ToString() + ":" +
                 FormMin.Items[GlobalFunctions.Instrument.m_SummmerMinStart].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.10", ChangeClock);
@@ -419,8 +418,8 @@ namespace PR48Recorder
 
             if (GlobalFunctions.Instrument.m_SummmerDayStart != (byte)(FormDay.SelectedIndex + 1))
             {
-                ChangeClock = FormMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthStart - 1].ToString() + "/" +
-                FormDay.Items[GlobalFunctions.Instrument.m_SummmerDayStart - 1].ToString() + " " +
+                ChangeClock = FormMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthStart - 1, 0)].ToString() + "/" +
+                FormDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayStart - 1, 0)].ToString() + " " +
                 FormHour.Items[GlobalFunctions.Instrument.m_SummmerHourStart].ToString() + ":" +
                 FormMin.Items[GlobalFunctions.Instrument.m_SummmerMinStart].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.10", ChangeClock);
@@ -431,8 +430,8 @@ namespace PR48Recorder
 
             if (GlobalFunctions.Instrument.m_SummmerHourStart != (byte)FormHour.SelectedIndex)
             {
-                ChangeClock = FormMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthStart - 1].ToString() + "/" +
-                FormDay.Items[GlobalFunctions.Instrument.m_SummmerDayStart - 1].ToString() + " " +
+                ChangeClock = FormMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthStart - 1, 0)].ToString() + "/" +
+                FormDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayStart - 1, 0)].ToString() + " " +
                 FormHour.Items[GlobalFunctions.Instrument.m_SummmerHourStart].ToString() + ":" +
                 FormMin.Items[GlobalFunctions.Instrument.m_SummmerMinStart].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.10", ChangeClock);
@@ -443,8 +442,8 @@ namespace PR48Recorder
 
             if (GlobalFunctions.Instrument.m_SummmerMinStart != (byte)FormMin.SelectedIndex)
             {
-                ChangeClock = FormMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthStart - 1].ToString() + "/" +
-                FormDay.Items[GlobalFunctions.Instrument.m_SummmerDayStart - 1].ToString() + " " +
+                ChangeClock = FormMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthStart - 1, 0)].ToString() + "/" +
+                FormDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayStart - 1, 0)].ToString() + " " +
                 FormHour.Items[GlobalFunctions.Instrument.m_SummmerHourStart].ToString() + ":" +
                 FormMin.Items[GlobalFunctions.Instrument.m_SummmerMinStart].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.10", ChangeClock);
@@ -456,8 +455,8 @@ namespace PR48Recorder
             // End fields follow the same pattern as the start fields, under code 14.11.
             if (GlobalFunctions.Instrument.m_SummmerMonthEnd != (byte)(ToMonth.SelectedIndex + 1))
             {
-                ChangeClock = ToMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthEnd - 1].ToString() + "/" +
-                ToDay.Items[GlobalFunctions.Instrument.m_SummmerDayEnd - 1].ToString() + " " +
+                ChangeClock = ToMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthEnd - 1, 0)].ToString() + "/" +
+                ToDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayEnd - 1, 0)].ToString() + " " +
                 ToHour.Items[GlobalFunctions.Instrument.m_SummmerHourEnd].ToString() + ":" +
                 ToMin.Items[GlobalFunctions.Instrument.m_SummmerMinEnd].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.11", ChangeClock);
@@ -468,8 +467,8 @@ namespace PR48Recorder
 
             if (GlobalFunctions.Instrument.m_SummmerDayEnd != (byte)(ToDay.SelectedIndex + 1))
             {
-                ChangeClock = ToMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthEnd - 1].ToString() + "/" +
-                ToDay.Items[GlobalFunctions.Instrument.m_SummmerDayEnd - 1].ToString() + " " +
+                ChangeClock = ToMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthEnd - 1, 0)].ToString() + "/" +
+                ToDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayEnd - 1, 0)].ToString() + " " +
                 ToHour.Items[GlobalFunctions.Instrument.m_SummmerHourEnd].ToString() + ":" +
                 ToMin.Items[GlobalFunctions.Instrument.m_SummmerMinEnd].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.11", ChangeClock);
@@ -480,8 +479,8 @@ namespace PR48Recorder
 
             if (GlobalFunctions.Instrument.m_SummmerHourEnd != (byte)ToHour.SelectedIndex)
             {
-                ChangeClock = ToMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthEnd - 1].ToString() + "/" +
-                ToDay.Items[GlobalFunctions.Instrument.m_SummmerDayEnd - 1].ToString() + " " +
+                ChangeClock = ToMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthEnd - 1, 0)].ToString() + "/" +
+                ToDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayEnd - 1, 0)].ToString() + " " +
                 ToHour.Items[GlobalFunctions.Instrument.m_SummmerHourEnd].ToString() + ":" +
                 ToMin.Items[GlobalFunctions.Instrument.m_SummmerMinEnd].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.11", ChangeClock);
@@ -492,8 +491,8 @@ namespace PR48Recorder
 
             if (GlobalFunctions.Instrument.m_SummmerMinEnd != (byte)ToMin.SelectedIndex)
             {
-                ChangeClock = ToMonth.Items[GlobalFunctions.Instrument.m_SummmerMonthEnd - 1].ToString() + "/" +
-                ToDay.Items[GlobalFunctions.Instrument.m_SummmerDayEnd - 1].ToString() + " " +
+                ChangeClock = ToMonth.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerMonthEnd - 1, 0)].ToString() + "/" +
+                ToDay.Items[Math.Max(GlobalFunctions.Instrument.m_SummmerDayEnd - 1, 0)].ToString() + " " +
                 ToHour.Items[GlobalFunctions.Instrument.m_SummmerHourEnd].ToString() + ":" +
                 ToMin.Items[GlobalFunctions.Instrument.m_SummmerMinEnd].ToString();
                 RecorderGlobal.WriteSecurityInfo("14.11", ChangeClock);
@@ -599,7 +598,7 @@ namespace PR48Recorder
                                 // 36000000000 is the number of 100 ns ticks in one hour
                                 // (10,000,000 ticks per second times 3600). A tempsp of 7 adds
                                 // 252,000,000,000 ticks, which is 7 hours.
-                                UtcTimespan += (ulong)(tempsp * 36000000000.0);
+                                UtcTimespan = (ulong)((long)UtcTimespan + (long)(tempsp * 36000000000.0));
                                 dTime = UnixTimeToDateTime(UtcTimespan);
                             }
 
@@ -919,11 +918,14 @@ namespace PR48Recorder
 
         /// <summary>
         /// Rebuilds SynDay for the chosen month with the same day counts and clamping as the Yearly
-        /// case above. It runs whenever SynMonth changes, whatever the type.
+        /// case above. It acts only while the type is Yearly.
         /// </summary>
         private void SynMonth_SelectedIndexChanged(object sender, EventArgs e)
         {
             int temp = 0;
+
+            if (SynType.SelectedIndex != 4)
+                return;
 
             temp = SynDay.SelectedIndex;
             SynDay.Items.Clear();
