@@ -860,11 +860,10 @@ namespace PR48Recorder
                     {
                         if (GlobalFunctions.Instrument.m_StartPage != (byte)(RecorderGlobal.PageNameList.IndexOf(RecorderGlobal.PageNameListForUI[InstPowerOn2.SelectedIndex])))//16.32
                         {
-                            // The old value is logged by looking it up in PageNameListForUI with
-                            // m_StartPage, which indexes PageNameList. The two lists hold the same
-                            // entry at that index only when no page is missing before it.
-                            if (GlobalFunctions.Instrument.m_StartPage < RecorderGlobal.PageNameListForUI.Count)
-                                RecorderGlobal.WriteSecurityInfo("16.32", RecorderGlobal.PageNameListForUI[GlobalFunctions.Instrument.m_StartPage]);
+                            // The old value is logged by looking it up in PageNameList, which
+                            // m_StartPage indexes.
+                            if (GlobalFunctions.Instrument.m_StartPage < RecorderGlobal.PageNameList.Count)
+                                RecorderGlobal.WriteSecurityInfo("16.32", RecorderGlobal.PageNameList[GlobalFunctions.Instrument.m_StartPage]);
                             GlobalFunctions.Instrument.m_StartPage = (byte)RecorderGlobal.PageNameList.IndexOf(RecorderGlobal.PageNameListForUI[InstPowerOn2.SelectedIndex]);
                             RecorderGlobal.m_Modified = true;
                         }
@@ -1212,14 +1211,12 @@ namespace PR48Recorder
                     {
                         PR20_Lib.MathCtrl.AddTag(RecorderGlobal.m_ExtTagCfg[nIdx].m_Tag.m_Alias);
                     }
-                    int ControllerTagNo = 0;
+                    // m_ControllerTagCfg holds one entry, the PV channel, per controller; the SV
+                    // has no channel of its own and keeps its code, in step with mode 0.
                     for (nIdx = 0; nIdx < RecorderGlobal.m_ControllerCount; nIdx++)
                     {
-                        PR20_Lib.MathCtrl.AddTag(RecorderGlobal.m_ControllerTagCfg[ControllerTagNo].m_Tag.m_Alias);
-                        PR20_Lib.MathCtrl.AddTag(RecorderGlobal.m_ControllerTagCfg[ControllerTagNo + 1].m_Tag.m_Alias);
-                        // The offset grows by nIdx * 23 after each controller. For the first four
-                        // controllers it reads 0, 0, 23 and 69.
-                        ControllerTagNo += nIdx * 23;
+                        PR20_Lib.MathCtrl.AddTag(RecorderGlobal.m_ControllerTagCfg[nIdx].m_Tag.m_Alias);
+                        PR20_Lib.MathCtrl.AddTag("C" + (nIdx + 1).ToString() + "_SV");
                     }
                 }
             }
