@@ -144,6 +144,10 @@ namespace PR48Recorder
                     ErrorType = "NoConfigure";
                     CommonGlobal.CCommonGlobal.MessageDialog(LanguageTool.LangFuncs.GetString("S_ShowMessageCFNotReady..."), LanguageTool.LangFuncs.GetString("Error"), CommonGlobal.CCommonGlobal.MessageIcon.Error);
                 }
+                // A read that failed part-way leaves part of the new configuration in memory, so
+                // the project's own _Data is read back, as after a rejected type below.
+                if (Directory.Exists(RecorderGlobal.m_ProjectFolder + "\\_Data") == true)
+                    this.ReadPRConfigure(RecorderGlobal.m_ProjectFolder + "\\_Data");
                 // Only a network import removes _Temp on failure. A folder import keeps its copied
                 // files.
                 if (RecorderGlobal.m_ImportType == "Modbus_TCP" && Directory.Exists(SourcePath) == true)
@@ -174,7 +178,7 @@ namespace PR48Recorder
                     // This path is the _Data subfolder of the project folder, not a sibling of it
                     // like _Temp. Reloading it puts the open project's configuration back in
                     // memory.
-                    SourcePath = RecorderGlobal.m_DefaultHistoricalFolder + "\\" + RecorderGlobal.m_ProjectName + "\\_Data";
+                    SourcePath = RecorderGlobal.m_ProjectFolder + "\\_Data";
                     if (Directory.Exists(SourcePath) == true)
                         this.ReadPRConfigure(SourcePath);
 
@@ -873,7 +877,7 @@ namespace PR48Recorder
 
         /// <summary>
         /// Returns false when the custom page does not name a "PR" device, when either .bin file is
-        /// missing, or when the panel configuration fails to load.
+        /// missing, when the panel configuration fails to load, or when loading throws.
         /// </summary>
         public bool ReadPRConfigure(string SourcePath)
         {
@@ -909,6 +913,7 @@ namespace PR48Recorder
             catch (Exception err)
             {
                 MessageBox.Show(err.ToString());
+                return false;
             }
             return true;
         }
