@@ -185,13 +185,13 @@ namespace PR48Recorder
           }
 
         /// <summary>
-        /// Dispatches on wParam alone. A value of 13 sets m_RealTimeLogout and closes the form;
-        /// anything else gets the default handling.
+        /// Dispatches on wParam for application messages (WM_USER and above). A value of 13 sets
+        /// m_RealTimeLogout and closes the form; anything else gets the default handling.
         /// </summary>
         protected override void DefWndProc(ref Message m)
           {
             IntPtr wParam = m.WParam;
-            int nWp = wParam.ToInt32();
+            int nWp = m.Msg >= Win32API_Process.WM_USER ? wParam.ToInt32() : 0;
           
             switch (nWp)
               {
@@ -655,6 +655,10 @@ namespace PR48Recorder
                       {
                         messageform.Close();
                         messageform=null;
+                        // A read that failed part-way leaves the device's configuration in
+                        // memory, so the project's own _Data is read back.
+                        if (Directory.Exists (RecorderGlobal.m_ProjectFolder + "\\_Data"))
+                          ReadPRConfigure (RecorderGlobal.m_ProjectFolder + "\\_Data");
                         CCommonGlobal.MessageDialog (LangFuncs.GetString ("S_ShowMessageCFNotReady..."), LangFuncs.GetString("Error"),CCommonGlobal.MessageIcon.Error);
                         Enabled = true;
                         Focus();
@@ -670,7 +674,7 @@ namespace PR48Recorder
                         messageform.Close();
                         messageform=null;
                         Directory.Delete (tmpFile, true);
-                        tmpFile = RecorderGlobal.m_DefaultHistoricalFolder + "\\" + RecorderGlobal.m_ProjectName+"\\_Data";
+                        tmpFile = RecorderGlobal.m_ProjectFolder + "\\_Data";
                         if (Directory.Exists (tmpFile))
                           ReadPRConfigure (tmpFile);
                         Enabled = true;
@@ -704,7 +708,7 @@ namespace PR48Recorder
                     // is read back before exporting, and DeviceVersion is kept across that read so
                     // the value from the device survives it.
                     Directory.Delete (tmpFile, true);
-                    tmpFile = RecorderGlobal.m_DefaultHistoricalFolder + "\\"+RecorderGlobal.m_ProjectName + "\\_Data";
+                    tmpFile = RecorderGlobal.m_ProjectFolder + "\\_Data";
                     if (Directory.Exists (tmpFile))
                       {
                         tmpDeviceVersion = DeviceVersion;
