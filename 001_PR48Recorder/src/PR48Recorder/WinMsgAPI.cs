@@ -10,21 +10,21 @@ namespace DataStore
 	public class WinMsgAPI
 	{
 		[DllImport("coredll.dll")]
-		static extern IntPtr SendMessage(IntPtr hwnd, long wMsg,
-			long wParam, long lParam);
+		static extern IntPtr SendMessage(IntPtr hwnd, int wMsg,
+			int wParam, int lParam);
 		[DllImport("coredll.dll")]
-		static extern IntPtr PostMessage(IntPtr hwnd, long wMsg,
-			long wParam, long lParam);
+		static extern IntPtr PostMessage(IntPtr hwnd, int wMsg,
+			int wParam, int lParam);
 		/// <summary>
 		/// Desktop entry points share the CE names, so EntryPoint maps the _PC aliases to the real
 		/// User32 exports.
 		/// </summary>
 		[DllImport("User32.dll", EntryPoint = "SendMessage")]
-		static extern IntPtr SendMessage_PC(IntPtr hwnd, long wMsg,
-			long wParam, long lParam);
+		static extern IntPtr SendMessage_PC(IntPtr hwnd, int wMsg,
+			int wParam, int lParam);
 		[DllImport("User32.dll", EntryPoint = "PostMessage")]
-		static extern IntPtr PostMessage_PC(IntPtr hwnd, long wMsg,
-			long wParam, long lParam);
+		static extern IntPtr PostMessage_PC(IntPtr hwnd, int wMsg,
+			int wParam, int lParam);
 		private const int WM_CLOSE = 0x10;
 		private const int WM_CLICK = 0xF5;
 		private const int WM_MOUSEMOVE = 0x0200;
@@ -40,6 +40,9 @@ namespace DataStore
 			int cy,                  // Height
 			uint uFlags);             // Window positioning flags.
 									  // (static) DWORD
+		[DllImport("User32.dll", EntryPoint = "SetWindowPos")]
+		static extern bool SetWindowPos_PC(IntPtr hWnd, IntPtr hWndInsertAfter,
+			int X, int Y, int cx, int cy, uint uFlags);
 		private const UInt32 SWP_NOSIZE = 0x0001;
 		private const UInt32 SWP_NOMOVE = 0x0002;
 		private const UInt32 SWP_SHOWWINDOW = 0x0040;
@@ -114,7 +117,10 @@ namespace DataStore
 		/// </summary>
 		public static void SetTopMost(IntPtr Dlg)
 		{
-			SetWindowPos(Dlg, HWND_TOPMOST, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
+			if (System.Environment.OSVersion.Platform== PlatformID.WinCE)
+				SetWindowPos(Dlg, HWND_TOPMOST, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
+			else
+				SetWindowPos_PC(Dlg, HWND_TOPMOST, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
 		}		
 	}
 }
