@@ -12,6 +12,7 @@ namespace ControlsLib
         /// Static, so both images are loaded once and shared by every instance.
         /// </summary>
         private static Bitmap[] Bmps = new Bitmap[2];
+        private static int Instances = 0;
         private int ImgIdx = 0;
 
         public AlarmBlink()
@@ -19,6 +20,9 @@ namespace ControlsLib
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
             // Loads each embedded image only if no earlier instance already did.
+            if (Bmps == null)
+                Bmps = new Bitmap[2];
+            Instances++;
             if (Bmps[0] == null)
                 Bmps[0] = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("ControlsLib.Alm1.bmp"));
             if (Bmps[1] == null)
@@ -47,9 +51,9 @@ namespace ControlsLib
             if (disposing && (components != null))
             {
                 components.Dispose();
-                // Disposing one instance frees the shared images and nulls the static array, so
-                // any other instance that draws afterwards has no images left.
-                if (Bmps != null)
+                components = null;
+                // The shared images are freed only when the last instance is disposed.
+                if (--Instances == 0 && Bmps != null)
                 {
                     Bmps[0].Dispose();
                     Bmps[0] = null;
