@@ -56,6 +56,16 @@ namespace ControlsLib
 
                 _visible = value;
 
+                // A hidden element skips Refresh, so its area is invalidated here for the page to
+                // repaint what lies behind it.
+                if (!_visible)
+                {
+                    if (this.ParentFm != null && IsAlpha)
+                        this.ParentFm.Invalidate(this.CtrlRect);
+                    else
+                        base.Invalidate();
+                }
+
                 Refresh();
             }
         }
@@ -330,11 +340,17 @@ namespace ControlsLib
 			Initialize();
 
 			// ParentFm is used without a check from here on, so either Fm or an already set
-			// ParentFm must be non-null.
+			// ParentFm must be non-null. Each handler is attached to the form only once, also when
+			// OnParentChanged has attached it already or this is called again.
+			this.ParentFm.Click -= new System.EventHandler(this.Parent_Click);
 			this.ParentFm.Click += new System.EventHandler(this.Parent_Click);
+			this.ParentFm.DoubleClick -= new System.EventHandler(this.Parent_DoubleClick);
 			this.ParentFm.DoubleClick += new System.EventHandler(this.Parent_DoubleClick);
+			this.ParentFm.MouseDown -= new MouseEventHandler(this.Parent_MouseDown);
 			this.ParentFm.MouseDown += new MouseEventHandler(this.Parent_MouseDown);
+			this.ParentFm.MouseUp -= new MouseEventHandler(this.Parent_MouseUp);
 			this.ParentFm.MouseUp += new MouseEventHandler(this.Parent_MouseUp);
+			this.ParentFm.MouseMove -= new MouseEventHandler(this.Parent_MouseMove);
 			this.ParentFm.MouseMove += new MouseEventHandler(this.Parent_MouseMove);
 
 		}
