@@ -170,6 +170,9 @@ namespace ControlsLib
                         break;
                     }
                 }
+
+                if (!BandFound)
+                    i = 0;
             }
             else
             {
