@@ -223,7 +223,7 @@ namespace ControlsLib
                 iz++;
             }
 
-            if (LineWidth > 1)
+            if (LineWidth > 1 && !IsPie)
             {
                 //填充内侧点
                 for (int ij = 0; ij < pointsInternal.Count; ij++)
