@@ -22,7 +22,7 @@ namespace ControlsLib
         /// The defaults match bit 0. BitHiValue is its mask and BitLoValue holds every other bit.
         /// </summary>
         public uint BitHiValue = (uint)1;
-        public uint BitLoValue = UInt32.MaxValue;
+        public uint BitLoValue = UInt32.MaxValue ^ (uint)1;
         private double OldTagVlaue = 0;
 
 		public BindingClass()
