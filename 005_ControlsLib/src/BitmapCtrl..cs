@@ -185,15 +185,17 @@ namespace ControlsLib
             if (!(AvailableRam() < 0.2 || GlobalFunctions.GetPlatformType() == "SMDK6410")) return;
             if (MyBitmap == null) return;
 
-            // The entry is removed from the shared cache before disposal, so a later PageActive
-            // reloads the file instead of reusing a disposed Bitmap.
+            // The entry is removed from the shared cache, so a later PageActive reloads the file.
+            // Only an animation frame, which this control owns, is disposed here: a still picture
+            // comes from the cache and other controls may still show it.
             BmpIdx = Bmps.IndexOf(MyBitmap);
             if (BmpIdx >= 0)
             {
                 Bmps.RemoveAt(BmpIdx);
                 BmpFiles.RemoveAt(BmpIdx);
             }
-            MyBitmap.Dispose();
+            else if (CanAnimate)
+                MyBitmap.Dispose();
             MyBitmap=null;
         }
         
@@ -269,6 +271,7 @@ namespace ControlsLib
             // paints see the form color.
             if (Ctrl.BackColor == Color.Transparent)
                 Ctrl.BackColor = ((Control)Ctrl.ParentFm).BackColor;
+            if (MyBitmap == null) return;
             DrawAll(g, MyBitmap);
         }
 
@@ -340,6 +343,9 @@ namespace ControlsLib
 
                                 if (SrcHeight > Ctrl.Height)
                                     SrcHeight = Ctrl.Height;
+
+                                DestRect.Width = SrcWidth;
+                                DestRect.Height = SrcHeight;
                             }
 
                             g.DrawImage(bmp, DestRect, new Rectangle(SrcStartX, SrcStartY, SrcWidth, SrcHeight), GraphicsUnit.Pixel);
@@ -484,7 +490,7 @@ namespace ControlsLib
 
         /// <summary>
         /// Closes the frame streams, detaches and disposes the timer, then disposes the current
-        /// bitmap.
+        /// bitmap when it is an animation frame (a still picture is shared through the cache).
         /// </summary>
         public void Dispose()
         {
@@ -509,7 +515,8 @@ namespace ControlsLib
             }
             if (MyBitmap != null)
             {
-                MyBitmap.Dispose();
+                if (CanAnimate)
+                    MyBitmap.Dispose();
                 MyBitmap = null;
             }
         }
