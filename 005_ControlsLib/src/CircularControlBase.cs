@@ -214,9 +214,9 @@ namespace ControlsLib
 				}
 				else
 				{
-					p1 = center.X < CenterPoint.X;
+					p1 = v.X < CenterPoint.X;
 					// Handles the case where the mid-scale line is vertical and has no slope.
-					p2 = (StartAngle > 90 && StartAngle < 270);
+					p2 = ToPoint(Minimum).X < CenterPoint.X;
 				}
 				bool p3 = (p1 && p2) || (!p1 && !p2);
 
