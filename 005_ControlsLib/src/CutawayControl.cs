@@ -235,7 +235,7 @@ namespace ControlsLib
 
         [CategoryAttribute("TagBinding"),
         Description("It's a Analog or Digital Control!")]
-        [DefaultValue("Digital"),
+        [DefaultValue("Analog"),
         TypeConverter(typeof(StringsConverters))]
         public string ControlType
         {
@@ -263,7 +263,8 @@ namespace ControlsLib
         public void SetParent(ScreenFm Fm)
         {
             ParentFm = Fm;
-            // Adds a click handler each time it is called, on top of the one from OnParentChanged.
+            // Keeps a single click handler on this page, even across repeated calls or one from OnParentChanged.
+            ParentFm.Click -= new EventHandler(Parent_Click);
             ParentFm.Click += new EventHandler(Parent_Click);
             m_ParentFm = ParentFm;
         }
