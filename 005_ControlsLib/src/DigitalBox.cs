@@ -379,9 +379,10 @@ namespace ControlsLib
             sb_height = (int)g.MeasureString("123", Font).Height;
 
             // Height 80 with 14-pixel lines gives a value rectangle at Y + 14 that is 52 high; at
-            // 28 or less the height is clamped to 1. Bounds puts it in parent coordinates,
-            // matching the direct draw on ParentFm graphics.
-            m_ValRect = new Rectangle(Bounds.X, Bounds.Y + sb_height,
+            // 28 or less the height is clamped to 1. CtrlPos puts it where Draw paints: on the
+            // page for an alpha box (as the direct draw on ParentFm graphics), in the box's own
+            // window otherwise.
+            m_ValRect = new Rectangle(CtrlPos.X, CtrlPos.Y + sb_height,
                 Bounds.Width, Bounds.Height <= 2 * sb_height ? 1 : Bounds.Height - 2 * sb_height);
             g.Dispose();
             base.OnResize(e);
