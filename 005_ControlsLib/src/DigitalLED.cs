@@ -144,9 +144,10 @@ namespace ControlsLib
             set
             {
                 Text = value;
-                // Parsed only when IsAlpha. double.Parse throws on text that is not a number.
-                if(IsAlpha)
-                    m_Value = double.Parse(value);
+                // Text that is not a number leaves the stored number as it is.
+                double Number;
+                if(double.TryParse(value, out Number))
+                    m_Value = Number;
             }
 		}
 
