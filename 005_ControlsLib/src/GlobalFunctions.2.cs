@@ -553,9 +553,9 @@ namespace ControlsLib
                 return false;
 
             // A '-' anywhere other than the first character rejects the string, so "1-2" fails.
-            // The character loop alone would still accept multiple dots such as "1..2", which then
-            // makes double.Parse throw in the caller.
-            if (value.IndexOf('-') > 0 || value == "-." || value == "+")
+            // A lone '-' or more than one dot, such as "1..2", is rejected as well.
+            if (value.LastIndexOf('-') > 0 || value == "-." || value == "+" || value == "-"
+                || value.IndexOf('.') != value.LastIndexOf('.'))
                 return false;
 
 
@@ -764,11 +764,11 @@ namespace ControlsLib
             double pow = Math.Pow(10, Dec);
 
             value = value * pow;
-            // A scaled remainder within 10^-Dec of the next integer is treated as floating-point
-            // error and rounded up. For example, 0.29 with Dec 2 scales to 28.999999999999996,
-            // which gives 29 and then 0.29 instead of 0.28.
-            if (Dec > 0 && (1 - (value - (Int64)value) < Math.Pow(10, -1 * Dec)))
-                value = (Int64)value + 1;
+            // A scaled value within floating-point error of a whole number, of either sign, is
+            // that number. For example, 0.29 with Dec 2 scales to 28.999999999999996, which gives
+            // 29 and then 0.29 instead of 0.28, while 0.99 with Dec 1 scales to 9.9 and gives 0.9.
+            if (Dec > 0 && Math.Abs(value - Math.Round(value)) <= Math.Max(1, Math.Abs(value)) * 1E-13)
+                value = Math.Round(value);
             else
                 value = (Int64)value;
 
