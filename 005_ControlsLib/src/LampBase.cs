@@ -211,6 +211,8 @@ namespace ControlsLib
             x0 = Rect.Left + (Width - (int)size2.Width) / 2;
             y0 = Rect.Top + h1 + (h1 - (int)size2.Height) / 2;
             g.DrawString(m_Str2, m_SubFont, brush2, x0, y0 - 3);
+            brush1.Dispose();
+            brush2.Dispose();
         }
         /// <summary>
         /// In alpha mode text is placed by CtrlRect, otherwise by the client rectangle. While
