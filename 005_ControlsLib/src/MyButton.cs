@@ -218,14 +218,19 @@ namespace ControlsLib
             SizeF Size = g.MeasureString(Text, Font);
             int X = ClientRectangle.Left + (Width - (int)Size.Width) / 2;
             int Y = ClientRectangle.Top + (Height - (int)Size.Height) / 2;
+            if (IsAlpha)
+            {
+                X += CtrlPos.X;
+                Y += CtrlPos.Y;
+            }
             if (m_Pushed)
             {
                 X++;
                 Y++;
             }
             m_ForeBrush = GlobalFunctions.GetBrush(ForeColor);
-            // Text is centred by sf inside ClientRectangle.
-            g.DrawString(Text, Font, m_ForeBrush, ClientRectangle, sf);
+            // Text is centred by sf inside its measured rectangle at X, Y.
+            g.DrawString(Text, Font, m_ForeBrush, new RectangleF(X, Y, Size.Width, Size.Height), sf);
         }
 
         public bool IsUpBtn = false;
@@ -368,7 +373,10 @@ namespace ControlsLib
             // A real click carries event args and releases the button; the timer's auto-fire
             // passes null and keeps it held.
             if (e != null)
-                OnMouseUp(null);
+            {
+                timer1.Enabled = false;
+                Pushed = false;
+            }
 
             base.OnClick(e);
         }
