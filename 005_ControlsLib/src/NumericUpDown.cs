@@ -236,6 +236,9 @@ namespace ControlsLib
 					}
 					m_bChanged = true;
 					Text = GlobalFunctions.GetTrendValue(m_Value, Decimal, Rounding);
+					ValueChangedDelegate handler = ValueChanged;
+					if( handler != null )
+						handler((int)m_Value);
 				}
 			}
 		}
