@@ -668,6 +668,7 @@ namespace ControlsLib
                     if (((DataRow)dtRecipeData.Rows[i])["Name"].ToString() == oldStr)
                     {
                         dtRecipeData.Rows[i]["Name"] = newStr;
+                        m_Modified = true;
                     }
                 }
 
@@ -899,6 +900,7 @@ namespace ControlsLib
                 else if(idx >= listView1.Items.Count) idx = listView1.Items.Count - 1;
                 if (listView1.Items.Count > 0)
                 {
+                    listView1.SelectedItems.Clear();
                     listView1.Items[idx].Selected = true;
                     listView1.Focus();
                     listView1.Invalidate();
@@ -992,7 +994,7 @@ namespace ControlsLib
             DataRow[] dataRow = dtRecipeData.Select(sqlStr);
             if (dataRow.Length == 0) return;
             DataRow curDataRow = dataRow[0];
-            m_Modified = (curDataRow[ElementName]).ToString() != Value.ToString();
+            m_Modified = m_Modified || (curDataRow[ElementName]).ToString() != Value.ToString();
             curDataRow[ElementName] = Value.ToString();
             // UpdateRecipe clears and rebuilds the list view, which drops the selection. The
             // selected row index is kept here and reselected afterwards.
