@@ -273,10 +273,10 @@ namespace ControlsLib
 			{
 				// Clamped to 0..ItemCount-PageCnt. OnScrolled fires only when the stored index
 				// changes.
-				if(value < 0) TopTmp = 0;
-				else if(value > m_ItemCount - m_PageCnt)
+				if(value > m_ItemCount - m_PageCnt)
 					TopTmp = m_ItemCount - m_PageCnt;
 				else TopTmp = value;
+				if(TopTmp < 0) TopTmp = 0;
 				if(m_TopIdx != TopTmp)
 				{m_TopIdx = TopTmp;UpdatePosBtn();if(bd != null) bd(m_TopIdx);}
 			}
