@@ -251,8 +251,9 @@ namespace ControlsLib
         public void SetParent(ScreenFm Fm)
         {
             ParentFm = Fm;
-            // Every call adds another Click handler and another 400 ms list entry, so calling it
-            // twice makes clicks and timers fire twice.
+            // Every call adds another 400 ms list entry, so calling it twice makes timers fire
+            // twice. The Click handler is attached to the form only once.
+            ParentFm.Click -= new EventHandler(Parent_Click);
             ParentFm.Click += new EventHandler(Parent_Click);
             m_ParentFm = ParentFm;
             ParentFm.m_400msCtrls.Add(this);
@@ -299,8 +300,9 @@ namespace ControlsLib
             if (ParentFm == null)
                 ParentFm = GlobalClass.GetPageParent(this);
             if (Parent == null) return;
-            // Each parent change adds a handler. The form's click is passed on only when this
-            // control was the last hit (see HitTest).
+            // Each parent change adds one handler to the new parent. The form's click is passed
+            // on only when this control was the last hit (see HitTest).
+            Parent.Click -= new EventHandler(Parent_Click);
             Parent.Click += new EventHandler(Parent_Click);
         }
         private void Parent_Click(object sender, EventArgs e)
