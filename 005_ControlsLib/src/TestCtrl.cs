@@ -23,7 +23,7 @@ namespace ControlsLib
 		public TestCtrl()
 		{
 			InitializeComponent();
-			GifTimer = new System.Windows.Forms.Timer();
+			GifTimer = new System.Windows.Forms.Timer( components );
 			GifTimer.Interval = 1000;
 			GifTimer.Tick += new System.EventHandler( GifTimer_Tick );
 			GifTimer.Enabled = true;
