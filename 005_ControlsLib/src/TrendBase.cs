@@ -313,6 +313,9 @@ namespace ControlsLib
                 // To ensure that the circular trends act more responsively
                 if (DataStore.GlobalFunctions.IsDebug && DataRng >= 1400)
                     DataRng = 1200;
+                // Every sample buffer is m_MaxBufLen long, so a large circle takes no more samples.
+                if (DataRng > m_MaxBufLen)
+                    DataRng = m_MaxBufLen;
 
                 m_DataRng = DataRng;     
             }
@@ -550,6 +553,8 @@ namespace ControlsLib
             // The device context stays acquired until the end of the method. AlphaControl draws
             // through it while the Graphics draws lines, so every return path must reach
             // ReleaseHdc.
+            if (m_Pen.Length == 0)
+                return;
             IntPtr hDC = g.GetHdc();
             bool IsDegree = false;
             double dAngle = 0, dSclMin = 0, dSclMax = 0, dScl = 0, dValue = 0;
@@ -563,7 +568,7 @@ namespace ControlsLib
             {
                 
                 // Scales cycle through the pens by spoke. With fewer pens than spokes, pens
-                // repeat. An empty pen list makes this modulo throw.
+                // repeat. An empty pen list draws no scales.
                 iPenIdx = ind % m_Pen.Length;
                 dSclMin = m_Pen[iPenIdx].RangeLo;
                 dSclMax = m_Pen[iPenIdx].RangeHi;
@@ -750,9 +755,9 @@ namespace ControlsLib
             double dx = Math.Abs(P2.Y - P1.Y);
             double d = Math.Sqrt(Math.Pow(dy, 2) + Math.Pow(dx, 2));
 
-            if (P2.X < P1.X && P2.Y > P1.Y)
+            if (P2.X > P1.X && P2.Y > P1.Y)
                 Angle = Math.Asin(dx / d);  // Angle 0 ~ 90
-            else if (P2.X < P1.X && P2.Y >= P1.Y)
+            else if ((P2.X < P1.X && P2.Y >= P1.Y) || (P2.X == P1.X && P2.Y > P1.Y))
                 Angle = Math.Asin(dy / d) + Math.PI / 2; //Angle 90 ~ 180
             else if (P2.X <= P1.X && P2.Y < P1.Y)
                 Angle = Math.Asin(dx / d) + Math.PI; //Angle 180 ~ 270
@@ -780,8 +785,8 @@ namespace ControlsLib
             {
                 Pen P = GlobalFunctions.GetPen(m_Pen[i].Color, m_Pen[i].Width + 1);
 
-                // m_HistData rows are m_MaxBufLen (1024) long while DataRng comes from the radius,
-                // so a large circle with DataRng above the buffer length would index past the row.
+                // m_HistData rows are m_MaxBufLen (1024) long, and OnResize keeps DataRng within
+                // that.
                 for (int j = 0; j < DataRng; j++)
                 {
                     Circular_DrawValue(g, i, P, (double)m_HistData[i][j],
