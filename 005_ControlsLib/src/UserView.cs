@@ -268,6 +268,8 @@ namespace ControlsLib
                         idx = listView1.Items.Count - 1;
                 // An empty list selects nothing.
                 if(listView1.Items.Count > 0){
+                    foreach (ListViewItem item in listView1.Items)
+                        item.Selected = false;
                     listView1.Items[idx].Selected = true;
                     listView1.Focus();
                     listView1.Invalidate();
