@@ -165,14 +165,19 @@ namespace ControlsLib
         /// </summary>
         public void DrawAll(Graphics g)
         {
-            // Both bitmaps take the size at first use. OnResize only sets updateStatic.
-            if (buffer == null)
+            // Both bitmaps are recreated whenever their size differs from the control's size.
+            if (buffer == null || buffer.Width != Width || buffer.Height != Height)
             {
+                if (buffer != null)
+                    buffer.Dispose();
                 buffer = new Bitmap(Width, Height);
             }
-            if (staticLayer == null)
+            if (staticLayer == null || staticLayer.Width != Width || staticLayer.Height != Height)
             {
+                if (staticLayer != null)
+                    staticLayer.Dispose();
                 staticLayer = new Bitmap(Width, Height);
+                updateStatic = true;
             }
             if (updateStatic)
             {
