@@ -297,7 +297,7 @@ namespace ControlsLib
     //畫曲線
     public void DrawCurve(Graphics g)
     {
-      if ((m_Points.Count == 0) || (m_Profile.Color == Color.Transparent)) return;
+      if ((m_Points.Count < 2) || (m_Profile.Color == Color.Transparent)) return;
       //依序畫線
       g.DrawLines(
         GlobalFunctions.GetPen(m_Profile.Color, (float)m_Profile.Width),
