@@ -42,6 +42,9 @@ namespace NetToolKit
 		[DllImport("coredll.dll")]
 		public static extern IntPtr CreateRectRgn( int nLeftRect, int nTopRect, 
 			int nRightRect, int nBottomRect );
+
+		[DllImport("coredll.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
 	
 
 		/// <summary>
@@ -150,7 +153,7 @@ namespace NetToolKit
 	{
 		Graphics g = Graphics.FromImage(GlobalFunctions.FontBmp);
 		g.FillRectangle(new SolidBrush(Color.Black), Ctrl.ClientRectangle);
-		g.DrawString(Ctrl.Text, font, new SolidBrush(Color.White), Ctrl.ClientRectangle);
+		g.DrawString(Str, font, new SolidBrush(Color.White), Ctrl.ClientRectangle);
 		g.Dispose();
 	}
 
@@ -198,7 +201,7 @@ namespace NetToolKit
 					{
 						for (int col = 0; col < originalWidth; col ++)
 						{	iSrcIdx = (col) + (row * originalWidth);
-							iDestIdx = (iHm1 - col) + row * originalWidth;
+							iDestIdx = (originalWidth - 1 - col) + row * originalWidth;
 							pDestRow[ iDestIdx ] = pSrcRow[ iSrcIdx ];
 						}
 					}
@@ -208,7 +211,7 @@ namespace NetToolKit
 					{
 						for (int row = 0; row < originalHeight; row ++)
 						{	iSrcIdx = (col) + (row * originalWidth);
-							iDestIdx = (col) + (iVm1 - row) * originalWidth;
+							iDestIdx = (col) + (originalHeight - 1 - row) * originalWidth;
 							pDestRow[ iDestIdx ] = pSrcRow[ iSrcIdx ];
 						}
 					}
@@ -299,12 +302,17 @@ namespace NetToolKit
 	public static IntPtr SetWindowBmpRgn(Control Ctrl, Bitmap bmp, Color KeyColor)
 	{
 		// GetHbitmap creates a new GDI bitmap handle on every call.
-		return SetWindowBmpRgn(Ctrl.Handle, bmp.GetHbitmap(),KeyColor.ToArgb());
+		IntPtr hBmp = bmp.GetHbitmap();
+		IntPtr result = SetWindowBmpRgn(Ctrl.Handle, hBmp,KeyColor.ToArgb());
+		DeleteObject(hBmp);
+		return result;
 	}
 
 	public static ArrayList GetBitmapRegion(Bitmap bmp, Color KeyColor)
 	{
-		int Length = GetBitmapRegion(bmp.GetHbitmap(), KeyColor.ToArgb(),GlobalFunctions.Buf);
+		IntPtr hBmp = bmp.GetHbitmap();
+		int Length = GetBitmapRegion(hBmp, KeyColor.ToArgb(),GlobalFunctions.Buf);
+		DeleteObject(hBmp);
 		ArrayList regnbuf = new ArrayList();
 		regnbuf.AddRange(GlobalFunctions.Buf);
 		// Keeps only the first Length bytes reported by the native call.
