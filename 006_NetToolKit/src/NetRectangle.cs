@@ -307,6 +307,8 @@ namespace NetToolKit
 			else
 			{
 				// Height-based: 200x100 with target height 50 gives 100x50.
+				if( originalSize.Height == 0 )
+					return originalSize;
 				newWidth = originalSize.Width * targetSize.Height/originalSize.Height;
                 newHeight = targetSize.Height;
 			}
