@@ -47,7 +47,7 @@ namespace NetToolKit
             // comma would break the header split on unpacking.
             for (int i = 0; i < FileSystemItems.Length; i++)
             {
-                Stream InputStream = File.Open(SrcPath + "\\" + FileSystemItems[i].Name, FileMode.Open);
+                Stream InputStream = File.Open(SrcPath + "\\" + FileSystemItems[i].Name, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // The length stored here is what UnZipFile trusts when reading the content, so it
                 // must match the bytes written below.
                 string FileInfo = FileSystemItems[i].Name + "," + FileSystemItems[i].Length.ToString();
@@ -179,7 +179,7 @@ namespace NetToolKit
             if (File.Exists(FileIn) == false)
                 return null;
 
-            Stream InputStream = File.Open(FileIn, FileMode.Open);
+            Stream InputStream = File.Open(FileIn, FileMode.Open, FileAccess.Read, FileShare.Read);
             byte[] buffer = new byte[InputStream.Length];
             InputStream.Read(buffer, 0, buffer.Length);
             InputStream.Close();
