@@ -3,6 +3,7 @@ using System.Xml;
 using System.IO;
 using System.Drawing;
 using System.Collections;
+using System.Globalization;
 using System.Diagnostics;
 using System.Windows.Forms;
 
@@ -86,9 +87,10 @@ namespace NetToolKit
         {
             try
             {
-                Stream stream = File.OpenRead(fileName);
-                StreamReader reader = new StreamReader(stream);
-                string xamlData = reader.ReadToEnd();
+                string xamlData;
+                using (Stream stream = File.OpenRead(fileName))
+                using (StreamReader reader = new StreamReader(stream))
+                    xamlData = reader.ReadToEnd();
                 xmlDocument.XmlResolver = null;
                 xmlDocument.LoadXml(xamlData);
                 ParseElement("");           
@@ -251,6 +253,8 @@ namespace NetToolKit
                         element.fillColor = NetColor.HexToColor(attributes[i].Value);
                     else if (attributes[i].Name == "Stroke")
                         element.stroke = NetColor.HexToColor(attributes[i].Value);
+                    else if (attributes[i].Name == "StrokeThickness")
+                        element.strokeThickness = (int)Convert.ToDouble(attributes[i].Value, CultureInfo.InvariantCulture);
                     else if (attributes[i].Name == "Points")
                         FillPoints(element.points, attributes[i].Value);
                 }
@@ -272,8 +276,8 @@ namespace NetToolKit
             foreach (string str in strs)
             {
                 string[] strs2 = str.Split(',');
-                double x = Convert.ToDouble(strs2[0]);
-                double y = Convert.ToDouble(strs2[1]);
+                double x = Convert.ToDouble(strs2[0], CultureInfo.InvariantCulture);
+                double y = Convert.ToDouble(strs2[1], CultureInfo.InvariantCulture);
                 Point point = new Point((int)x, (int)y);
                 list.Add(point);
             }
