@@ -22,6 +22,8 @@ namespace PR20_Lib
         }
         [DllImport("coredll.dll")]
         private static extern void SetWindowLong(IntPtr ptr, int index, long value);
+        [DllImport("coredll.dll")]
+        private static extern int GetWindowLong(IntPtr ptr, int index);
         private const int GWL_STYLE = -16;
         private const long TSC_BUTTONS = 0x100;
         private const long TCS_FLATBUTTONS = 0x8;
@@ -293,9 +295,9 @@ namespace PR20_Lib
             // Mono selects the first page as it is added, so no SelectedIndexChanged comes here.
             TabIdx = tc.SelectedIndex;
 
-            // The whole window style is replaced with the flat-buttons value, and this must follow
-            // handle creation.
-            SetWindowLong(tc.Handle, GWL_STYLE, TCS_FLATBUTTONS);
+            // The buttons and flat-buttons bits are added to the existing window style, and this
+            // must follow handle creation.
+            SetWindowLong(tc.Handle, GWL_STYLE, (long)(uint)GetWindowLong(tc.Handle, GWL_STYLE) | TSC_BUTTONS | TCS_FLATBUTTONS);
         }
 
         private void tc_SelectedIndexChanged(object sender, EventArgs e)
