@@ -102,9 +102,9 @@ namespace PR20_Lib
       // When zoomed below one second per step, milliseconds are added so that neighbouring cursor
       // positions show different times.
       if (HistTrend.Zoom.Ticks < TimeSpan.TicksPerSecond)
-        StrFormat = "MM/dd/yy hh:mm:ss:fff";
+        StrFormat = "MM/dd/yy HH:mm:ss:fff";
       else
-        StrFormat = "MM/dd/yy hh:mm:ss";
+        StrFormat = "MM/dd/yy HH:mm:ss";
       RealtimePageCtrl.m_TitleBar.ShowSubStatus(HistTrend.IndexTime.ToString(StrFormat));
       // Digits must have at least as many entries as HistTrend.Pens. Each readout takes the value
       // under the cursor for the pen with the same index.
