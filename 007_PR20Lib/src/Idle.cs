@@ -49,10 +49,6 @@ namespace PR20_Lib
                     m_CurUser = GlobalFunctions.Tags[GlobalFunctions.TagDictionary.IndexOf("CurrentUser")];
                     break ;
             }
-            // This line overrides every period set by the switch above, so each timer type really
-            // runs on 10 seconds, and the configured values only decide whether the timer is
-            // enabled.
-            m_Period = (long)TimeSpan.TicksPerSecond * 10;
             Reset();
         }
         /// <summary>
