@@ -126,15 +126,15 @@ namespace PR20_Lib
         public static Int32 MAX_SYS = 10;
         public static Int32 MAX_COLOR = 17;
         /// <summary>
-        /// Position equals the job number used in m_Job1/m_Job2 (0 "No Action" through 22 "Log
-        /// Message"). Reordering entries changes what every stored job displays.
+        /// Position equals the job number used in m_Job1/m_Job2 (0 "No Action" through 23
+        /// "Print"). Reordering entries changes what every stored job displays.
         /// </summary>
         public static string[] JobTable = { "No Action", "Send Email", "Send SMS", "Stop", "Start", "Sound Buzzer"
                                             , "Dump Data", "DO Latch On", "DO Latch Off", "DO Process", "Enable Timer"
                                             ,"Disable Timer", "Preset Totalizer", "Reset Totalizer"
                                            , "Enable Totalizer", "Disable Totalizer", "Preset Counter", "Reset Counter"
                                            , "Inc Counter", "Dec Counter", "Log Report", "Reset MinMaxAve"
-                                           , "Log Message"};
+                                           , "Log Message", "Print"};
 
         public static Int16[,] IOData;
         public static Int16[,] IOSort = null;
@@ -867,7 +867,7 @@ namespace PR20_Lib
                     totalizerNum = 30;
                     break;
                 case 48:
-                    mathNum = 48;
+                    mathNum = 30;
                     counterNum = 30;
                     totalizerNum = 40;
                     break;
@@ -1442,12 +1442,10 @@ namespace PR20_Lib
         {
             Double d = Math.Pow(10, Dec);
             value = value * d;  //設定需幾位小數
-            // If the scaled value sits within 10^-Dec of the next whole number, it is rounded up
-            // instead of cut. This absorbs binary representation error. With Dec=2, 1.2299999
-            // becomes 122.99999; the gap 0.00001 is below 0.01, so the result is 1.23 and not
-            // 1.22. The (Int64) cast cuts toward zero, so negative values lose their fraction
-            // toward zero as well.
-            if (1 - (value - (Int64)value) < Math.Pow(10, -1 * Dec)) value = (Int64)value + 1; //進位
+            // A scaled value within floating-point error of a whole number, of either sign, is
+            // that number: with Dec=2, 0.29 becomes 28.999999999999996 and the result is 0.29,
+            // not 0.28. Otherwise the (Int64) cast cuts toward zero, for negative values too.
+            if (Math.Abs(value - Math.Round(value)) <= Math.Max(1, Math.Abs(value)) * 1E-13) value = Math.Round(value); //進位
             else value = (Int64)value;  //捨
             value = value / d;  //位數放回
             return value;
