@@ -177,6 +177,7 @@ namespace PR20_Lib
                 Unit = GlobalFunctions.Tags[TagNo].m_Unit;
                 if (Summarize(Type, TagNo, ref Val, ref Dec, RptLst))
                 {
+                    TmpLst[Cnt] = new TReportLst();
                     TmpLst[Cnt].m_Type = (byte )Type;
                     TmpLst[Cnt].m_TagNo = (short )TagNo;
                     TmpLst[Cnt].m_Decimal = (byte)Dec;
@@ -196,6 +197,7 @@ namespace PR20_Lib
                 Unit = GlobalFunctions.Tags[TagNo].m_Unit;
                 if (Summarize(Type, TagNo, ref Val, ref Dec, RptLst))
                 {
+                    TmpLst[Cnt] = new TReportLst();
                     TmpLst[Cnt].m_Type = (byte)Type;
                     TmpLst[Cnt].m_TagNo = (short)TagNo;
                     TmpLst[Cnt].m_Decimal = (byte)Dec;
@@ -218,6 +220,7 @@ namespace PR20_Lib
                  Unit = GlobalFunctions.Tags[TagNo].m_Unit;
                  if (CompareData(Type, TagNo, ref Max, ref Min, ref Ave, ref AveCnt, ref Dec, RptLst))
                 {
+                    TmpLst[Cnt] = new TReportLst();
                     TmpLst[Cnt].m_Type = (byte)Type;
                     TmpLst[Cnt].m_TagNo = (short)TagNo;
                     TmpLst[Cnt].m_Decimal = (byte)Dec;
