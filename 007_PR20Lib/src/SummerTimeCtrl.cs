@@ -44,7 +44,14 @@ namespace PR20_Lib
         public static void Reset()
         {
             dwTime = DateTime.Now.Ticks;
-            WithinDST = m_Enable != 0 && dwTime >= m_ST && dwTime < m_ET;
+            if (m_Enable != 0 && new DateTime(m_ST).Year != DateTime.Now.Year)
+            {
+                m_ST = new DateTime(DateTime.Now.Year, m_SM, m_SD, m_SH, m_SMin, 0).Ticks;
+                m_ET = new DateTime(DateTime.Now.Year, m_EM, m_ED, m_EH, m_EMin, 0).Ticks;
+            }
+            // The clock set back at the window end reads the last hour of the window again: with
+            // no shift applied that hour counts as outside, so the clock is not set forward again.
+            WithinDST = m_Enable != 0 && dwTime >= m_ST && dwTime < m_ET - (m_ShiftHour > 0 ? 0 : TimeSpan.TicksPerHour);
             D = 0;
             // The clock moves only when the stored shift disagrees with the window, so repeated
             // calls change nothing until a boundary is crossed.
