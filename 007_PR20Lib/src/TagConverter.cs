@@ -126,7 +126,7 @@ namespace PR20_Lib
 
                 m_Devi = InV - m_TabVal;
                 m_Up = true;
-                if (m_Devi < 0)
+                if (m_Devi <= 0)
                 {
                     m_Up = false;
                     m_Devi *= -1;
@@ -228,6 +228,7 @@ namespace PR20_Lib
                 m_Old = m_Idx;
             }
 
+            m_LastIV = InV;
             m_LastOV = NL_Func(InV);
 
             TagCfg.ValueDouble = m_LastOV;
