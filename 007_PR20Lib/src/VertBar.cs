@@ -67,10 +67,13 @@ namespace PR20_Lib
         public static List<object> PgIdxes = new List<object>();
         public static List<string> PgMds = new List<string>();
         static int m_BtnIdx = 0;
+        static int m_PendingBtn = -1;
         static void m_MainForm_MouseMove(object sender, MouseEventArgs e)
         {
             int i = e.X;
             int j = e.Y;
+            if (i != m_PendingBtn || j != 0) return;
+            m_PendingBtn = -1;
             // Remembered so a later submenu click knows whether it was a page or a mode choice.
             m_BtnIdx = i;
             switch (i)
@@ -217,6 +220,7 @@ namespace PR20_Lib
         static void m_VertMenu_OnBtnClick(int BtnIdx)
         {
             //send MouseMove event to the main form to sign that user input
+            m_PendingBtn = BtnIdx;
             DataStore.WinMsgAPI.PostMouseMove(ControlsLib.GlobalFunctions.m_MainForm, BtnIdx, 0);
         }
 
