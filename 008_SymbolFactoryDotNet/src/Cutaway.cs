@@ -1166,7 +1166,7 @@ namespace SymbolFactoryDotNet
 			    // BlinkSpeed's integer value N, the state is on for the first N ms of every 2N ms
 			    // cycle. The 400 ms timer only samples the phase, and a redraw is requested only
 			    // when the phase flips.
-			    BlinkStateOn		= Environment.TickCount %((int)BlinkSpeed*2 ) < (int)BlinkSpeed;
+			    BlinkStateOn		= (Environment.TickCount & int.MaxValue) %((int)BlinkSpeed*2 ) < (int)BlinkSpeed;
 
 			    if (BlinkStateOn != oldBlinkMode)	// Value has changed
 			    {
@@ -1304,9 +1304,6 @@ namespace SymbolFactoryDotNet
             if (cloneControl != null)
             {
 			    CopyProperties(this,ref cloneControl);
-
-                // Hook in the new Delegates
-				timerDelegate.callbackNotifyTimer			+= new NetToolKit.NetTimerDelegate.NotifyTimerDelegate(cloneControl.TimerNotify);							
             }
 			return cloneControl;
 		}
@@ -1316,6 +1313,7 @@ namespace SymbolFactoryDotNet
 		{
 			if (bands != null)
 				bands.Clear();
+			timerDelegate.callbackNotifyTimer -= new NetToolKit.NetTimerDelegate.NotifyTimerDelegate(TimerNotify);
 		}
 
 
