@@ -1488,8 +1488,16 @@ namespace SymbolFactoryDotNet
             dest.UserNote2 = source.UserNote2;
             dest.UserNote3 = source.UserNote3;
             dest.componentPath = source.componentPath;
-            // A new Cutaway drops any redraw handler that was attached to dest's previous cutaway.
+            // The previous cutaway is released and the new Cutaway gets dest's redraw handler.
+            if (dest.cutaway != null)
+            {
+                if (dest.BandsCollection != null)
+                    dest.BandsCollection.callbackBandCollectionChangeNotify -= new CutawayBandCollection.NotifyBandCollectionChangeDelegate(dest.RedrawSymbol);
+                dest.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(dest.RedrawSymbol);
+                dest.cutaway.Dispose();
+            }
             dest.cutaway = new Cutaway();
+            dest.cutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate(dest.RedrawSymbol);
             destcutaway = dest.cutaway;
             // The engine copy brings over the full cutaway state in addition to the setter copies
             // above.
@@ -1516,6 +1524,7 @@ namespace SymbolFactoryDotNet
                 }
                 // The copied bands replace whatever band list Cutaway.CopyProperties produced.
                 dest.cutaway.SetBands(cutawayBands);
+                cutawayBands.callbackBandCollectionChangeNotify += new CutawayBandCollection.NotifyBandCollectionChangeDelegate(dest.RedrawSymbol);
             }
 
         }
@@ -1544,9 +1553,9 @@ namespace SymbolFactoryDotNet
                     return;
                 }
                 pathname = GetComponentPath();
-                // Only a null path falls back, while an empty path does not.
-                if (pathname == null)
-                    pathname = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                // A null or empty path falls back to the assembly folder.
+                if (string.IsNullOrEmpty(pathname))
+                    pathname = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 // The settings file is SymbolFactoryDotNet.Config, found directly inside the
                 // chosen folder.
                 pathname = pathname + "\\SymbolFactoryDotNet.Config";
@@ -1749,6 +1758,8 @@ namespace SymbolFactoryDotNet
         {
             this.Name = "CutawayControl";
             this.Paint += new PaintEventHandler(CutawayControl_Paint);
+            this.SizeChanged += new EventHandler(CutawayControl_SizeChanged);
+            this.Load += new EventHandler(CutawayControl_Load);
         }
 
         #region ICloneable Members
@@ -1767,10 +1778,15 @@ namespace SymbolFactoryDotNet
             {
                 // This is wired before the clone is attached to the new control.
                 clonedCutaway.callbackNotifyRedraw += new Cutaway.NotifyRedrawDelegate(clonedUIObject.RedrawSymbol);
-                // This subscription goes to the new control's original band collection, read
-                // before its cutaway is replaced on the next line.
-                clonedUIObject.BandsCollection.callbackBandCollectionChangeNotify += new CutawayBandCollection.NotifyBandCollectionChangeDelegate(clonedUIObject.RedrawSymbol);
+                // The new control's original cutaway and its handlers are released, and the
+                // subscription goes to the band collection of the attached clone.
+                if (clonedUIObject.BandsCollection != null)
+                    clonedUIObject.BandsCollection.callbackBandCollectionChangeNotify -= new CutawayBandCollection.NotifyBandCollectionChangeDelegate(clonedUIObject.RedrawSymbol);
+                clonedUIObject.cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(clonedUIObject.RedrawSymbol);
+                clonedUIObject.cutaway.Dispose();
                 clonedUIObject.cutaway = clonedCutaway;
+                if (clonedUIObject.BandsCollection != null)
+                    clonedUIObject.BandsCollection.callbackBandCollectionChangeNotify += new CutawayBandCollection.NotifyBandCollectionChangeDelegate(clonedUIObject.RedrawSymbol);
             }
             else
             {
@@ -1821,6 +1837,20 @@ namespace SymbolFactoryDotNet
             // The getters return defaults from this point on.
             cutaway = null;
             
+        }
+
+        /// <summary>
+        /// A page disposes its controls through Dispose(bool), which does not reach the
+        /// IDisposable.Dispose above, so the cutaway and its timer handler are released here too.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && null != cutaway)
+            {
+                cutaway.callbackNotifyRedraw -= new Cutaway.NotifyRedrawDelegate(RedrawSymbol);
+                cutaway.Dispose();
+            }
+            base.Dispose(disposing);
         }
         #endregion
 
