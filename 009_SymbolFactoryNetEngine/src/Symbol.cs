@@ -555,7 +555,7 @@ namespace SymbolFactoryNetEngine
             // The shapes are drawn unrotated and the bitmap is turned afterwards. For 90 and 270
             // the bitmap therefore needs swapped sides. For example, a 200x100 target at 90
             // degrees gets a 100x200 bitmap, which becomes 200x100 after rotation.
-            if (Rotation == 0 || Rotation == 180)
+            if (Rotation != 90 && Rotation != 270)
                 outerBounds = new Rectangle(0, 0, outerBound123.Width, outerBound123.Height);
             else
                 outerBounds = new Rectangle(0, 0, outerBound123.Height, outerBound123.Width);
