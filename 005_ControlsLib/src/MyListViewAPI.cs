@@ -22,7 +22,7 @@ namespace ControlsLib
     private static extern uint SendMessage1(IntPtr hwnd, uint msg, uint wparam, uint lparam);
 
     [System.Runtime.InteropServices.DllImport("coredll.dll")]
-    static extern IntPtr SendMessage(IntPtr hwnd, long wMsg, long wParam, long lParam);
+    static extern IntPtr SendMessage(IntPtr hwnd, int wMsg, int wParam, int lParam);
 
     [System.Runtime.InteropServices.DllImport("coredll.dll")]
     static extern bool GetWindowRect(IntPtr hwnd, out RECT lpRect);
@@ -48,11 +48,11 @@ namespace ControlsLib
     /// <summary>
     /// Standard list-view message numbers, given as offsets from LVM_FIRST.
     /// </summary>
-    const Int64 LVM_FIRST = 0x1000;      // ListView messages
-    const Int64 LVM_GETITEMRECT = (LVM_FIRST + 14);
-    const Int64 LVM_GETHEADER = (LVM_FIRST + 31);
-    const Int64 LVM_GETTOPINDEX = (LVM_FIRST + 39);
-    const Int64 LVM_GETCOUNTPERPAGE = (LVM_FIRST + 40);
+    const int LVM_FIRST = 0x1000;      // ListView messages
+    const int LVM_GETITEMRECT = (LVM_FIRST + 14);
+    const int LVM_GETHEADER = (LVM_FIRST + 31);
+    const int LVM_GETTOPINDEX = (LVM_FIRST + 39);
+    const int LVM_GETCOUNTPERPAGE = (LVM_FIRST + 40);
 
     static RECT rc = new RECT();
     static int Pos = 0;
