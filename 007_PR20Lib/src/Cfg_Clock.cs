@@ -312,13 +312,13 @@ namespace PR20_Lib
             m_Sec.SetSelectData(st.Second);
             m_Type.SetSelectData((int)cfg.m_SummmerEnable);
             // The stored month and day count from 1, while list indexes count from 0. The apply
-            // step adds the 1 back.
-            m_Month1.SetSelectData((int)cfg.m_SummmerMonthStart - 1);
-            m_Day1.SetSelectData((int)cfg.m_SummmerDayStart - 1);
+            // step adds the 1 back. A stored 0 shows as the first entry.
+            m_Month1.SetSelectData(Math.Max((int)cfg.m_SummmerMonthStart - 1, 0));
+            m_Day1.SetSelectData(Math.Max((int)cfg.m_SummmerDayStart - 1, 0));
             m_Hour1.SetSelectData((int)cfg.m_SummmerHourStart);
             m_Min1.SetSelectData((int)cfg.m_SummmerMinStart);
-            m_Month2.SetSelectData((int)cfg.m_SummmerMonthEnd - 1);
-            m_Day2.SetSelectData((int)cfg.m_SummmerDayEnd - 1);
+            m_Month2.SetSelectData(Math.Max((int)cfg.m_SummmerMonthEnd - 1, 0));
+            m_Day2.SetSelectData(Math.Max((int)cfg.m_SummmerDayEnd - 1, 0));
             m_Hour2.SetSelectData((int)cfg.m_SummmerHourEnd);
             m_Min2.SetSelectData((int)cfg.m_SummmerMinEnd);
 
