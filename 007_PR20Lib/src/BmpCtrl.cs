@@ -18,7 +18,7 @@ namespace PR20_Lib
         {
             InitializeComponent();
             this.Width = 35; this.Height = 35;
-            timer1 = new System.Windows.Forms.Timer();
+            timer1 = new System.Windows.Forms.Timer(components);
             timer1.Interval = 1000;
             timer1.Tick += new System.EventHandler(timer1_Tick);
             this.SetAlarm(false);
