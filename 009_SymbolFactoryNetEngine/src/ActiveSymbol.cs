@@ -271,7 +271,7 @@ namespace SymbolFactoryNetEngine
 			if (BlinkMode == BlinkModeOptions.Off || DisableAnimation)
 				return;
 			bool oldBlinkState = BlinkStateOn;
-			BlinkStateOn = Environment.TickCount % ((int)BlinkSpeed * 2) < (int)BlinkSpeed;
+			BlinkStateOn = (Environment.TickCount & int.MaxValue) % ((int)BlinkSpeed * 2) < (int)BlinkSpeed;
 			if (BlinkStateOn != oldBlinkState && callbackNotifyRedraw != null)
 				callbackNotifyRedraw();
 		}
