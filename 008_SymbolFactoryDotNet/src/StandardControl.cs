@@ -93,6 +93,7 @@ namespace SymbolFactoryDotNet
 		{
 			this.Name = "StandardControl";
 			this.Size = new Size(121, 121);
+			this.SizeChanged += new System.EventHandler(this.StandardControl_SizeChanged);
 		}
 					
 		/// <summary>
