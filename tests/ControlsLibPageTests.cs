@@ -139,6 +139,32 @@ namespace Tests
             host.Dispose();
         }
 
+        // A lamp with one band keeps it when its digital tag turns on.
+        [Fact]
+        public void SingleBandLampKeepsItsBandWhenItsTagTurnsOn()
+        {
+            BitLamp lamp = new BitLamp();
+            lamp.Bounds = new Rectangle(10, 10, 60, 40);
+            lamp.Bands.Add(new BandData());
+            lamp._TagBinding = new BindingClass("Pump", 0);
+            MakePage(lamp);
+            lamp.SetBandsCtrl();
+            DGlobal.Tags[1].ValueDouble = 1;
+            Feed(lamp);
+            Assert.Equal(0, lamp.BandIdx);
+        }
+
+        // The texts the digital displays show: a lone minus sign stays as it is, and values are
+        // cut to their decimals without floating-point error pushing them up or down.
+        [Fact]
+        public void TrendValuesAreShownAsTypedOrCutToTheirDecimals()
+        {
+            Assert.Equal("-", CGlobal.GetTrendValue("-", 1, true, false));
+            Assert.Equal("0.9", CGlobal.GetTrendValue(0.99, 1, false));
+            Assert.Equal("-0.29", CGlobal.GetTrendValue(-0.29, 2, false));
+            Assert.Equal("0.8", CGlobal.GetTrendValue(0.7 + 0.1, 1, false));
+        }
+
         [Fact]
         public void TappedCheckBoxWritesItsTagThroughTheHost()
         {

@@ -94,6 +94,20 @@ namespace Tests
             ChannelPagesTests.Reopen(form, daq);
         }
 
+        // Naming mode 1 names the second controller's PV in an AO expression by its channel.
+        [Fact]
+        public void NamingMode1NamesEachControllersChannel()
+        {
+            string daq = MakeProject("CtrlNamingJob");
+            GlobalFunctions.Tags[173].m_MathExpr = "C2_PV";
+            GlobalFunctions.SaveTagFile(Path.Combine(P.Hist, "CtrlNamingJob", "_Data"));
+            MainForm form = Show(P.OpenProject(daq), "Instrument");
+            Get<ComboBox>(RecorderGlobal.m_InstrumentForm, "InsMathExpression").SelectedIndex = 1;
+            Answer("OK", () => { ChannelPagesTests.ClickTree(form); Show(form, "AO"); });
+            Assert.Equal("Dryer_PV", Get<TextBox>(RecorderGlobal.m_AOForm, "AOExpression").Text);
+            P.Close(form);
+        }
+
         [Fact]
         public void AOPageEditsItsChannels()
         {

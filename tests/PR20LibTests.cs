@@ -184,6 +184,34 @@ namespace Tests
             Assert.Equal(250, Tags[3].ValueDouble, 6);
         }
 
+        // A fixed table of three points (y = x * x) follows a reading back onto a table point, and
+        // a reading back to 0 after the first search.
+        [Fact]
+        public void ScaleTable_FixedTable_FollowsReadingsOntoItsPoints()
+        {
+            TagData[] Tags = SetRecorder();
+            TScaleTable T = DataStore.GlobalFunctions.Scales[0];
+            T.m_Count = 3; T.m_In[1] = 10; T.m_In[2] = 20; T.m_Out[1] = 100; T.m_Out[2] = 400;
+            Tags[3].m_ChType = 1; Tags[3].m_SclType = 1;
+            foreach (double Last in new double[] { 10, 0 })
+            {
+                TagConverter Conv = new TagConverter();
+                Conv.Init(PR20_Global.m_nAI);
+                Tags[3].ValueDouble = 15;
+                Conv.DoConvert();
+                Assert.Equal(225, Tags[3].ValueDouble, 6);
+                Tags[3].ValueDouble = Last;
+                Conv.DoConvert();
+                Assert.Equal(Last * Last, Tags[3].ValueDouble, 6);
+            }
+        }
+
+        [Fact]
+        public void JobData_NamesThePrintJob()
+        {
+            Assert.Equal("Print", PR20_Global.GetJobData(PR20_Global.JB_PRINT, 0));
+        }
+
         [Fact]
         public void Reports_TwoPeriodsLoggedSavedAndLoaded_GiveMinMaxAverage()
         {

@@ -209,6 +209,22 @@ namespace Tests
             Assert.True(form.IsDisposed);
         }
 
+        // wParam 13 closes the window only in the viewer's message (WM_USER), not in a system
+        // message such as the mouse over the top-left corner (WM_NCMOUSEMOVE, HTTOPLEFT).
+        [Fact]
+        public void OnlyTheViewersLogoutMessageClosesTheWindow()
+        {
+            MainForm form = Start();
+            MethodInfo def = typeof(MainForm).GetMethod("DefWndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            def.Invoke(form, new object[] { Message.Create(form.Handle, 0xA0, (IntPtr)13, IntPtr.Zero) });
+            Pump(200);
+            Assert.False(form.IsDisposed);
+            def.Invoke(form, new object[] { Message.Create(form.Handle, Win32CommonGlobal.Win32API_Process.WM_USER, (IntPtr)13, IntPtr.Zero) });
+            Pump(200);
+            Assert.True(form.IsDisposed);
+            RecorderGlobal.m_RealTimeLogout = false;
+        }
+
         [Fact]
         public void OpenShowsTheConfigurationPages()
         {
@@ -266,6 +282,25 @@ namespace Tests
             Assert.Equal("Kiln", Get<TextBox>(RecorderGlobal.m_InstrumentForm, "InstName").Text);
             form.treeView1.SelectedNode = Node(form, "Clock");
             Assert.Equal(1, Get<ComboBox>(RecorderGlobal.m_ClockForm, "ClockDateStyle").SelectedIndex);
+            Close(form);
+        }
+
+        // A monthly synchronisation on day 31 whose stored month (April, kept from a yearly one)
+        // has 30 days, and a summer start month stored as 0, are saved as shown.
+        [Fact]
+        public void ClockPageSavesTheStoredDayAndAZeroSummerMonth()
+        {
+            string daq = MakeProject("ClockDayJob", "PR48Recorder");
+            GlobalFunctions.Instrument.m_SNTP_Sync = 3;
+            GlobalFunctions.Instrument.m_SNTP_DayOfMonth = 31;
+            GlobalFunctions.Instrument.m_SNTP_Month = 3;
+            GlobalFunctions.Instrument.m_SummmerMonthStart = 0;
+            GlobalFunctions.SaveCfgFile(Path.Combine(Hist, "ClockDayJob", "_Data"));
+            MainForm form = OpenProject(daq);
+            form.treeView1.SelectedNode = Node(form, "Clock");
+            Get<ToolStripMenuItem>(form, "SaveMenuItem").PerformClick();
+            Assert.Equal(31, GlobalFunctions.Instrument.m_SNTP_DayOfMonth);
+            Assert.Equal(1, GlobalFunctions.Instrument.m_SummmerMonthStart);
             Close(form);
         }
 

@@ -143,6 +143,22 @@ namespace Tests
             PR48RecorderTests.Close(form);
         }
 
+        // A recorder configuration whose tag file does not load is refused whole.
+        [Fact]
+        public void ReceiveRefusesAConfigurationThatDoesNotLoad()
+        {
+            int port = FreePort();
+            string daq = MakeDeviceProject("BrokenJob", port);
+            GlobalFunctions.Instrument.m_Name = "Furnace";
+            GlobalFunctions.SaveCfgFile(Device);
+            File.WriteAllText(Path.Combine(Device, "TagCfg.bin"), "not a tag file");
+            StartDevice(port, 0);
+            MainForm form = PR48RecorderTests.OpenProject(daq);
+            Assert.Contains("ShowMessageCFNotReady...", YesOrOk(() => Menu(form, "ImportMenuItem").PerformClick()));
+            Assert.Equal("Boiler", InstrumentName(form));
+            PR48RecorderTests.Close(form);
+        }
+
         [Fact]
         public void SendPutsTheProjectOnTheRecorder()
         {

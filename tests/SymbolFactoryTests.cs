@@ -34,6 +34,17 @@ public class SymbolFactoryTests
 			Assert.Equal(Color.Red.ToArgb(), Argb(bmp, 25, 25));
 			Assert.Equal(Color.Blue.ToArgb(), Argb(bmp, 25, 75));
 		}
+		// Rotation 1, the default of the shared options, is no quarter turn: drawn unrotated.
+		symbol.Flip = FlipOptions.None;
+		symbol.Rotation = 1;
+		using (Bitmap bmp = new Bitmap(100, 50))
+		using (Graphics g = Graphics.FromImage(bmp))
+		{
+			symbol.Draw(g, new Rectangle(0, 0, 100, 50));
+			symbol.Draw(g, new Rectangle(0, 0, 100, 50));
+			Assert.Equal(Color.Red.ToArgb(), Argb(bmp, 40, 25));
+			Assert.Equal(Color.Blue.ToArgb(), Argb(bmp, 75, 25));
+		}
 	}
 
 	[Fact]
