@@ -3,7 +3,7 @@
 Receive, Send, New-from-device and clock sync run on this machine (127.0.0.1 only).
 
 - FTP on port 21 (Debian's python3-pyftpdlib): any user and password; /Internal/ is FOLDER.
-- The Modbus-TCP-like frames that MainForm.5.cs and ClockForm.cs send, on --port:
+- The Modbus-TCP-like frames that MainForm.Import.cs and ClockForm.cs send, on --port:
   FC03 30003 (connected: register high byte 1), FC03 30013 (time zone: 16 data bytes, a
   little-endian double of UTC offset hours), FC16 30007 (file name, its bytes follow the
   header), FC16 30008 (set clock, an 8-byte OADate follows the header), FC16 30009 (done).

@@ -1,6 +1,6 @@
 /*
  * Stand-in for kernel32.dll (Windows): the INI-file function GetPrivateProfileString that PR48Recorder
- * calls (MainForm.cs, MainForm.2.cs, Win32CommonGlobal/IniFileControl.cs and 002's SetupClass.cs; the
+ * calls (MainForm.cs, MainForm.Commands.cs, Win32CommonGlobal/IniFileControl.cs and 002's SetupClass.cs; the
  * WritePrivateProfileString they also declare is never called). Built as libkernel32.so and bound by the
  * <dllmap> in PR48Recorder.exe.config.
  *
