@@ -9,7 +9,7 @@ namespace DataStore
 {
     /// <summary>
     /// The recorder's configuration, shared by the whole program, and the functions that load and
-    /// save it. The recorded-data members are in GlobalFunctions.2.cs.
+    /// save it. The recorded-data members are in GlobalFunctions.RecordedData.cs.
     /// </summary>
     public static partial class GlobalFunctions
     {
