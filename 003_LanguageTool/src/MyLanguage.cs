@@ -63,16 +63,16 @@ namespace LanguageTool
             IniFile m_ini = new IniFile(@"C:\WINDOWS\BCFile.ini");
 
             // Missing keys are created with 0, and the file is written only if a key was added.
-            Boolean IfNew_1 = (!m_ini.IsKeyExists("PanelStudio", "Language_UpdateTerms"));
-            Boolean IfNew_2 = (!m_ini.IsKeyExists("PanelStudio", "Language_ArrangeTerms"));
+            Boolean NewUpdateTermsKey = (!m_ini.IsKeyExists("PanelStudio", "Language_UpdateTerms"));
+            Boolean NewArrangeTermsKey = (!m_ini.IsKeyExists("PanelStudio", "Language_ArrangeTerms"));
 
-            if (IfNew_1)
+            if (NewUpdateTermsKey)
                 m_ini.WriteInteger("PanelStudio", "Language_UpdateTerms", 0);
 
-            if (IfNew_2)
+            if (NewArrangeTermsKey)
                 m_ini.WriteInteger("PanelStudio", "Language_ArrangeTerms", 0);
 
-            if (IfNew_1 || IfNew_2)
+            if (NewUpdateTermsKey || NewArrangeTermsKey)
                 m_ini.UpdateFile();
 
             // Only the value 1 turns a flag on.

@@ -55,7 +55,7 @@ namespace PR48Recorder
         /// </summary>
         public void GetMultiLanguage()
         {
-            bool m_bYes1 = false, m_bYes2 = false, m_bYes3 = false, m_bYes4 = false;
+            bool HasSecurityPage = false, HasCustomPage = false, HasPowerOnPage = false, HasMathPage = false;
             string str = "";
             int i = 0;
             if (GlobalFunctions.Instrument != null)
@@ -65,10 +65,10 @@ namespace PR48Recorder
                 // "Secutiry" spelling on the Security page.
                 for (i = 0; i < tabControl1.TabCount; i++)
                 {
-                    if ((string)(tabControl1.TabPages[i].Tag) == "Secutiry") m_bYes1 = true;
-                    if ((string)(tabControl1.TabPages[i].Tag) == "Custom Page") m_bYes2 = true;
-                    if ((string)(tabControl1.TabPages[i].Tag) == "Power On") m_bYes3 = true;
-                    if ((string)(tabControl1.TabPages[i].Tag) == "Math") m_bYes4 = true;
+                    if ((string)(tabControl1.TabPages[i].Tag) == "Secutiry") HasSecurityPage = true;
+                    if ((string)(tabControl1.TabPages[i].Tag) == "Custom Page") HasCustomPage = true;
+                    if ((string)(tabControl1.TabPages[i].Tag) == "Power On") HasPowerOnPage = true;
+                    if ((string)(tabControl1.TabPages[i].Tag) == "Math") HasMathPage = true;
                 }
                 // m_Plus picks the model layout. 0 has neither Security nor Custom Page, 1 adds
                 // Security, 2 adds Custom Page, and 3 adds both. The insert positions below count
@@ -78,8 +78,8 @@ namespace PR48Recorder
                 switch (GlobalFunctions.Instrument.m_Plus)
                 {
                     case 0:
-                        if (m_bYes1) tabControl1.TabPages.Remove(SecuryTabPage);
-                        if (m_bYes2) tabControl1.TabPages.Remove(CustomTabPage);
+                        if (HasSecurityPage) tabControl1.TabPages.Remove(SecuryTabPage);
+                        if (HasCustomPage) tabControl1.TabPages.Remove(CustomTabPage);
                         label4.Visible = false;
                         InstBatchControl.Visible = false;
                         // Power On is only offered above version 135, and Math only from version
@@ -89,88 +89,88 @@ namespace PR48Recorder
                         {
                             // Index 4 follows the four base pages Basic, Tool Bar, Scan Page and
                             // LCD when there is no Security or Custom Page.
-                            if (!m_bYes3) tabControl1.TabPages.Insert(4, PowerOnPage);
+                            if (!HasPowerOnPage) tabControl1.TabPages.Insert(4, PowerOnPage);
                         }
                         else
                         {
-                            if (m_bYes3) tabControl1.TabPages.Remove(PowerOnPage);
+                            if (HasPowerOnPage) tabControl1.TabPages.Remove(PowerOnPage);
                         }
                         if (GlobalFunctions.Instrument.m_Ver >= 170)
                         {
-                            if (!m_bYes4) tabControl1.TabPages.Insert(5, MathExpressionPage);
+                            if (!HasMathPage) tabControl1.TabPages.Insert(5, MathExpressionPage);
                         }
                         else
                         {
-                            if (m_bYes4) tabControl1.TabPages.Remove(MathExpressionPage);
+                            if (HasMathPage) tabControl1.TabPages.Remove(MathExpressionPage);
                         }
                         break;
                     case 1:
                         // Security always sits directly after Basic, at index 1.
-                        if (!m_bYes1) tabControl1.TabPages.Insert(1, SecuryTabPage);
-                        if (m_bYes2) tabControl1.TabPages.Remove(CustomTabPage);
+                        if (!HasSecurityPage) tabControl1.TabPages.Insert(1, SecuryTabPage);
+                        if (HasCustomPage) tabControl1.TabPages.Remove(CustomTabPage);
                         label4.Visible = true;
                         InstBatchControl.Visible = true;
                         if (GlobalFunctions.Instrument.m_Ver > 135)
                         {
-                            if (!m_bYes3) tabControl1.TabPages.Insert(5, PowerOnPage);
+                            if (!HasPowerOnPage) tabControl1.TabPages.Insert(5, PowerOnPage);
                         }
                         else
                         {
-                            if (m_bYes3) tabControl1.TabPages.Remove(PowerOnPage);
+                            if (HasPowerOnPage) tabControl1.TabPages.Remove(PowerOnPage);
                         }
                         if (GlobalFunctions.Instrument.m_Ver >= 170)
                         {
-                            if (!m_bYes4) tabControl1.TabPages.Insert(6, MathExpressionPage);
+                            if (!HasMathPage) tabControl1.TabPages.Insert(6, MathExpressionPage);
                         }
                         else
                         {
-                            if (m_bYes4) tabControl1.TabPages.Remove(MathExpressionPage);
+                            if (HasMathPage) tabControl1.TabPages.Remove(MathExpressionPage);
                         }
                         break;
                     case 2:
-                        if (m_bYes1) tabControl1.TabPages.Remove(SecuryTabPage);
+                        if (HasSecurityPage) tabControl1.TabPages.Remove(SecuryTabPage);
                         // Custom Page follows the four base pages when there is no Security page,
                         // which puts it at index 4.
-                        if (!m_bYes2) tabControl1.TabPages.Insert(4, CustomTabPage);
+                        if (!HasCustomPage) tabControl1.TabPages.Insert(4, CustomTabPage);
                         label4.Visible = false;
                         InstBatchControl.Visible = false;
                         if (GlobalFunctions.Instrument.m_Ver > 135)
                         {
-                            if (!m_bYes3) tabControl1.TabPages.Insert(5, PowerOnPage);
+                            if (!HasPowerOnPage) tabControl1.TabPages.Insert(5, PowerOnPage);
                         }
                         else
                         {
-                            if (m_bYes3) tabControl1.TabPages.Remove(PowerOnPage);
+                            if (HasPowerOnPage) tabControl1.TabPages.Remove(PowerOnPage);
                         }
                         if (GlobalFunctions.Instrument.m_Ver >= 170)
                         {
-                            if (!m_bYes4) tabControl1.TabPages.Insert(6, MathExpressionPage);
+                            if (!HasMathPage) tabControl1.TabPages.Insert(6, MathExpressionPage);
                         }
                         else
                         {
-                            if (m_bYes4) tabControl1.TabPages.Remove(MathExpressionPage);
+                            if (HasMathPage) tabControl1.TabPages.Remove(MathExpressionPage);
                         }
                         break;
                     case 3:
-                        if (!m_bYes1) tabControl1.TabPages.Insert(1, SecuryTabPage);
-                        if (!m_bYes2) tabControl1.TabPages.Insert(5, CustomTabPage);
+                        if (!HasSecurityPage) tabControl1.TabPages.Insert(1, SecuryTabPage);
+                        if (!HasCustomPage) tabControl1.TabPages.Insert(5, CustomTabPage);
                         label4.Visible = true;
                         InstBatchControl.Visible = true;
                         if (GlobalFunctions.Instrument.m_Ver > 135)
                         {
-                            if (!m_bYes3) tabControl1.TabPages.Insert(6, PowerOnPage);
+                            if (!HasPowerOnPage) tabControl1.TabPages.Insert(6, PowerOnPage);
                         }
                         else
                         {
-                            if (m_bYes3) tabControl1.TabPages.Remove(PowerOnPage);
+                            if (HasPowerOnPage) tabControl1.TabPages.Remove(PowerOnPage);
                         }
                         if (GlobalFunctions.Instrument.m_Ver >= 170)
                         {
-                            if (!m_bYes4) tabControl1.TabPages.Insert(7, MathExpressionPage);
+                            if (!HasMathPage) tabControl1.TabPages.Insert(7, MathExpressionPage);
                         }
                         else
                         {
-                            if (m_bYes4) tabControl1.TabPages.Remove(MathExpressionPage);
+                            if (HasMathPage) tabControl1.TabPages.Remove(MathExpressionPage);
                         }
                         break;
                 }
