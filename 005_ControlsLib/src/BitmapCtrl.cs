@@ -85,7 +85,7 @@ namespace ControlsLib
                     for (int FrameIdx = 0; FrameIdx < FrameCnt; FrameIdx++)
                     {
                         if (Data != null)
-                            Delays[FrameIdx] = BitConverter.ToInt32(Data, (int)(FrameIdx * 4)) * 10;
+                            Delays[FrameIdx] = BitConverter.ToInt32(Data, FrameIdx * 4) * 10;
                         if (Delays[FrameIdx] == 0) Delays[FrameIdx] = 100;
                     }
                 }

@@ -388,11 +388,11 @@ namespace ControlsLib
             base.OnResize(e);
         }
 
-        private void SetBounds(int p, int p_2, int W, int p_4)
+        private void SetBounds(int X, int Y, int W, int H)
         {
-            Location = new Point(p, p_2);
+            Location = new Point(X, Y);
             Width = W;
-            Height = p_4;
+            Height = H;
         }
 
 

@@ -138,7 +138,7 @@ namespace ControlsLib
             if (CanUpdate || IsIndicatorOnly || IsError)
             {
                 if (IsError)
-                    this.Value = (decimal)DataStore.GlobalFunctions.DEC_ERROR_DATA;
+                    this.Value = DataStore.GlobalFunctions.DEC_ERROR_DATA;
                 else
                     this.Value = (decimal)(double)value;
             }

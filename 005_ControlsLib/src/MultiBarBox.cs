@@ -264,7 +264,7 @@ namespace ControlsLib
                 }
                 else 
                 {
-                    BW = (int)(W / 2);
+                    BW = W / 2;
                     r = H % 10;
                     r1 = r / 2;
                     r2 = r - r1;

@@ -53,10 +53,10 @@ namespace ControlsLib
             // branch and give a plain normal-weight font. Bold never gets italic, underline or
             // strikeout.
             if (style == FontStyle.Bold)
-                lf.lfWeight = 700;
+                lf.lfWeight = FW_BOLD;
             else
             {
-                lf.lfWeight = 400;
+                lf.lfWeight = FW_NORMAL;
             if (style == FontStyle.Italic)
                 lf.lfItalic = 1;
             if (style == FontStyle.Strikeout)

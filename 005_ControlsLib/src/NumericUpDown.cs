@@ -175,7 +175,7 @@ namespace ControlsLib
 		/// </summary>
 		public double fValue
 		{
-			get{ return (double) Value; }
+			get{ return Value; }
 			set{
 				// A value at or beyond a limit gets clamped to that limit.
 				if( value >= Maximum )

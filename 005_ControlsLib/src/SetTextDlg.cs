@@ -248,7 +248,7 @@ namespace ControlsLib
 				Btns[i].BackColor = Color.Silver;
 			}
 
-			if (DataStore.GlobalFunctions.m_UI == 20)
+			if (DataStore.GlobalFunctions.m_UI == MoveFlashElementLib.PublicConfig.UI_MoveCAN)
 			{
 				if (DataStore.GlobalFunctions.m_ScreenBounds.Width == 640)
 				{

@@ -119,10 +119,10 @@ namespace ControlsLib
                 if (IsError)
                     Value = DataStore.GlobalFunctions.DEC_ERROR_DATA;
                 else
-                    Value = (decimal)(double)((double)value);
+                    Value = (decimal)(double)value;
             }
             else
-                CheckStartWait(IsEqual(Value, (decimal)(double)((double)value), Decimal));
+                CheckStartWait(IsEqual(Value, (decimal)(double)value, Decimal));
 
             base.UpdateBinding(value);
         }

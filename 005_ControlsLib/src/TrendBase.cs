@@ -789,7 +789,7 @@ namespace ControlsLib
                 // that.
                 for (int j = 0; j < DataRng; j++)
                 {
-                    Circular_DrawValue(g, i, P, (double)m_HistData[i][j],
+                    Circular_DrawValue(g, i, P, m_HistData[i][j],
                         m_Pen[i].RangeLo, m_Pen[i].RangeHi,
                         CircleAngle * (j + 1) - Math.PI / 2);
                 }//for(j)
