@@ -91,7 +91,7 @@ namespace PR20_Lib
 
 			base.GetCfgData(Index);
 
-			RealtimePageCtrl.m_TitleBar.ShowStatus(10, Index);  // Show which AO is configurating
+			RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_AO, Index);  // Show which AO is configurating
 		}
 
 		public override bool ApplyCfgData(int Idx)

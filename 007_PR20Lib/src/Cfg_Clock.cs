@@ -324,7 +324,7 @@ namespace PR20_Lib
 
             base.GetCfgData(Index);
 
-            RealtimePageCtrl.m_TitleBar.ShowStatus(13, Index);
+            RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_CLK, Index);
 
         }
         //apply cfg data to system 

@@ -353,8 +353,8 @@ namespace PR20_Lib
             GetEventData(PR20_Global.m_MemAlm, 0, null, null, m_ELOG, m_Job1, m_Job2, null);
 
             base.GetCfgData(Index);
-            // Title bar status item 16 is shown for this page.
-            RealtimePageCtrl.m_TitleBar.ShowStatus(16, Index);
+            // The title bar shows the instrument page status.
+            RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_INSTRU, Index);
         }
 
         public override bool ApplyCfgData(int Idx)

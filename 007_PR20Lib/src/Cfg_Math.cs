@@ -372,7 +372,7 @@ namespace PR20_Lib
                 GetEventData(aCfg[i], Dec, m_EType[i], m_ESP[i], m_ELOG[i],
                         m_EJ1[i], m_EJ2[i], m_EHyst[i]);
             base.GetCfgData(Idx);
-            RealtimePageCtrl.m_TitleBar.ShowStatus(9, Idx);
+            RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_MATH, Idx);
         }
         // 将配置应用到系统对应对象
         public override bool ApplyCfgData(int Idx)

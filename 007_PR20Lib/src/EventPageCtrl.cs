@@ -137,12 +137,12 @@ namespace PR20_Lib {
         //4:PageUp 5:PageDown
         PageBtns[5].Location = BtnPts[4];
         PageBtns[6].Location = BtnPts[5];
-        RealtimePageCtrl.m_TitleBar.ShowStatus(4, 0);
+        RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_EVENT, 0);
       } else {
         //5:PageLeft 6:PageRight
         PageBtns[5].Location = BtnPts[5];
         PageBtns[6].Location = BtnPts[6];
-        RealtimePageCtrl.m_TitleBar.ShowStatus(5, 0);
+        RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_REPORT, 0);
 
         // Every time the report tab is shown, the period restarts at the current time.
         CurTime = DateTime.Now;

@@ -179,7 +179,7 @@ namespace PR20_Lib
 			m_Job1.SetJobData(SchedulerCfg.m_Job1, SchedulerCfg.m_Job1Parm1);
 			m_Job2.SetJobData(SchedulerCfg.m_Job2, SchedulerCfg.m_Job2Parm1);
 			base.GetCfgData(Index);
-			RealtimePageCtrl.m_TitleBar.ShowStatus(12, Index);
+			RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_TIMER, Index);
 		}
 		/// <summary>
 		/// Values are written to PR20_Global.TimerCfg, while GetCfgData reads from

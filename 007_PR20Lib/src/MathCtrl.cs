@@ -292,8 +292,8 @@ namespace PR20_Lib
         {
             for (int i = 0; i < FuncChar.Length; i++)
             {
-                // The offset 7 maps FuncChar index 0 ("SIN") to FN_SIN.
-                if (Str == FuncChar[i]) return i + 7;
+                // FuncChar index 0 ("SIN") maps to FN_SIN.
+                if (Str == FuncChar[i]) return i + FN_SIN;
             }
             return -1;
         }

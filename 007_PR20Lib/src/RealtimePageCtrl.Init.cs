@@ -131,9 +131,9 @@ namespace PR20_Lib
             else
             {
                 HorzBar.FuncCall("GotoPage", VertBar.PgIdxes[PgIdx]);
-                m_TitleBar.ShowStatus(0, PgIdx);
+                m_TitleBar.ShowStatus(StatusID.MT_RT, PgIdx);
                 VertBar.UpdateBtns(-1);
-                m_TitleBar.ShowStatus(21, VertBar.PgIdxes[PgIdx]);
+                m_TitleBar.ShowStatus(StatusID.MT_CUST_PG, VertBar.PgIdxes[PgIdx]);
             }
         }
 
@@ -175,7 +175,7 @@ namespace PR20_Lib
                 // end, so partial layouts are not drawn.
                 GlobalFunctions.PausePage(true);
 
-                m_TitleBar.ShowStatus(0, PgIdx);
+                m_TitleBar.ShowStatus(StatusID.MT_RT, PgIdx);
                 VertBar.UpdateBtns(PgIdx);
 
                 RtTrend.Visible = false;

@@ -51,7 +51,7 @@ namespace PR20_Lib
 			{
 				case 0:
 					m_CurFunc = FuncPages.Realtime;
-					RealtimePageCtrl.m_TitleBar.ShowStatus(0, RealtimePageCtrl.PageIdx);
+					RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_RT, RealtimePageCtrl.PageIdx);
 					break;
 				case 1:
 					m_CurFunc = FuncPages.Alarm;
@@ -64,7 +64,7 @@ namespace PR20_Lib
 					break;
 				default:  // The rest are all custom pages
 					m_CurFunc = FuncPages.CustomPage;
-					RealtimePageCtrl.m_TitleBar.ShowStatus(21, curPage); // Show which is custom-page
+					RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_CUST_PG, curPage); // Show which is custom-page
 					break;
 			}
 
@@ -105,7 +105,7 @@ namespace PR20_Lib
 						RealtimePageCtrl.m_TitleBar.GetCurStatus(ref Status, ref Param);
 
 						GlobalFunctions.PausePage(true);
-						RealtimePageCtrl.m_TitleBar.ShowStatus(6, 0);
+						RealtimePageCtrl.m_TitleBar.ShowStatus(StatusID.MT_CFG, 0);
 
 						// Reset first so changes are applied only when the dialog sets this flag
 						// during this session.
