@@ -539,14 +539,14 @@ namespace SymbolFactoryNetEngine
             // Padding is taken from every side. For example, bounds (10,10,100,50) with Padding 1
             // give (11,11,98,48). A large padding gives zero or negative sizes, which the bitmap
             // size check below rejects.
-            Rectangle rect1 = new Rectangle(bounds.X + Padding, bounds.Y + Padding,
+            Rectangle paddedBounds = new Rectangle(bounds.X + Padding, bounds.Y + Padding,
                 bounds.Width - (Padding * 2), bounds.Height - (Padding * 2));
 
             // The fitted rectangle is computed at the origin and then shifted back to the padded
             // position. It is also where the finished bitmap is placed on g.
-            Rectangle outerBound123 = GetNewScaledRectangle(new Rectangle(0, 0, rect1.Size.Width, rect1.Size.Height));
-            outerBound123.X += rect1.X;
-            outerBound123.Y += rect1.Y;
+            Rectangle placedBounds = GetNewScaledRectangle(new Rectangle(0, 0, paddedBounds.Size.Width, paddedBounds.Size.Height));
+            placedBounds.X += paddedBounds.X;
+            placedBounds.Y += paddedBounds.Y;
 
             Rectangle innerBounds = new Rectangle(0, 0, CacheFrameworkElement.canvasSize.Width,
                 CacheFrameworkElement.canvasSize.Height);
@@ -556,9 +556,9 @@ namespace SymbolFactoryNetEngine
             // the bitmap therefore needs swapped sides. For example, a 200x100 target at 90
             // degrees gets a 100x200 bitmap, which becomes 200x100 after rotation.
             if (Rotation != 90 && Rotation != 270)
-                outerBounds = new Rectangle(0, 0, outerBound123.Width, outerBound123.Height);
+                outerBounds = new Rectangle(0, 0, placedBounds.Width, placedBounds.Height);
             else
-                outerBounds = new Rectangle(0, 0, outerBound123.Height, outerBound123.Width);
+                outerBounds = new Rectangle(0, 0, placedBounds.Height, placedBounds.Width);
 
             int bmpWidth = outerBounds.Width;
             int bmpHeight = outerBounds.Height;
@@ -611,7 +611,7 @@ namespace SymbolFactoryNetEngine
                 // Flip and rotation are applied to the whole bitmap after all elements are drawn,
                 // so element coordinates never need transforming.
                 this.ApplyBitmapTransformations(ref bmp);
-                g.DrawImage(bmp, outerBound123.Left, outerBound123.Top);
+                g.DrawImage(bmp, placedBounds.Left, placedBounds.Top);
             }
 
             fillBrush.Color = Color.Red;
