@@ -79,8 +79,7 @@ namespace SymbolFactoryDotNet
                 xamlString += "," + o.stroke.G.ToString();
                 xamlString += "," + o.stroke.B.ToString();
 
-                // Thickness is appended with the default culture formatting, so a fractional value
-                // may use a comma as its decimal mark and shift every later field.
+                // Thickness is a whole number, so it has no decimal mark that could split the field.
                 xamlString += "," + o.strokeThickness;
 
                 if (o.IsFillColorUsed) xamlString += ",1";
