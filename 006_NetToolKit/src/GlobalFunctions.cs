@@ -64,11 +64,8 @@ namespace NetToolKit
 	/// </summary>
 	public static Size GetStringSize(Control Ctrl, string Str, Font font)
 	{
-		int s1 = System.Environment.TickCount;
 		GlobalFunctions.DrawFontBmp(Ctrl, Str, font);
-		int s2 = System.Environment.TickCount - s1;
 		BitmapData bmpData = GlobalFunctions.FontBmp.LockBits(new Rectangle(0, 0, GlobalFunctions.FontBmp.Width, GlobalFunctions.FontBmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
-		int s3 = System.Environment.TickCount - s1;
 		int Left = 0, Right = 0, Top = 0, Bottom = 0;
 		unsafe
 		{
@@ -143,9 +140,7 @@ namespace NetToolKit
 					break;
 			}
 		}
-		int s4 = System.Environment.TickCount - s1;
 		GlobalFunctions.FontBmp.UnlockBits(bmpData);
-		int s5 = System.Environment.TickCount - s1;
 		return new Size(Right - Left, Bottom - Top);
 	}
 

@@ -195,16 +195,9 @@ namespace PR20_Lib
       HistTrend.GetTagSourceLst();
       HistTrend.Set_PR20_Cfg((int)Pg.m_direction, (int)Pg.m_Color);
 
-      int tick = Environment.TickCount;
-      int tick1 = 0;
-      int tick2 = 0;
-      int tick3 = 0;
       HistTrend.Location = rcTrend.Location;
-      tick1 = Environment.TickCount - tick;
       HistTrend.Size = new Size(rcTrend.Width, rcTrend.Height);
-      tick2 = Environment.TickCount - tick;
       HistTrend.PropertiesInited();
-      tick3 = Environment.TickCount - tick;
 
       HistTrend.CanPaint = true;
       HistTrend.Refresh();

@@ -397,18 +397,11 @@ namespace PR20_Lib
                 RtTrend.Pens.Add(pen);
             }
 
-            int tick1 = Environment.TickCount;
-            int tick1_1 = 0;
-            int tick1_2 = 0;
-            int tick1_3 = 0;
             RtTrend.Location = rcTrend.Location;
-            tick1_1 = Environment.TickCount - tick1;
 
             RtTrend.Size = new Size(rcTrend.Width, rcTrend.Height);
-            tick1_2 = Environment.TickCount - tick1;
 
             RtTrend.PropertiesInited();
-            tick1_3 = Environment.TickCount - tick1;
 
             RtTrend.CanPaint = true;
             RtTrend.Refresh();

@@ -49,17 +49,15 @@ namespace PR20_Lib
             pRpt.m_ActiveTime = DataStore.DataStore.DateTimeToUnixTime(DateTime.Now);
             pRpt.m_Decimal = pTag.m_Decimal;
             pRpt.m_Unit = pTag.m_Unit ;
-            int TagIdx2 = 0; ;
             // Type 1 stores max, min, average and sample count; types 2 and 3 store only the
             // current value.
             switch (pRpt.m_Type)
             {
                 case 1:
-                    TagIdx2 = TagIdx;
-                    pRpt.m_Val[0] = DataProcessor.Calculators[TagIdx2].GetMaxVal();
-                    pRpt.m_Val[1] = DataProcessor.Calculators[TagIdx2].GetMinVal();
-                    pRpt.m_Val[2] = DataProcessor.Calculators[TagIdx2].GetAveVal();
-                    pRpt.m_RngCnt = DataProcessor.Calculators[TagIdx2].GetDataCnt();
+                    pRpt.m_Val[0] = DataProcessor.Calculators[TagIdx].GetMaxVal();
+                    pRpt.m_Val[1] = DataProcessor.Calculators[TagIdx].GetMinVal();
+                    pRpt.m_Val[2] = DataProcessor.Calculators[TagIdx].GetAveVal();
+                    pRpt.m_RngCnt = DataProcessor.Calculators[TagIdx].GetDataCnt();
                     break;
                 case 2:
                 case 3:

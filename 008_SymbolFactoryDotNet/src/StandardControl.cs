@@ -1329,7 +1329,6 @@ namespace SymbolFactoryDotNet
 					x2 = x1 + r.Height;
 					y1 = center.Y - r.Width/2;
 					y2 = y1 + r.Width;
-					Rectangle bounds = new Rectangle(x1, y1, x2-x1, y2-y1);
 					adjustBounds = true;
 					this.activeSymbol.SymbolSize = new Size(x2 - x1, y2 - y1);
 				}
@@ -1969,12 +1968,10 @@ namespace SymbolFactoryDotNet
 		{
 			Bitmap transparentBmp = new Bitmap(base.Width, base.Height);
 			Graphics bmpGraphics = Graphics.FromImage(transparentBmp);
-			Color tempBackColor = System.Drawing.Color.FromArgb(Color.Transparent.ToArgb());
 			// The whole bitmap is first filled with the transparent key colour, so
 			// DrawTransparentImage leaves every pixel the symbol does not cover see-through.
 			NetToolKit.GlobalFunctions.GetBrush(ref TransBr, NetToolKit.GlobalFunctions.TransparentKeyColor);
-			SolidBrush br2 = TransBr;
-			bmpGraphics.FillRectangle(br2, this.ClientRectangle);
+			bmpGraphics.FillRectangle(TransBr, this.ClientRectangle);
 			if (this.BackStyle == BackStyleOptions.Opaque)
 			{
 				// Copies the symbol's back colour into base.BackColor. The BackColor setter's
