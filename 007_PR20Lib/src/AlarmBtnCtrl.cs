@@ -34,12 +34,10 @@ namespace PR20_Lib
             // relocate the list
             AlarmBox = _AlarmBox;
             AlarmBox.SetColumnTextAlign(HorizontalAlignment.Left);
-            int r4_addX = 0;
             int r4_addY = 0;
             if(DataStore.GlobalFunctions.m_Model == (int)Model.PR4000)
             {
                 // On PR4000 the source column is widened by 224 pixels.
-                r4_addX = 288;  //alarm list.Width - r4_addX  for buttons
                 r4_addY = 224;
                 AlarmBox.SetColumnWidth(5, AlarmBox.GetColumnWidth(5) + r4_addY); // resize source
             }

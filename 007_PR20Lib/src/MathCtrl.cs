@@ -660,14 +660,6 @@ namespace PR20_Lib
                 OpStack.RemoveAt(j);
                 pPostfix.Add(IX);
             }
-
-            Cnt = pPostfix.Count;
-            Str0 = "";
-            for (i = 0; i < Cnt; i++)
-            {
-                Str0 += pPostfix[i];
-                Str0 += ",";
-            }
         }
 
         /// <summary>
