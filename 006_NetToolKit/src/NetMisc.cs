@@ -36,8 +36,8 @@ namespace NetToolKit
 		{
 			// MinLimit is applied before MaxLimit, so when MinLimit exceeds MaxLimit the result is
 			// MaxLimit.
-			Value = (short)Math.Max(Value, MinLimit);
-			Value = (short)Math.Min(Value, MaxLimit);
+			Value = Math.Max(Value, MinLimit);
+			Value = Math.Min(Value, MaxLimit);
 
 			return Value;
 		}

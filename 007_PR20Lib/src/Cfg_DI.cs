@@ -38,7 +38,7 @@ namespace PR20_Lib
             // Names are limited to 18 characters.
             m_Name.MaxStringLen = 18;
             m_Desc = new CfgData("Desc", CfgData.DataType.STRING);
-            m_Event = new CfgData("Events", (int)CfgData.DataType.SUBTITLE);
+            m_Event = new CfgData("Events", CfgData.DataType.SUBTITLE);
 
             // Each input has exactly two events; arrays and loops assume this.
             for (int i = 0; i < 2; i++)

@@ -50,7 +50,7 @@ namespace PR20_Lib
             m_Speed   = new CfgData("Speed"     , CfgData.DataType.ITEM);
             m_Direct  = new CfgData("Direction" , CfgData.DataType.ITEM);
             m_Bkg     = new CfgData("Background", CfgData.DataType.ITEM);
-            m_Pen     = new CfgData("Pen"       , (int) CfgData.DataType.SUBTITLE);
+            m_Pen     = new CfgData("Pen"       , CfgData.DataType.SUBTITLE);
 
             // Every per-pen array is sized by the global pen count, so pen i of display page p
             // lives at Pens[p * m_nPen + i].
@@ -67,18 +67,18 @@ namespace PR20_Lib
             {
                 // Pen subtitles are numbered from 1 for the operator while the arrays stay
                 // zero-based.
-                m_No[i]    = new CfgData((i+1).ToString(), (int)CfgData.DataType.SUBTITLE, m_Pen);
+                m_No[i]    = new CfgData((i+1).ToString(), CfgData.DataType.SUBTITLE, m_Pen);
                 m_CH[i]    = new CfgData("Channel", CfgData.DataType.ITEM, m_No[i]);
                 // Changing a pen's channel reloads its range from that tag's scale.
                 m_CH[i].OnChange += new CfgData.DataChangeDelegate(Cfg_Display_OnChange);
                 m_Color[i] = new CfgData("Color"  , CfgData.DataType.ITEM, m_No[i]);
                 m_Width[i] = new CfgData("Width"  , CfgData.DataType.ITEM, m_No[i]);
-                m_Range[i] = new CfgData("Range"  , (int)CfgData.DataType.SUBTITLE, m_No[i]);
+                m_Range[i] = new CfgData("Range"  , CfgData.DataType.SUBTITLE, m_No[i]);
                 m_Low[i]   = new CfgData("Low"    , CfgData.DataType.INTEGER, m_Range[i]);
                 m_Hi[i]    = new CfgData("High"   , CfgData.DataType.INTEGER, m_Range[i]);
             }
 
-            m_StatusBar = new CfgData("Status Bar", (int) CfgData.DataType.SUBTITLE);
+            m_StatusBar = new CfgData("Status Bar", CfgData.DataType.SUBTITLE);
             m_StatusType = new CfgData("Type", CfgData.DataType.ITEM, m_StatusBar);
             m_Status = new CfgData[nPen];
             for (int i = 0; i < nPen; i++)

@@ -422,7 +422,7 @@ namespace PR20_Lib
             {
                 case TYP_VALUE: return Ptr.m_Value;
                 case TYP_OPERATE:
-                    TOperate Operate = (TOperate)m_RT[Ptr.m_Idx];
+                    TOperate Operate = m_RT[Ptr.m_Idx];
                     return Operate.m_Result;
                 case TYP_TAG:
                     return Ptr.m_Ptr.m_TagPtr.ValueDouble;
@@ -602,7 +602,7 @@ namespace PR20_Lib
                     while (OpStack.Count > 0)
                     {
                         j = OpStack.Count - 1;
-                        TopStr = (string)OpStack[j];
+                        TopStr = OpStack[j];
                         if (IsOP(TopStr) && IsOP(Str) && GetPriority(Str) <= GetPriority(TopStr))
                         {
                             pPostfix.Add(TopStr);
@@ -621,7 +621,7 @@ namespace PR20_Lib
                     while (OpStack.Count > 0)
                     {
                         j = OpStack.Count - 1;
-                        IX = (string)OpStack[j];
+                        IX = OpStack[j];
                         OpStack.RemoveAt(j);
                         // Commas were pushed onto OpStack as ordinary tokens, so they surface here
                         // and are counted rather than emitted.
@@ -638,7 +638,7 @@ namespace PR20_Lib
                             if (OpStack.Count > 0)
                             {
                                 j = OpStack.Count - 1;
-                                Str0 = (string)OpStack[j];
+                                Str0 = OpStack[j];
                                 if (!IsFunc(Str0))
                                 {
                                     break;
@@ -656,7 +656,7 @@ namespace PR20_Lib
             while (OpStack.Count > 0)
             {
                 j = OpStack.Count - 1;
-                IX = (string)OpStack[j];
+                IX = OpStack[j];
                 OpStack.RemoveAt(j);
                 pPostfix.Add(IX);
             }
@@ -702,7 +702,7 @@ namespace PR20_Lib
                     for (j = 0; j < OpndCnt; j++)
                     {
                         int x = m_VStack.Count - 1;
-                        Func.m_Operand.Add((TOperand)m_VStack[x]);
+                        Func.m_Operand.Add(m_VStack[x]);
                         m_VStack.RemoveAt(x);
                     }
                     Func.m_Operand.Reverse();
@@ -719,7 +719,7 @@ namespace PR20_Lib
                 Func = new TOperate();
                 Func.m_Cnt = 1;
                 Func.m_OP = OP_NONE;
-                Func.m_Operand.Add((TOperand)m_VStack[0]);
+                Func.m_Operand.Add(m_VStack[0]);
                 Operate.Add(Func);
             }
         }
@@ -750,7 +750,7 @@ namespace PR20_Lib
             Cnt = m_RT.Count;
             for (i = 0; i < Cnt; i++)
             {
-                OpValue = DoOperate((TOperate)m_RT[i]);
+                OpValue = DoOperate(m_RT[i]);
                 if (OpValue >= ErrVal) break;
             }
             if( pTag != null ) pTag.ValueDouble = OpValue;

@@ -407,7 +407,7 @@ namespace PR20_Lib
                     // The job or status type is the position of the edit-box text in JobList, not
                     // the current selection. That selection may have been cleared when TargetList
                     // took focus.
-                    type = (int)JobList.Items.IndexOf(JobBox.Text);
+                    type = JobList.Items.IndexOf(JobBox.Text);
                     idx = TargetList.Items.IndexOf(TargetBox.Text);
                     // If the target text matches no item, including an empty target list, index 0
                     // is stored.

@@ -945,7 +945,7 @@ namespace SymbolFactoryDotNet
 					// Clamped to Off..Alarm. BlinkMode is kept equal to ActiveBlinkMode because
 					// painting reads BlinkMode.
 					activeSymbol.ActiveBlinkMode = (BlinkModeOptions)NetMisc.NetClamp((short)value, (short)BlinkModeOptions.Off, (short)BlinkModeOptions.Alarm);
-					activeSymbol.BlinkMode = (BlinkModeOptions) activeSymbol.ActiveBlinkMode;
+					activeSymbol.BlinkMode = activeSymbol.ActiveBlinkMode;
 					this.activeSymbol.SetModifiedFlag();
 					NotifyContainerChanged("ActiveBlinkMode", oldValue, activeSymbol.ActiveBlinkMode);
 					ClearBlinkOnResource();

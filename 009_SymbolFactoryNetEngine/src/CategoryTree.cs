@@ -123,7 +123,7 @@ namespace SymbolFactoryNetEngine
 			try 
 			{
 				// A missing or unreadable directory throws here and is reported as -1.
-				resources = (string[]) Directory.GetFiles(CategoryPath, "*.cat2");
+				resources = Directory.GetFiles(CategoryPath, "*.cat2");
 			} catch {//catch if the directory doesn't exist
 				treeListBox.EndUpdate();
 				return -1;
@@ -189,7 +189,7 @@ namespace SymbolFactoryNetEngine
 		{
 			categoryName = null;
 			// Uses the parameter, not the field, and a missing directory throws to the caller.
-			string[] resources = (string[]) Directory.GetFiles(categoryPath, "*.cat2");
+			string[] resources = Directory.GetFiles(categoryPath, "*.cat2");
 			if (resources==null || resources.Length==0)
 			{
 				System.Diagnostics.Debug.Assert(false, "No resource files found");
