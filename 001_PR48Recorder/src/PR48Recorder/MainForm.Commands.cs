@@ -738,7 +738,6 @@ namespace PR48Recorder
         private void AutoLoadConfigure()
         {
 
-            string DataPath = "";
             NewButton.Enabled = false;
             NewMenuItem.Enabled = false;
             OpenButton.Enabled = false;
@@ -776,8 +775,6 @@ namespace PR48Recorder
                 RecorderGlobal.m_ModbusClient.InitialModbus_TCP(RecorderGlobal.m_BankNum, RecorderGlobal.m_GatewayNode, RecorderGlobal.m_Timeout, RecorderGlobal.m_ImportType, RecorderGlobal.m_SourcePath);
                 RecorderGlobal.m_ModbusClient.TransmitDefaultBankCfg(RecorderGlobal.m_DllSetBuffer);
             }
-
-            DataPath = RecorderGlobal.m_DefaultHistoricalFolder + "\\" + RecorderGlobal.m_ProjectName + "\\_Data";
 
             if (RecorderGlobal.m_ProjectIni != null)
             {

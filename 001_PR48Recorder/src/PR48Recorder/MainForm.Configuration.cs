@@ -437,8 +437,6 @@ namespace PR48Recorder
             String messageStr = "";
             Byte ConfigureDemo = 0;
     
-            messageStr = RecorderGlobal.m_DefaultHistoricalFolder + "\\"
-                                  + RecorderGlobal.m_ProjectName  + "\\_Data";
             // The first check of a session, when m_FirmWareVer is 0, only records the device's
             // security mode and firmware version and accepts. Later checks compare the stored
             // settings with the loaded instrument.
