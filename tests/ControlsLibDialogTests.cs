@@ -180,14 +180,19 @@ namespace Tests
             DataStore.GlobalFunctions.DataLogs = new DataLogData[1];    // names the one log "DataLog1"
 
             HistoricalTrendBox Ht = new HistoricalTrendBox();
+            ScreenFm Fm = new ScreenFm();
             try
             {
+                // Its polling thread does not keep the program alive when it is not disposed.
+                Assert.True(PR48RecorderTests.Get<System.Threading.Thread>(Ht, "WaitThread").IsBackground);
                 MyHistPen Pen = new MyHistPen();
                 Pen.DataSource = "DataLog1";
                 Pen.Color = Color.Red;
                 Pen.RangeLo = 0;
                 Pen.RangeHi = 100;
                 Ht.Pens.Add(Pen);
+                // A pen whose source no data log records is bound and decoded without data.
+                Ht.Pens.Add(new MyHistPen { DataSource = "DataLog9", Color = Color.Blue });
                 Ht.Size = new Size(100, 80);
                 Ht.GetTagSourceLst();
                 Ht.InitialControl();
@@ -214,10 +219,40 @@ namespace Tests
                         }
                 Assert.Equal(0, Left);
                 Assert.True(Right > 50);
+
+                // The cursor dragged past the right edge stays on the last dot.
+                Ht.SetParent(Fm);
+                Assert.NotEqual(IntPtr.Zero, Ht.Handle);    // where the page decodes
+                MethodInfo Down = typeof(HistoricalTrendBox).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                Down.Invoke(Ht, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1100, 40, 0) });
+                Assert.Equal(58 * 1.5, Ht.IndexValues[0]);
+                // Stepped back from the start of a page with a page before it, the cursor goes to
+                // that page's last dot, and from there on back.
+                for (int i = 60; i < 300; i++)
+                {
+                    Rtv[0] = i;
+                    Store.Record(T0.AddSeconds(i));
+                }
+                Ht.UpdateHist(TrendBase.ZoomModes.PerDot, TimeSpan.FromSeconds(1));
+                Ht.GetHistDataA(true);
+                Down.Invoke(Ht, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 40, 0) });
+                Ht.StepBackward();
+                Assert.Equal(99, PR48RecorderTests.Get<int>(Ht, "m_CursorIdx"));
+                Ht.StepBackward();
+                Assert.Equal(98, PR48RecorderTests.Get<int>(Ht, "m_CursorIdx"));
+                PR48RecorderTests.Pump(500);
+                // Cleared, a trend wider than 214 dots shows the seconds up to now, one per dot.
+                using (HistoricalTrendBox Wide = new HistoricalTrendBox())
+                {
+                    Wide.Size = new Size(300, 80);
+                    Wide.ClearBuf();
+                    Assert.Equal(TimeSpan.FromSeconds(300), Wide.PageEndTime - Wide.PageStartTime);
+                }
             }
             finally
             {
                 Ht.Dispose();
+                Fm.Dispose();
                 Host.Dispose();
                 DataStore.GlobalFunctions.DataLogs = OldLogs;
                 ControlsLib.GlobalFunctions.DataLogList.Clear();

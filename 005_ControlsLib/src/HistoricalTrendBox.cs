@@ -153,8 +153,10 @@ namespace ControlsLib
         {
             InitializeComponent();
 
-            // The worker thread starts with the control and lives until Dispose sets m_StopThread.
+            // The worker thread starts with the control and lives until Dispose sets m_StopThread;
+            // as a background thread it does not keep the process alive after the last form closes.
             WaitThread = new Thread(WaitProperties);
+            WaitThread.IsBackground = true;
             WaitThread.Priority = ThreadPriority.Lowest;
             WaitThread.Start();
             m_CursorPos = new Point(-1, -1);            //131202
@@ -693,10 +695,11 @@ namespace ControlsLib
             // ^^^5/6 m_TagSrcLst.Count是 Pen數+1(Hide數), -1 是因為最後一個是"HideData"???
             {                                  
                 i = GlobalFunctions.DataLogList.IndexOf(m_TagSrcLst[j].m_TagSource);
-                m_PenDatas[j] = TagDataStore.m_Pens[i];	
+                // A source that no data log records leaves the pen without data.
+                if (i >= 0) m_PenDatas[j] = TagDataStore.m_Pens[i];	
 
                 //for binding property data and read , but not for cleaning buffer
-                if (!FixPens.Contains(m_PenDatas[j]))
+                if (m_PenDatas[j] != null && !FixPens.Contains(m_PenDatas[j]))
                    FixPens.Add(m_PenDatas[j]);              //Add it once.
 
                 j++;
@@ -966,7 +969,7 @@ namespace ControlsLib
                 for (int i = 0; i < Pens.Count; i++)
                 {
                     DataStore.GlobalFunctions.ShowProgressDlg(i, Pens.Count, TagDataStore.dlg);
-                    if (Pens[i].DataSource != "")
+                    if (Pens[i].DataSource != "" && m_PenDatas[i] != null)
                     {   //Decode, Put data to array for CPen.ID.m_HistData.绘图更新
                         // Only the first pen with a data source adjusts the page window. All later
                         // pens decode against that same PageStartTime and Zoom, so every pen
@@ -1120,6 +1123,8 @@ namespace ControlsLib
                     m_CursorIdx = X;
                 else
                     m_CursorIdx = m_DataRng - Y - 1;
+                // A cursor dragged past the right or top edge stays on the last index.
+                if (m_CursorIdx >= m_DataRng) m_CursorIdx = m_DataRng - 1;
             }
 
             // The cursor time comes from pen 0's stored FILETIME stamp at that index when one
@@ -1410,7 +1415,7 @@ namespace ControlsLib
 
             // The buffer reset shows m_DataRng seconds ending now at 1 s per dot.
             this.PageEndTime = DateTime.Now;
-            PageStartTime = PageEndTime.Subtract(new TimeSpan(10000000 * m_DataRng));
+            PageStartTime = PageEndTime.Subtract(new TimeSpan(10000000L * m_DataRng));
             this.Zoom = new TimeSpan(10000000);
             this.CanPaint = true;
         } //ClearBuf;
@@ -1620,9 +1625,9 @@ namespace ControlsLib
                 }
                 else
                 {
-                    // When PreviousPage succeeds, the cursor goes to the far corner, which is the
-                    // end of the new page.
-                    if (PreviousPage()) SetCursor(Width, Height);
+                    // When PreviousPage succeeds, the cursor goes to the far corner's pixel, which is
+                    // the end of the new page.
+                    if (PreviousPage()) SetCursor(Width - 1, Height - 1);
                     else SetCursor(Width / 2, Height / 2);
                 }
             } //if IndexTime is the start of page;
