@@ -51,6 +51,10 @@ public class SymbolFactoryTests
 	public void StandardControl_AnalogValueAcrossBreakpoints_ChangesBandColour()
 	{
 		StandardControl control = new StandardControl();
+		// As a designer loads it: a band colour set between BeginInit and EndInit.
+		control.BeginInit();
+		control.Band2Color = Color.Blue;
+		control.EndInit();
 		control.Size = new Size(100, 100);
 		// A grey square filling the 100x100 canvas, without outline, in the DebugData text form.
 		control.DebugData = new DebugClass("001,100,100,1,255,128,128,128,255,0,0,0,1,1,0,4,0,0,100,0,100,100,0,100,");
@@ -65,6 +69,9 @@ public class SymbolFactoryTests
 			control.AnalogValue1 = 55;	// below 90, 80 and 70, above 50: band 4, yellow
 			control.AlphaDraw(g);
 			Assert.Equal(Color.Yellow.ToArgb(), Argb(bmp, 50, 50));
+			control.AnalogValue1 = 85;	// band 2, in the designer's colour
+			control.AlphaDraw(g);
+			Assert.Equal(Color.Blue.ToArgb(), Argb(bmp, 50, 50));
 		}
 	}
 
@@ -72,6 +79,11 @@ public class SymbolFactoryTests
 	public void CutawayControl_FillFollowsLevel_DiscreteBandColours()
 	{
 		CutawayControl control = new CutawayControl();
+		// As a designer loads it: a band breakpoint set between BeginInit and EndInit.
+		control.BeginInit();
+		control.Band4Breakpoint = 40;
+		control.EndInit();
+		Assert.Equal(40, control.Band4Breakpoint);
 		control.Size = new Size(20, 100);
 		Color empty = control.EmptyColor, fill = control.FillColor;
 		using (Bitmap bmp = new Bitmap(20, 100))

@@ -1859,6 +1859,27 @@ namespace SymbolFactoryDotNet
         public void BeginInit()
         {
             _Initializing=true;
+            // The band values are buffered first, so that those the designer does not set keep
+            // their values when EndInit rebuilds the bands.
+            _bandCollection = null;
+            _band1BreakPoint = Band1Breakpoint;
+            _band2BreakPoint = Band2Breakpoint;
+            _band3BreakPoint = Band3Breakpoint;
+            _band4BreakPoint = Band4Breakpoint;
+            _band1IntBreakPoint = Band1IntBreakpoint;
+            _band2IntBreakPoint = Band2IntBreakpoint;
+            _band3IntBreakPoint = Band3IntBreakpoint;
+            _band4IntBreakPoint = Band4IntBreakpoint;
+            _band1Color = Band1Color;
+            _band2Color = Band2Color;
+            _band3Color = Band3Color;
+            _band4Color = Band4Color;
+            _band5Color = Band5Color;
+            _band1Style = Band1Style;
+            _band2Style = Band2Style;
+            _band3Style = Band3Style;
+            _band4Style = Band4Style;
+            _band5Style = Band5Style;
             // Entering designer initialization empties the band list. Band values that the
             // designer sets before EndInit then land in the underscore fields rather than on bands
             // that are about to be replaced.
@@ -1868,9 +1889,33 @@ namespace SymbolFactoryDotNet
         public void EndInit()
         {
             // Clearing the flag makes the property setters write straight to the cutaway again.
-            // The values buffered in the underscore fields stay where they are and are not applied
-            // here.
             _Initializing = false;
+            // The bands emptied at BeginInit come back: as the buffered collection when the
+            // designer set one, else as the default bands given the buffered band values.
+            if (_bandCollection != null)
+                BandsCollection = _bandCollection;
+            else
+            {
+                cutaway.BandCount = defaultValues.DefaultBandCount;
+                Band1Breakpoint = _band1BreakPoint;
+                Band2Breakpoint = _band2BreakPoint;
+                Band3Breakpoint = _band3BreakPoint;
+                Band4Breakpoint = _band4BreakPoint;
+                Band1IntBreakpoint = _band1IntBreakPoint;
+                Band2IntBreakpoint = _band2IntBreakPoint;
+                Band3IntBreakpoint = _band3IntBreakPoint;
+                Band4IntBreakpoint = _band4IntBreakPoint;
+                Band1Color = _band1Color;
+                Band2Color = _band2Color;
+                Band3Color = _band3Color;
+                Band4Color = _band4Color;
+                Band5Color = _band5Color;
+                Band1Style = _band1Style;
+                Band2Style = _band2Style;
+                Band3Style = _band3Style;
+                Band4Style = _band4Style;
+                Band5Style = _band5Style;
+            }
         }
 
         #endregion

@@ -2532,6 +2532,26 @@ namespace SymbolFactoryDotNet
 		private void begininit()
 		{
 			this._Initializing = true;
+			// The band values are buffered first, so that those the designer does not set keep
+			// their values when endinit rebuilds the bands.
+			_band1BreakPoint = Band1Breakpoint;
+			_band2BreakPoint = Band2Breakpoint;
+			_band3BreakPoint = Band3Breakpoint;
+			_band4BreakPoint = Band4Breakpoint;
+			_band1IntBreakPoint = Band1IntBreakpoint;
+			_band2IntBreakPoint = Band2IntBreakpoint;
+			_band3IntBreakPoint = Band3IntBreakpoint;
+			_band4IntBreakPoint = Band4IntBreakpoint;
+			_band1Color = Band1Color;
+			_band2Color = Band2Color;
+			_band3Color = Band3Color;
+			_band4Color = Band4Color;
+			_band5Color = Band5Color;
+			_band1Style = Band1Style;
+			_band2Style = Band2Style;
+			_band3Style = Band3Style;
+			_band4Style = Band4Style;
+			_band5Style = Band5Style;
 			// This is a hack so the Symbol creation code gets called for the rest of the fields
 			if (activeSymbol != null) activeSymbol.BandCount = 0;
 		}
@@ -2542,12 +2562,37 @@ namespace SymbolFactoryDotNet
 		}
 
 		/// <summary>
-		/// Only Size and BackColor are pushed from their buffers through the normal setters here.
-		/// Clearing _Initializing first makes those setters take effect instead of buffering again.
+		/// Size, BackColor and, unless a BandsCollection was set meanwhile, the band values are
+		/// pushed from their buffers through the normal setters here. Clearing _Initializing first
+		/// makes those setters take effect instead of buffering again.
 		/// </summary>
 		private void endinit()
 		{
 			_Initializing = false;
+			// Bands emptied at begininit that no BandsCollection replaced come back as the default
+			// bands given the buffered band values.
+			if (activeSymbol != null && activeSymbol.BandCount == 0)
+			{
+				activeSymbol.BandCount = defaultValues.DefaultBandCount;
+				Band1Breakpoint = _band1BreakPoint;
+				Band2Breakpoint = _band2BreakPoint;
+				Band3Breakpoint = _band3BreakPoint;
+				Band4Breakpoint = _band4BreakPoint;
+				Band1IntBreakpoint = _band1IntBreakPoint;
+				Band2IntBreakpoint = _band2IntBreakPoint;
+				Band3IntBreakpoint = _band3IntBreakPoint;
+				Band4IntBreakpoint = _band4IntBreakPoint;
+				Band1Color = _band1Color;
+				Band2Color = _band2Color;
+				Band3Color = _band3Color;
+				Band4Color = _band4Color;
+				Band5Color = _band5Color;
+				Band1Style = _band1Style;
+				Band2Style = _band2Style;
+				Band3Style = _band3Style;
+				Band4Style = _band4Style;
+				Band5Style = _band5Style;
+			}
 			// Marks padding as set, so a padding loaded by the designer is not replaced by the
 			// configured default.
 			this.isDefaultPaddingSet = true;
