@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MathChannel_HiLoOverNestedPow_BadExpressionGivesPosition()
+        public void MathChannel_HiLoOverNestedPow_RemainderAndDomainErrors_BadExpressionGivesPosition()
         {
             TagData[] Tags = SetTags("A", "B", "C", "M");
             Tags[2].ValueDouble = 5; Tags[3].ValueDouble = 7; Tags[4].ValueDouble = 3;
@@ -94,6 +94,16 @@ namespace Tests
             M.m_MathExpr = "LO(A,POW(B,2),C)*2";
             Ctrl.SetExpression();
             Assert.Equal(6, Ctrl.Calculate());
+            // The ordinary remainder; a root of a negative value and a logarithm of 0 are errors.
+            M.m_MathExpr = "A%C";
+            Ctrl.SetExpression();
+            Assert.Equal(2, Ctrl.Calculate());
+            foreach (string Expr in new[] { "SQRT(A-B)", "LN(A-A)" })
+            {
+                M.m_MathExpr = Expr;
+                Ctrl.SetExpression();
+                Assert.Equal(1.7e308, Ctrl.Calculate());
+            }
 
             int Err = 0;
             Assert.False(new MathCtrl().CompileExpression("A+*B", ref Err));
@@ -261,6 +271,32 @@ namespace Tests
             // The code joins paths with '\': without MONO_IOMAP that is part of a name beside Dir.
             Directory.Delete(Dir, true);
             if (Directory.Exists(Dir + "\\Report")) Directory.Delete(Dir + "\\Report", true);
+        }
+
+        // A select entry whose list is emptied shows no item.
+        [Fact]
+        public void SelectEntryGivenAnEmptyListShowsNoItem()
+        {
+            System.Windows.Forms.TreeView OldTree = CfgData.s_Tree;
+            List<CfgData> OldCfgs = CfgData.s_Cfgs;
+            bool OldCreating = CfgData.s_CfgCreating;
+            CfgData.s_Tree = new System.Windows.Forms.TreeView();
+            CfgData.SetCfgs(new List<CfgData>());
+            CfgData.s_CfgCreating = true;
+            try
+            {
+                CfgData Sel = new CfgData("Mode", CfgDef.TYPE_SELECT, null);
+                Sel.SetItems(new object[] { "Off", "On" });
+                Sel.SetSelectData(1);
+                Sel.SetItems(new object[0]);
+                Assert.Equal("Mode: ", CfgData.s_Tree.Nodes[0].Text);
+            }
+            finally
+            {
+                CfgData.s_Tree = OldTree;
+                CfgData.s_Cfgs = OldCfgs;
+                CfgData.s_CfgCreating = OldCreating;
+            }
         }
 
         public class Core

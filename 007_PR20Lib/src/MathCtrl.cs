@@ -838,14 +838,20 @@ namespace PR20_Lib
                     break;
                 case OP_MOD:
                     if (OpdVal2 == 0) Ptr.m_Result = ErrVal;
-                    else Ptr.m_Result = Math.IEEERemainder(OpdVal1, OpdVal2);
+                    else Ptr.m_Result = OpdVal1 % OpdVal2;
                     break;
                 case FN_SIN: Ptr.m_Result = Math.Sin(OpdVal1); break;
                 case FN_COS: Ptr.m_Result = Math.Cos(OpdVal1); break;
                 case FN_EXP: Ptr.m_Result = Math.Exp(OpdVal1); break;
-                case FN_SQRT: Ptr.m_Result = Math.Sqrt(OpdVal1); break;
-                case FN_LN: Ptr.m_Result = Math.Log(OpdVal1); break;
-                case FN_LOG: Ptr.m_Result = Math.Log10(OpdVal1); break;
+                case FN_SQRT:
+                    if (OpdVal1 < 0) Ptr.m_Result = ErrVal; else Ptr.m_Result = Math.Sqrt(OpdVal1);
+                    break;
+                case FN_LN:
+                    if (OpdVal1 <= 0) Ptr.m_Result = ErrVal; else Ptr.m_Result = Math.Log(OpdVal1);
+                    break;
+                case FN_LOG:
+                    if (OpdVal1 <= 0) Ptr.m_Result = ErrVal; else Ptr.m_Result = Math.Log10(OpdVal1);
+                    break;
                 case FN_ABS: Ptr.m_Result = Math.Abs(OpdVal1); break;
                 case OP_POW:
                 case FN_POW:

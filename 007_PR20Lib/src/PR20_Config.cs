@@ -180,7 +180,7 @@ namespace PR20_Lib
 		}
 		/// <summary>
 		/// If the new list is shorter, the selection is clamped to the last item. An empty list
-		/// clamps it to -1.
+		/// clamps it to -1, which shows no item.
 		/// </summary>
 		public void SetItems(object[] items)
 		{
@@ -512,7 +512,7 @@ namespace PR20_Lib
 				case CfgDef.TYPE_IP:
 				case CfgDef.TYPE_WEBADDR:
 				case CfgDef.TYPE_PHONENUMBER: Data += m_Data; break;
-				case CfgDef.TYPE_SELECT:    Data += m_Items[m_CurSel].ToString(); break;
+				case CfgDef.TYPE_SELECT:    if(m_CurSel >= 0) Data += m_Items[m_CurSel].ToString(); break;
 				case CfgDef.TYPE_SETJOB:   	Data += PR20_Global.GetJobData(m_Job, m_Param); break;
 				case CfgDef.TYPE_ROC:       Data += 	m_Data + "/" + m_Items[m_CurSel] ; break;
 				case CfgDef.TYPE_TABLE:
