@@ -299,14 +299,17 @@ namespace Tests
             Assert.Equal(DGlobal.Users[0].m_User, DGlobal.Tags[(int)SystemTags.LOGOUT].ValueString);
         }
 
-        // The instrument name entered in the configuration dialog is applied to the title bar and
-        // saved beside PR20Lib, where the recorder loads it from when it starts again.
+        // The instrument name entered in the configuration dialog is applied to the title bar,
+        // with the page's other settings to the recorder (the 10 Min screen saver), and saved
+        // beside PR20Lib, where the recorder loads it from when it starts again.
         [Fact]
         public void ConfigDialog_ChangeIsAppliedAndSurvivesARestart()
         {
+            DGlobal.Instrument.m_LCDAutosaver = 2;
             SetName("Instrument", "Kiln", () => DGlobal.Instrument.m_Name);
             Assert.Equal("Kiln", DGlobal.Instrument.m_Name);
             Assert.Equal("Kiln", Title());
+            Assert.Equal(10, DGlobal.Tags[CGlobal.GetTagIndex("ScreenSaverTime")].ValueDouble);
 
             PR48RecorderTests.Pump(1500);
             DGlobal.Instrument.m_Name = "";

@@ -480,9 +480,9 @@ namespace PR20_Lib
         static void SetScreenSaver(int value)
         {
             // Index 0 (off) and index 1 (1 Min) are sent unchanged; from index 2 the value is
-            // index * 10, so 2..6 become 20..60. This matches the screen saver list built in
+            // (index - 1) * 10, so 2..7 become 10..60. This matches the screen saver list built in
             // SetItems.
-            if (value > 1) value *= 10;
+            if (value > 1) value = (value - 1) * 10;
             ControlsLib.GlobalFunctions.CallSysFunc(null, "WriteTag", ControlsLib.GlobalFunctions.GetTagIndex("ScreenSaverTime"), value);
         }
         static void ResetRS232(string com)
