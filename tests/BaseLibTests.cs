@@ -40,6 +40,11 @@ namespace Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, (byte[])ResourceManager.LoadResource(dst, "Grp", "Lamp", "Image", typeof(byte[])));
             Assert.Equal("Hello", ResourceManager.LoadResource(dst, "Grp", "Lamp", "Caption", typeof(string)));
             Assert.Null(ResourceManager.LoadResource(dst, "Grp", "Lamp", "Missing", typeof(string)));
+            // Saved into the resource folder, data loads back as its Base64 text.
+            ResourceManager.ResourceFolder = dst;
+            ResourceManager.SaveResource(new byte[] { 4, 5 }, "Grp", "Lamp", "Data");
+            ResourceManager.ResourceFolder = "";
+            Assert.Equal(Convert.ToBase64String(new byte[] { 4, 5 }), ResourceManager.LoadResource(dst, "Grp", "Lamp", "Data", typeof(string)));
             Directory.Delete(dir, true);
         }
 

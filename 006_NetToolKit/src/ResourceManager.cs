@@ -144,12 +144,13 @@ namespace NetToolKit
         }
 
         /// <summary>
-        /// Writes Resource.xml in the current working directory, replacing it each time, with the
-        /// data Base64 encoded under Group/Ctrl/Data.
+        /// Writes Resource.xml in ResourceFolder (the working directory while that is empty),
+        /// replacing it each time, with the data Base64 encoded under Root/Group/Ctrl/Data, where
+        /// LoadResource reads it.
         /// </summary>
         public static void SaveResource(byte[] lpData, string GroupName, string CtrlName, string DataName)
         {
-            string FileName = "Resource.xml";
+            string FileName = Path.Combine(ResourceFolder, "Resource.xml");
             XmlTextWriter Writer = new XmlTextWriter(FileName, null);
 
             Writer.Formatting = Formatting.Indented;
@@ -157,12 +158,13 @@ namespace NetToolKit
             Writer.Namespaces = false;
 
             Writer.WriteStartDocument();
+            Writer.WriteStartElement("Root");
             Writer.WriteStartElement(GroupName);
             Writer.WriteStartElement(CtrlName);
             Writer.WriteStartElement(DataName);
             Writer.WriteBase64(lpData, 0, lpData.Length);
             Writer.WriteEndElement();
-            // WriteEndDocument closes the still open control and group elements.
+            // WriteEndDocument closes the still open control, group and root elements.
             Writer.WriteEndDocument();
             Writer.Flush();
             Writer.Close();
@@ -211,8 +213,7 @@ namespace NetToolKit
 
             xmldoc.Load(FileIn);
 
-            // LoadResource expects a Root element on top, which SaveResource does not write, so
-            // the two files are laid out differently.
+            // Root is the top element, as SaveResource writes it.
             XmlNode NodeRoot = xmldoc.SelectSingleNode("Root");
 
             if (NodeRoot == null)
