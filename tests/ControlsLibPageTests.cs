@@ -183,7 +183,8 @@ namespace Tests
             Assert.Same(check, AlphaControl.HitControl);
         }
 
-        // The ControlsLib example's switch and slider: a tap writes the tapped state.
+        // The ControlsLib example's switch and slider: a tap writes the tapped state, on the
+        // slider's steps and within its range.
         [Fact]
         public void TappedSwitchAndSliderWriteTheTappedState()
         {
@@ -194,11 +195,14 @@ namespace Tests
             Slider sl = new Slider();
             sl.Bounds = new Rectangle(100, 10, 232, 60);
             sl._TagBinding = new BindingClass("Level", 0);
-            // the switch's top half (on), then a quarter along the slider's scale
-            List<object[]> calls = Taps(MakePage(sw, sl), new Point(30, 20), new Point(166, 40));
-            Assert.Equal(2, calls.Count);
+            sl.Maximum = 103;
+            sl.Step = 5;
+            // the switch's top half (on), a quarter along the slider's scale, then its end
+            List<object[]> calls = Taps(MakePage(sw, sl), new Point(30, 20), new Point(166, 40), new Point(326, 40));
+            Assert.Equal(3, calls.Count);
             Assert.Equal(new object[] { "WriteTag", 1, 1.0 }, calls[0]);
             Assert.Equal(new object[] { "WriteTag", 0, 25.0 }, calls[1]);
+            Assert.Equal(new object[] { "WriteTag", 0, 100.0 }, calls[2]);
             Assert.True(sw.Checked);
         }
     }

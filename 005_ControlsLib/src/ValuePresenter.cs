@@ -123,7 +123,12 @@ namespace ControlsLib
                 // A Step of 0 turns snapping off. The value is then rounded or truncated to
                 // Decimal places, depending on Rounding.
                 if (step != 0)
+                {
                     value = (decimal)Round(value / step) * step;
+                    // A bound that is not a multiple of Step snaps back to the step inside it.
+                    if (value > maximum) value -= step;
+                    if (value < minimum) value += step;
+                }
                 else
                 {
                     if (Rounding)
