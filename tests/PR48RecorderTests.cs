@@ -330,6 +330,24 @@ namespace Tests
             Close(form);
         }
 
+        // Bank settings: the network choice points the Modbus client at the address entered.
+        [Fact]
+        public void BankSettingsSetTheClientToTheAddressEntered()
+        {
+            MainForm form = OpenProject(MakeProject("Banked", "PR48Recorder"));
+            Fill(f =>
+            {
+                if (!(f is NewForm))
+                    return false;
+                ((NewForm)f).radioButton2.Checked = true;
+                ((NewForm)f).IPAddress.Text = "127.0.0.1";
+                f.AcceptButton.PerformClick();
+                return true;
+            }, "No", () => Get<ToolStripMenuItem>(form, "BankMenuItem").PerformClick());
+            Assert.Equal("127.0.0.1", RecorderGlobal.m_ModbusClient.m_SourcePath);
+            Close(form);
+        }
+
         [Fact]
         public void OpenConfigureOpensTheViewersProject()
         {

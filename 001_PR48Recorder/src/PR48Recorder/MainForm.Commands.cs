@@ -236,8 +236,8 @@ namespace PR48Recorder
                 else if (newForm.radioButton2.Checked == true)
                 {
                     RecorderGlobal.m_ImportType = "Modbus_TCP";
-                    RecorderGlobal.m_ModbusClient.InitialModbus_TCP(RecorderGlobal.m_BankNum, RecorderGlobal.m_GatewayNode, RecorderGlobal.m_Timeout, RecorderGlobal.m_ImportType, RecorderGlobal.m_SourcePath);
                     RecorderGlobal.m_SourcePath = newForm.IPAddress.Text;
+                    RecorderGlobal.m_ModbusClient.InitialModbus_TCP(RecorderGlobal.m_BankNum, RecorderGlobal.m_GatewayNode, RecorderGlobal.m_Timeout, RecorderGlobal.m_ImportType, RecorderGlobal.m_SourcePath);
 
                 }
 
