@@ -57,7 +57,10 @@ namespace ControlsLib
     static RECT rc = new RECT();
     static int Pos = 0;
 
-    public static void GetHeaderRect(ListView lv)
+    /// <summary>
+    /// Height of the list view's column header, 0 when its rectangle cannot be read.
+    /// </summary>
+    public static int GetHeaderRect(ListView lv)
     {
       IntPtr hWndHeader = SendMessage(lv.Handle, LVM_GETHEADER, 0, 0);
       int hHeightH = 0;
@@ -68,6 +71,7 @@ namespace ControlsLib
       if (bResult) {
         hHeightH = rc.Bottom - rc.Top;
       }
+      return hHeightH;
     }
     /// <summary>
     /// Number of rows that fit fully in the visible area in list or report view.

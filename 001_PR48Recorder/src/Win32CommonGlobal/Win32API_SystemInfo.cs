@@ -43,34 +43,36 @@ namespace Win32CommonGlobal
         }
 
         /// <summary>
-        /// Layout mirrors the native SYSTEM_INFO with every field as 32 bits.
+        /// Layout mirrors the native SYSTEM_INFO: the addresses and the processor mask are
+        /// pointer-sized, the processor level and revision 16 bits.
         /// </summary>
         public struct CPU_INFO
         {   //Sub-Structure in Win32API_SystemInfo
             public UInt32 dwOemId;
             public UInt32 dwPageSize;
-            public UInt32 lpMinimumApplicationAddress;
-            public UInt32 lpMaximumApplicationAddress;
-            public UInt32 dwActiveProcessorMask;
+            public IntPtr lpMinimumApplicationAddress;
+            public IntPtr lpMaximumApplicationAddress;
+            public UIntPtr dwActiveProcessorMask;
             public UInt32 dwNumberOfProcessors;
             public UInt32 dwProcessorType;
             public UInt32 dwAllocationGranularity;
-            public UInt32 dwProcessorLevel;
-            public UInt32 dwProcessorRevision;
+            public UInt16 dwProcessorLevel;
+            public UInt16 dwProcessorRevision;
         }
         /// <summary>
-        /// Fields are 32-bit, so memory sizes above 4 GB cannot be represented.
+        /// Layout mirrors the native MEMORYSTATUS: the sizes are pointer-sized, so a 32-bit
+        /// process sees at most 4 GB.
         /// </summary>
         public struct MEMORY_INFO
         {   //Sub-Structure in Win32API_SystemInfo
             public UInt32 dwLength;
             public UInt32 dwMemoryLoad;
-            public UInt32 dwTotalPhys;
-            public UInt32 dwAvailPhys;
-            public UInt32 dwTotalPageFile;
-            public UInt32 dwAvailPageFile;
-            public UInt32 dwTotalVirtual;
-            public UInt32 dwAvailVirtual;
+            public UIntPtr dwTotalPhys;
+            public UIntPtr dwAvailPhys;
+            public UIntPtr dwTotalPageFile;
+            public UIntPtr dwAvailPageFile;
+            public UIntPtr dwTotalVirtual;
+            public UIntPtr dwAvailVirtual;
         }
         public struct SYSTEMTIME_INFO
         {   //Sub-structure in Win32API_SystemInfo
